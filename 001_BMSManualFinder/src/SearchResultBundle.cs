@@ -1,0 +1,6 @@
+namespace BMSManualFinder
+{
+    public class SearchResultBundle
+    {
+    }
+}

@@ -1,0 +1,9 @@
+#!/usr/bin/env bash
+# Builds everything and runs all tests under Mono and Xvfb (the README's build-and-test command).
+set -euo pipefail
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+export USERPROFILE="${USERPROFILE:-$PWD/tests/bin/home}"
+mkdir -p "$USERPROFILE"
+dotnet build BridaVex.sln -c Debug
+xvfb-run -a dotnet test BridaVex.sln --no-build -c Debug --logger "console;verbosity=normal"
