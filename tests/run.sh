@@ -5,5 +5,7 @@ cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 export USERPROFILE="${USERPROFILE:-$PWD/tests/bin/home}"
 mkdir -p "$USERPROFILE"
+export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$PWD/tests/bin/registry}"
+bash stubs/native/build.sh
 dotnet build BridaVex.sln -c Debug
 xvfb-run -a dotnet test BridaVex.sln --no-build -c Debug --logger "console;verbosity=normal"
