@@ -1569,7 +1569,7 @@ namespace BMSManualFinder
             }
 
             //do not search of the search string is empty
-            if (searchPhrase == string.Empty)
+            if (string.IsNullOrWhiteSpace(searchPhrase))
             {
                 return;
             }
@@ -1578,9 +1578,7 @@ namespace BMSManualFinder
             resultsTable.Clear();
 
             RecordsFoundCount = 0;
-            // Split on single spaces keeps empty entries, so double spaces produce empty search
-            // words. An empty search word matches every row as a prefix.
-            string[] searchWords = searchPhrase.Split(' ');
+            string[] searchWords = searchPhrase.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < searchWords.Length; i++)
             {
                 searchWords[i] = cleanWord(searchWords[i]);

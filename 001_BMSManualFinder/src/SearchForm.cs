@@ -60,19 +60,20 @@ namespace BMSManualFinder
             //
             dataGridView1.DataSource = resultsTable;
             // Bound columns come from resultsTable: 0 is the manual name, 2 the page, 3 the URL
-            // and 4 the preview text. The click and tooltip handlers rely on these indices.
+            // and 4 the preview text. The click and tooltip handlers find them by name.
             dataGridView1.Columns[2].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
             dataGridView1.Columns[2].DefaultCellStyle.Alignment =  DataGridViewContentAlignment.MiddleRight;
             dataGridView1.Columns[2].SortMode = DataGridViewColumnSortMode.NotSortable;
             DataGridViewLinkColumn dataGridLinkColumn = new DataGridViewLinkColumn();
             dataGridLinkColumn.DataPropertyName = "URL";
             dataGridLinkColumn.HeaderText = "Link";
+            dataGridLinkColumn.Name = "Link";
+            // Appended after the five bound columns; re-binding may move it, so both event
+            // handlers look it up by name.
+            dataGridView1.Columns.Add(dataGridLinkColumn);
             dataGridLinkColumn.UseColumnTextForLinkValue = true;
             dataGridLinkColumn.Text = "Open";
             dataGridLinkColumn.LinkColor = Color.Blue;
-            // Appended after the five bound columns, so the link column sits at index 5, which
-            // both event handlers check for.
-            dataGridView1.Columns.Add(dataGridLinkColumn);
             dataGridView1.Columns[3].Visible = false;
             dataGridView1.Columns[4].Visible = false;
 
@@ -129,7 +130,7 @@ namespace BMSManualFinder
         void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             // Only the link column on data rows counts; RowIndex is -1 for the header.
-            if (e.ColumnIndex == 5 && e.RowIndex >= 0) {
+            if (e.ColumnIndex == dataGridView1.Columns["Link"].Index && e.RowIndex >= 0) {
                 if (allBrowsersDisabled)
                 {
                     return;
@@ -148,10 +149,9 @@ namespace BMSManualFinder
                     }
                 }
 
-                // The offsets are relative to the link column at 5: 5-2 is the URL column and 5-3
-                // is the page column. int.Parse throws if the page is not numeric.
-                var cellValue = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex-2].Value.ToString();
-                var page = int.Parse(dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex-3].Value.ToString());
+                // int.Parse throws if the page is not numeric.
+                var cellValue = dataGridView1.Rows[e.RowIndex].Cells["URL"].Value.ToString();
+                var page = int.Parse(dataGridView1.Rows[e.RowIndex].Cells["Page"].Value.ToString());
                 if (Exe != string.Empty)
                 {
                     // A browser receives the URL. Any other type receives a page argument and a
@@ -162,7 +162,7 @@ namespace BMSManualFinder
                     }
                     else
                     {
-                        var fullpdfpath = fullPathLookup[dataGridView1.Rows[e.RowIndex].Cells[0].Value.ToString()];
+                        var fullpdfpath = fullPathLookup[dataGridView1.Rows[e.RowIndex].Cells["Manual"].Value.ToString()];
                         var argument = "/A " + $"\"page={page}\" " + "\"" + fullpdfpath + "\"";
                         Process.Start(Exe, argument);
                     }
@@ -248,7 +248,7 @@ namespace BMSManualFinder
                     Color.White, dataGridView1.BackgroundColor,
                     TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
             }
-            else if (dataGridView1.Rows.Count == 0 && RecordsFoundCount != -99)
+            else if (dataGridView1.Rows.Count == 0 && RecordsFoundCount != -99 && !indexingInitiated)
             {
                 TextRenderer.DrawText(e.Graphics, "No records found",
                     new Font("Arial", 16), dataGridView1.ClientRectangle,
@@ -336,7 +336,7 @@ namespace BMSManualFinder
                 return;
             }
 
-            if (e.ColumnIndex != 5)
+            if (e.ColumnIndex != dataGridView1.Columns["Link"].Index)
             {
                 return;
             }
@@ -345,8 +345,8 @@ namespace BMSManualFinder
                 return;
             }
 
-            // The preview text comes from hidden column 4 of the hovered row.
-            previewToolTip.SetToolTip(dataGridView1, dataGridView1[4, e.RowIndex].Value.ToString());
+            // The preview text comes from the hidden Preview column of the hovered row.
+            previewToolTip.SetToolTip(dataGridView1, dataGridView1["Preview", e.RowIndex].Value.ToString());
         }
     }
 
