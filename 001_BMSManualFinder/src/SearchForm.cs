@@ -150,7 +150,9 @@ namespace BMSManualFinder
                 }
 
                 // int.Parse throws if the page is not numeric.
-                var cellValue = dataGridView1.Rows[e.RowIndex].Cells["URL"].Value.ToString();
+                // The URL comes from the bound row: Mono binds the link column to it instead of
+                // generating a URL column.
+                var cellValue = ((DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem)["URL"].ToString();
                 var page = int.Parse(dataGridView1.Rows[e.RowIndex].Cells["Page"].Value.ToString());
                 if (Exe != string.Empty)
                 {
