@@ -149,9 +149,8 @@ namespace BMSManualFinder
                     }
                 }
 
-                // int.Parse throws if the page is not numeric.
                 // The URL comes from the bound row: Mono binds the link column to it instead of
-                // generating a URL column.
+                // generating a URL column. int.Parse throws if the page is not numeric.
                 var cellValue = ((DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem)["URL"].ToString();
                 var page = int.Parse(dataGridView1.Rows[e.RowIndex].Cells["Page"].Value.ToString());
                 if (Exe != string.Empty)
