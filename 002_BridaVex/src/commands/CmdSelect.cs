@@ -658,7 +658,7 @@ namespace BridaVex.commands
                     break;
 
                 case "GetDistToAirport":
-                    FindAirport.NearestOrDistance();
+                    FindAirport.NearestOrDistance(false);
                     break;
 
                 case "NearestRunway2":

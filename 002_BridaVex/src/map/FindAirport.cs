@@ -1,7 +1,6 @@
 using BridaVex.setup;
 using BridaVex.sharedMem;
 using BridaVex.VA;
-using DraroNoSharedMem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,8 +31,8 @@ namespace BridaVex.map
             }
 
             Dictionary<string, Airport> airports = Globals.DraroNoAirportsData;
-            var currentLat = Convert.ToDouble(SharedMem.GetReadings("latitude"));
-            var currentLong = Convert.ToDouble(SharedMem.GetReadings("longitude"));
+            var currentLat = Convert.ToDouble(SharedMem.GetReadings("latitude"), System.Globalization.CultureInfo.InvariantCulture);
+            var currentLong = Convert.ToDouble(SharedMem.GetReadings("longitude"), System.Globalization.CultureInfo.InvariantCulture);
             Globals.vaProxy.SetText("currentLat", currentLat.ToString(System.Globalization.CultureInfo.InvariantCulture));
             Globals.vaProxy.SetText("currentLong", currentLong.ToString(System.Globalization.CultureInfo.InvariantCulture));
             if (Globals.DraroNoDebug)

@@ -152,9 +152,8 @@ namespace BridaVex.map
             if (string.IsNullOrEmpty(freq)) return "-";
             if (freq == "0") return "0";
 
-            // A five-digit value gets a trailing zero, e.g. "12620" becomes "126.200"; values
-            // shorter than five digits throw.
-            if (freq.Length == 5) freq += "0";
+            // Shorter values are padded with zeros, e.g. "12620" becomes "126.200".
+            freq = freq.PadRight(6, '0');
 
             return freq.Substring(0, 3) + "." + freq.Substring(3, 3);
         }

@@ -739,15 +739,16 @@ namespace BridaVex.BmsFile.BMSUtils
                 intSelApt = airBase.CampId;
         }
         /// <summary>
-        /// Each runway pair "d d : d d" becomes "dd/dd", and pairs are joined with ":". Example:
-        /// "04:22 09:27" gives "04/22:09/27". No digit pairs gives "".
+        /// Each runway pair "d d : d d" or "(ddL-ddR)" (the airport data's form) becomes "dd/dd",
+        /// and pairs are joined with ":". Example: "(04-22) or (09-27)" gives "04/22:09/27". No
+        /// digit pairs gives "".
         /// </summary>
         static string FormatRunway(string rwy)
         {
             if (string.IsNullOrWhiteSpace(rwy))
                 return "";
 
-            var matches = System.Text.RegularExpressions.Regex.Matches(rwy, @"(\d)\s*(\d)\s*:\s*(\d)\s*(\d)");
+            var matches = System.Text.RegularExpressions.Regex.Matches(rwy, @"(\d)\s*(\d)[LRC]?\s*[:-]\s*(\d)\s*(\d)");
 
             var parts = new System.Collections.Generic.List<string>();
 

@@ -45,7 +45,7 @@ namespace BridaVex.commands.BmsDb {
         public static string Battalions(string threatName) {
             var atcBattalionType = new Dictionary<string, string> {
                 { "2A18", "Towed Gun" }, { "AK-47", "Infantry" }, { "AK-74", "Airborne unit" }, { "BM-21", "Rocket" }, { "BMP-1KSh", "Combat vehicle" }, { "BTR-60", "Combat vehicle" }, { "BTR-70", "Combat vehicle" }, { "FROG-7", "Rocket" },
-                { "K263" , "Triple A" }, { "KS-19", "Triple A" }, { "KrAz", "vehicle" }, { "M109A2", "Canon" }, { "M113", "Armored vehicle" }, { "M16", "Infantry" }, { "M1A1", "Tank" }, { "HEMMT", "Supply vehicle" }, { "MDK-2M", "vehicle" }, { "Patriot", "Patriot" }, { "Hawk", "Hawk" }, { "terkava", "Tank" }, { "Recon", "Infantry" }, { "S-60", "Triple A" },
+                { "K263" , "Triple A" }, { "KS-19", "Triple A" }, { "KrAz", "vehicle" }, { "M109A2", "Canon" }, { "M113", "Armored vehicle" }, { "M16", "Infantry" }, { "M1A1", "Tank" }, { "HEMMT", "Supply vehicle" }, { "MDK-2M", "vehicle" }, { "Patriot", "Patriot" }, { "Hawk", "Hawk" }, { "Merkava", "Tank" }, { "Recon", "Infantry" }, { "S-60", "Triple A" },
                 { "SA-17", "s a 17" }, { "SA-2", "s a 2" }, { "SA-3", "s a 3" }, { "SA-4", "s a 4" }, { "SA-5", "s a 5" }, { "SA-6", "s a 6" }, { "SA-8", "s a 8" }, { "SA-9", "s a 9" }, { "SA-10", "s a 10" }, { "Skyguard", "sky guard" }, { "T-72", "Tank" },
             };
             // Matching is by case-sensitive substring, so "SA-2" also matches any name that

@@ -73,7 +73,7 @@ namespace BridaVex.commands.sim
 
         public static void SetBackupUhfNearest()
             {
-            string towerName = FindAirport.NearestOrDistance(isTower: true);
+            string towerName = FindAirport.NearestOrDistance(isNearest: true);
             // "Not supported" comes back instead of an airport name and stops the command.
             if (towerName == "Not supported") return;
             SetBackupUhfTower(towerName);
