@@ -1,4 +1,3 @@
-using BridaVex.commands.icp;
 using NAudio.Wave;
 using System.IO.Compression;
 using System.Text.Json;
