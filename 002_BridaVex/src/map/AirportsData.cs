@@ -9,9 +9,9 @@ using System.Text;
 namespace BridaVex.map
 {
     /// <summary>
-    /// The theater's airport data. A theater's data is a tab-separated file "&lt;theater&gt;_airports.tsv"
-    /// with one header line and one airport per line, generated from the simulator's files
-    /// (TheaterChecker) into TheaterDataFolder, or shipped in the plug-in's Data\Theaters folder.
+    /// The theater's airport data: a tab-separated file "&lt;theater&gt;_airports.tsv" in
+    /// TheaterDataFolder with one header line and one airport per line, generated from the
+    /// simulator's files by TheaterChecker (or shipped with the plug-in's Data\Theaters).
     /// </summary>
     public static class AirportsData
     {
@@ -24,27 +24,19 @@ namespace BridaVex.map
         };
 
         /// <summary>
-        /// Theater name → data file, for every theater with airport data. Generated data wins over
-        /// the shipped data when useInternalTheaterData is set, the shipped data wins otherwise.
+        /// Theater name → data file, for every theater with airport data in TheaterDataFolder.
         /// </summary>
         public static Dictionary<string, string> SupportedTheaters
         {
             get
             {
-                var shipped = Path.Combine(Globals.vaProxy.AppsDir, Globals.PluginName, "Data", "Theaters");
-                var folders = ConfigFile.IsTrue("useInternalTheaterData")
-                    ? new[] { Globals.TheaterDataFolder, shipped }
-                    : new[] { shipped, Globals.TheaterDataFolder };
-
                 var theaters = new Dictionary<string, string>();
-                foreach (var folder in folders.Where(f => !string.IsNullOrEmpty(f) && Directory.Exists(f)))
+                if (!Directory.Exists(Globals.TheaterDataFolder)) return theaters;
+
+                foreach (var file in Directory.GetFiles(Globals.TheaterDataFolder, "*" + FileSuffix))
                 {
-                    foreach (var file in Directory.GetFiles(folder, "*" + FileSuffix))
-                    {
-                        var name = Path.GetFileName(file);
-                        name = name.Substring(0, name.Length - FileSuffix.Length);
-                        if (!theaters.ContainsKey(name)) theaters[name] = file;
-                    }
+                    var name = Path.GetFileName(file);
+                    theaters[name.Substring(0, name.Length - FileSuffix.Length)] = file;
                 }
                 return theaters;
             }
