@@ -1,13 +1,9 @@
 using BMSManualFinder;
-using BridaVex.commands.main;
 using BridaVex.commands.other;
 using BridaVex.Forms.WPF.Controls;
-using BridaVex.Forms.WPF.Interface;
 using BridaVex.keyStrokes;
 using BridaVex.openKneeboards;
-using BridaVex.Resources;
 using BridaVex.setup;
-using BridaVex.setup.Interfaces;
 using DraroNoSetup = BridaVex.setup;
 using Microsoft.Win32;
 using Newtonsoft.Json;

@@ -15,13 +15,11 @@ using Ookii.Dialogs.Wpf;
 
 using System.Windows.Threading;
 
-using VaPluginBase;
 
 using BMSManualFinder;
 
 using BridaVex.commands;
 using BridaVex.commands.other;
-using BridaVex.Helper;
 using BridaVex.map;
 using BridaVex.setup;
 
@@ -704,7 +702,7 @@ namespace BridaVex.Forms.WPF
 
         private void ShowManualSearchForm_OnClick(object sender, RoutedEventArgs e)
         {
-            SendSearchForm.Create(BmsManualFolder.Text);
+            Helper.SendSearchForm.Create(BmsManualFolder.Text);
         }
 
         private void CopyId_OnClick(object sender, RoutedEventArgs e)

@@ -1,9 +1,4 @@
-using AudioSwitcher.AudioApi.CoreAudio;
-using AudioSwitcher.AudioApi.CoreAudio.Threading;
-using BridaVex.Scripting;
 using BridaVex.setup;
-using BridaVex.sim;
-using BridaVex.utils;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System.Runtime.InteropServices;

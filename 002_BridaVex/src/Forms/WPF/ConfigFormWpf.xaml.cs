@@ -10,13 +10,11 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Navigation;
-using BridaVex.form;
-using BridaVex.VoiceAttack_Plugins.Plugins;
 using BridaVex.keyStrokes;
 using BridaVex.map;
+using BridaVex.Forms.WPF.Controls;
 using BridaVex.setup;
 using Microsoft.Win32;
-using Keys = BridaVex.keyStrokes.Keys;
 using UserControl = System.Windows.Controls.UserControl;
 
 namespace BridaVex.Forms.WPF

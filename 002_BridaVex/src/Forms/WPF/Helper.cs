@@ -1,5 +1,6 @@
 using BridaVex.setup;
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Forms;
 

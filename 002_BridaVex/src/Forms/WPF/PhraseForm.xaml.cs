@@ -595,8 +595,8 @@ public partial class PhraseForm : Window
                 table.SetWidths(colWidths);
 
                 // Header style
-                Font headerFont = FontFactory.GetFont("Helvetica", 10f, Font.BOLD, BaseColor.WHITE);
-                Font rowFont = FontFactory.GetFont("Helvetica", 9f, Font.NORMAL, BaseColor.BLACK);
+                Font headerFont = FontFactory.GetFont("Helvetica", 10f, Font.BOLD, BaseColor.White);
+                Font rowFont = FontFactory.GetFont("Helvetica", 9f, Font.NORMAL, BaseColor.Black);
                 BaseColor headerBgColor = new BaseColor(60, 120, 180);
 
                 // Add header cells

@@ -250,7 +250,7 @@ namespace BridaVex.Forms.WPF
                     table.SetWidths(columnWidths);
 
                     // Add headers
-                    var headerFont = FontFactory.GetFont(FontFactory.HELVETICA, 11, Font.BOLD, BaseColor.WHITE);
+                    var headerFont = FontFactory.GetFont(FontFactory.HELVETICA, 11, Font.BOLD, BaseColor.White);
                     BaseColor headerBackColor = new BaseColor(0, 102, 204); // Dark blue similar to Dark600 theme
 
                     foreach (var header in headers)
@@ -265,7 +265,7 @@ namespace BridaVex.Forms.WPF
                     }
 
                     // Add data rows
-                    var cellFont = FontFactory.GetFont(FontFactory.HELVETICA, 10, Font.NORMAL, BaseColor.BLACK);
+                    var cellFont = FontFactory.GetFont(FontFactory.HELVETICA, 10, Font.NORMAL, BaseColor.Black);
                     foreach (var rowData in allData)
                     {
                         foreach (var value in rowData)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using BridaVex.commands;
+using BridaVex.Forms.WPF.Controls;
 using BridaVex.setup;
 
 namespace BridaVex.Forms.WPF;
