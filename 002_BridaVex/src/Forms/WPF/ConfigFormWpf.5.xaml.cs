@@ -465,6 +465,7 @@ namespace BridaVex.Forms.WPF
             isSetEcm = Place(Other_GR, new ToggleSwitch(), nameof(isSetEcm));
             IsCloseCanopy = Place(Other_GR, new ToggleSwitch(), nameof(IsCloseCanopy));
             toggleSpotlight = Place(Other_GR, new ToggleSwitch(), nameof(toggleSpotlight));
+            toggleSpotlight.CheckedChanged += ToggleSpotlight_OnCheckedChanged;
             toggleSpotlightOff = Place(Other_GR, new ToggleSwitch(), nameof(toggleSpotlightOff));
             ExtLights = Place(Other_GR, new ToggleSwitch(), nameof(ExtLights));
             ExtLightsFlash = Place(Other_GR, new ToggleSwitch(), nameof(ExtLightsFlash));
@@ -483,6 +484,7 @@ namespace BridaVex.Forms.WPF
             TaxiLights = Place(Other_GR, new ToggleSwitch(), nameof(TaxiLights));
             HudDayNight = Place(Other_GR, new ToggleSwitch(), nameof(HudDayNight));
             extFuelTrans = Place(Other_GR, new ToggleSwitch(), nameof(extFuelTrans));
+            extFuelTrans.MouseLeftButtonUp += extFuelTrans_MouseLeftButtonUp;
             IdleRpm = Place(Other_GR, new RotaryKnob(), nameof(IdleRpm));
             ecmMode = Place(Other_GR, new Switch3Pos(), nameof(ecmMode));
         }
@@ -494,14 +496,19 @@ namespace BridaVex.Forms.WPF
         {
             MfdText = Place(page, new TextBlock(), nameof(MfdText));
             navMfd = Place(page, new ToggleSwitch(), nameof(navMfd));
+            navMfd.CheckedChanged += mfdSel_CheckedChanged;
             mfd_nav = Place(page, new MfdControl(), nameof(mfd_nav));
             aaMfd = Place(page, new ToggleSwitch(), nameof(aaMfd));
+            aaMfd.CheckedChanged += mfdSel_CheckedChanged;
             mfd_aa = Place(page, new MfdControl(), nameof(mfd_aa));
             agMfd = Place(page, new ToggleSwitch(), nameof(agMfd));
+            agMfd.CheckedChanged += mfdSel_CheckedChanged;
             mfd_ag = Place(page, new MfdControl(), nameof(mfd_ag));
             dgftMfd = Place(page, new ToggleSwitch(), nameof(dgftMfd));
+            dgftMfd.CheckedChanged += mfdSel_CheckedChanged;
             mfd_dgft = Place(page, new MfdControl(), nameof(mfd_dgft));
             mslMfd = Place(page, new ToggleSwitch(), nameof(mslMfd));
+            mslMfd.CheckedChanged += mfdSel_CheckedChanged;
             mfd_msl = Place(page, new MfdControl(), nameof(mfd_msl));
         }
 
@@ -525,11 +532,17 @@ namespace BridaVex.Forms.WPF
             chaff_6 = Place(page, new CMDS(), nameof(chaff_6));
             flare_6 = Place(page, new CMDS(), nameof(flare_6));
             cmdsProg1 = Place(page, new ToggleSwitch(), nameof(cmdsProg1));
+            cmdsProg1.CheckedChanged += cmdsProg_CheckedChanged;
             cmdsProg2 = Place(page, new ToggleSwitch(), nameof(cmdsProg2));
+            cmdsProg2.CheckedChanged += cmdsProg_CheckedChanged;
             cmdsProg3 = Place(page, new ToggleSwitch(), nameof(cmdsProg3));
+            cmdsProg3.CheckedChanged += cmdsProg_CheckedChanged;
             cmdsProg4 = Place(page, new ToggleSwitch(), nameof(cmdsProg4));
+            cmdsProg4.CheckedChanged += cmdsProg_CheckedChanged;
             cmdsProg5 = Place(page, new ToggleSwitch(), nameof(cmdsProg5));
+            cmdsProg5.CheckedChanged += cmdsProg_CheckedChanged;
             cmdsProg6 = Place(page, new ToggleSwitch(), nameof(cmdsProg6));
+            cmdsProg6.CheckedChanged += cmdsProg_CheckedChanged;
         }
 
         /// <summary>
@@ -731,8 +744,6 @@ namespace BridaVex.Forms.WPF
             callSignLbl = Place(Backup_GR, new TextBlock(), nameof(callSignLbl));
             BackupText = Place(Backup_GR, new TextBlock(), nameof(BackupText));
             isBackupReadOnly = Place(Backup_GR, new CheckBox(), nameof(isBackupReadOnly));
-            // isBackupReadOnly is wired to the same handler as SetDebugMode.
-            OnToggle(isBackupReadOnly, SetDebugMode_Changed);
             backupXml = Place(Backup_GR, new CheckBox(), nameof(backupXml));
             BackupFvLibrary = Place(Backup_GR, new CheckBox(), nameof(BackupFvLibrary));
             BackupBtn = Place(Backup_GR, new Button(), nameof(BackupBtn));
