@@ -106,7 +106,7 @@ namespace BridaVex.setup.Forms
             if (!BringToFront("DraroNo BMS Spoken phrases"))
             {
                 Config.SaySomething("Showing the Phrase Form");
-                SendTheaterForm.Create();
+                BridaVex.Forms.WPF.Helper.SendPhraseForm.Create();
                 System.Threading.Thread.Sleep(1000); // Allow time for form loading
             }
 
