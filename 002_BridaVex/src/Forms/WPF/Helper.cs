@@ -335,7 +335,15 @@ namespace BridaVex.Forms.WPF
             /// Holds the single live phrase window, or null when none is open. It is touched only
             /// on the UI thread.
             /// </summary>
-            public static PhraseForm? PhraseWindow { get; private set; }
+            public static PhraseForm? PhraseWindow
+            {
+                get => (PhraseForm)_phraseWindow;
+                private set => _phraseWindow = value;
+            }
+
+            // Mono cannot load a class with a field of a WPF type, which would break the callers
+            // outside the WPF windows: the window is kept as object.
+            private static object _phraseWindow;
 
             public static void Create()
             {
