@@ -9,7 +9,7 @@ namespace BridaVex.setup
     public class DefaultConfigurationJson
     {
         /// <summary>
-        /// The field is public and static and can be reassigned; ConfigFileJson keeps the reference
+        /// The field is public and static and can be reassigned; ConfigFile keeps the reference
         /// it read when it was first loaded.
         /// </summary>
         public static Dictionary<string, object> ConfigOptions = new Dictionary<string, object>{
@@ -30,6 +30,10 @@ namespace BridaVex.setup
             {"FilterKey_3", "Z" },
             {"FilterKey_4", "Num-" },
             { "checkForUpdates", true },
+            { "updateUrl", "https://downloads.example/DraroNo/version.txt" },
+            { "ConfigDefaultMonitor", "0" },
+            { "BmsManualMaxLines", 15 },
+            { "UseSearchWildCard", false },
             { "ReturnToFalcon", false },
             { "PhraseOnTop", false },
             { "VolumeStep", 20 },
@@ -52,6 +56,8 @@ namespace BridaVex.setup
             { "OK_useNightBrightness", false },
             { "OK_nightBrightness", 50 },
             { "OK_copyAllCharts", false },
+            { "OK_AutoShowDataCard", false },
+            { "OK_UseSingleTab", false },
 
             { "MusicVolume", 40 },
             { "MusicPlaylistFilePreset",1 },
@@ -230,6 +236,14 @@ namespace BridaVex.setup
             { "threatsGroundCount", 3 },
             { "threatsGroundWp", 81 },
             { "SearchRadius", 500 },
+            { "threatsNavalCount", 3 },
+            { "threatsNavalRange", 80 },
+            { "maxMapAirThreats", 10 },
+            { "maxMapGroundThreats", 10 },
+            { "maxJtacAgeMinutes", 30 },
+            { "showOnlyAir", false },
+            { "RestoreMark", false },
+            { "DoNotUseAirStrips", false },
             { "groundThreatTypes", "Air Defense|SHORAD|Air DefenseAAA|AAA" },
             { "useGlobalGroundRange", false },
             { "selectGroundWP", false },

@@ -559,7 +559,7 @@ namespace BridaVex.BmsFile.BMSUtils
             string AtisLetter = AtisNr(AtisTime(Day));
             string AtisTime_Renamed = AtisTime(Day).ToString() + (MinorPart >= 35 & Build >= 20383 ? "Z " : "LT ");
             int DayCycle = TimeOfDayGeneral(Day);
-            string Service = Globals.DataCard.AirBasePanel.ARR.Name;
+            string Service = setup.Globals.DataCard.AirBasePanel.ARR.Name;
             int PhDeg = Convert.ToInt32(CurrentWindDir(wthType));
             int PRwy = Convert.ToInt32(PreferedRwy(PhDeg));
             string RVR = "????";

@@ -20,8 +20,8 @@ namespace BridaVex.BmsFile.BMSUtils
             int PackagesLen = Packages.Count((BridaVex.BmsFile.BMSUtils.Briefing_WDP.Package_WDP p) => p.AC_Nr > 0);
             // Radio is expected to hold at least 20 presets, because indexes 0 to 19 are written
             // without a length check.
-            BridaVex.BmsFile.BMSUtils.Briefing_WDP.CampRadio[] Radio = Globals.DataCard.CampRadio;
-            var packages = Globals.DataCard.Packages;
+            BridaVex.BmsFile.BMSUtils.Briefing_WDP.CampRadio[] Radio = setup.Globals.DataCard.CampRadio;
+            var packages = setup.Globals.DataCard.Packages;
             Radio[0].UHFcomment = "Base ops";
             Radio[1].UHFcomment = "DEP Ground";
             Radio[2].UHFcomment = "DEP Tower";
@@ -39,7 +39,7 @@ namespace BridaVex.BmsFile.BMSUtils
             string tankerUHFComment = "Guard";
             // Preset 13's UHF label is built from the first tanker's callsign and keeps "Guard"
             // when that callsign is null, empty or whitespace.
-            string tankerCallsign = Globals.DataCard.Support.Tanker_1.CallSign;
+            string tankerCallsign = setup.Globals.DataCard.Support.Tanker_1.CallSign;
             if (!string.IsNullOrWhiteSpace(tankerCallsign))
             {
                 // Only the first two words of the callsign are kept. For example, "Texaco 1 1"
@@ -120,17 +120,17 @@ namespace BridaVex.BmsFile.BMSUtils
         {
             // The column widths here match the per-row format below, so change both together.
             string text = $"{"Num",-5} {"UHF",-10} {"UHF Comment",-20} {"VHF",-10} {"VHF Comment",-20}";
-            Globals.vaProxy.WriteToLog(text, "blue");
+            setup.Globals.vaProxy.WriteToLog(text, "blue");
             string text2 = new string('-', 70);
-            Globals.vaProxy.WriteToLog(text2, "blue");
-            Briefing_WDP.CampRadio[] campRadio = Globals.DataCard.CampRadio;
+            setup.Globals.vaProxy.WriteToLog(text2, "blue");
+            Briefing_WDP.CampRadio[] campRadio = setup.Globals.DataCard.CampRadio;
             for (int i = 0; i < campRadio.Length; i++)
             {
                 Briefing_WDP.CampRadio campRadio2 = campRadio[i];
                 // Rows are numbered from 1 to match the preset numbers, although the array index
                 // starts at 0.
                 text = $"{i + 1,-5} {campRadio2.UHF,-10} {(campRadio2.UHFcomment ?? ""),-20} {campRadio2.VHF,-10} {(campRadio2.VHFcomment ?? ""),-20}";
-                Globals.vaProxy.WriteToLog(text, "blue");
+                setup.Globals.vaProxy.WriteToLog(text, "blue");
             }
         }
 

@@ -361,7 +361,7 @@ namespace BridaVex.BmsFile.BMSUtils
             // Registry.GetValue returns the default folder only when the key exists without
             // baseDir, and returns null when the key itself is missing.
             string bmsOptionsKey =
-                "HKEY_LOCAL_MACHINE\\SOFTWARE\\WOW6432Node\\Benchmark Sims\\Falcon BMS " + Globals.BmsVersion;
+                "HKEY_LOCAL_MACHINE\\SOFTWARE\\WOW6432Node\\Benchmark Sims\\Falcon BMS " + setup.Globals.BmsVersion;
 
             // get the position of my unit in the campaign
             var ownCoordinates = SharedMem.GetOwnCoordinates();
@@ -372,7 +372,7 @@ namespace BridaVex.BmsFile.BMSUtils
             _ownY = double.Parse(SharedMem.GetReadings("y"));
 
             // Get the directory of Falcon BMS from registry
-            strFalconDir = (string)Registry.GetValue(bmsOptionsKey, "baseDir", @"c:\Program Files\Falcon BMS " + Globals.BmsVersion);
+            strFalconDir = (string)Registry.GetValue(bmsOptionsKey, "baseDir", @"c:\Program Files\Falcon BMS " + setup.Globals.BmsVersion);
 
             // area of the Falcon map
             falconMapArea = new FalconArea(FALCON_ORIGIN_LAT, FALCON_ORIGIN_LONG, CampW, CampH);

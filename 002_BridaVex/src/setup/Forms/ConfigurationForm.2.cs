@@ -11,7 +11,7 @@ using System.Linq;
 using System.Management;
 using System.Speech.Synthesis;
 using System.Windows.Forms;
-using static BridaVex.Licensing;
+using static BridaVex.setup.Licensing;
 using BridaVex.Forms;
 using Microsoft.Win32;
 using LicenseContext = LibVLCSharp.Shared.LicenseContext;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using BridaVex.Forms;
 using BridaVex.Model;
 using ComboBox = System.Windows.Forms.ComboBox;
-using static BridaVex.Globals;
+using static BridaVex.setup.Globals;
 using VaCrews.Helpers;
 using Microsoft.Win32;
 using VaCrews.Models;

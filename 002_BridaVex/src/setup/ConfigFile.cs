@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace BridaVex.setup
 {
-    public class ConfigFileJson
+    public partial class ConfigFile
     {
         /// <summary>
         /// Both paths are computed once, when the class is first touched, so Globals.vaProxy must
@@ -15,11 +15,6 @@ namespace BridaVex.setup
         private static readonly string ConfigFilePath = $"{Globals.vaProxy.AppsDir}\\{Globals.PluginName}\\Data\\config.json" ;
         private static readonly string LegacyConfigPath = $"{Globals.vaProxy.AppsDir}\\{Globals.PluginName}\\Data\\config.cfg";
 
-        /// <summary>
-        /// This is the same dictionary instance as the defaults, not a copy; whatever a caller does
-        /// to the result of ReadConfigFile on the no-file path changes the defaults for every later
-        /// use.
-        /// </summary>
         private static readonly Dictionary<string, object> ConfigOptions = DefaultConfigurationJson.ConfigOptions;
         private const int DefaultArraySize = 4;
 
@@ -38,8 +33,10 @@ namespace BridaVex.setup
             }
             else
             {
-                SaveConfigFile(ConfigOptions);
-                return ConfigOptions;
+                // A copy, so that callers changing the result leave the defaults as they are.
+                var defaults = new Dictionary<string, object>(ConfigOptions);
+                SaveConfigFile(defaults);
+                return defaults;
             }
         }
 
@@ -337,5 +334,82 @@ namespace BridaVex.setup
             return string.Join(",", values);
         }
 
+    
+
+        private const int SearchRadiusStep = 500;
+
+        private static readonly List<string> TheaterRedSideSettings = new List<string>
+        {
+            "redCountry1", "redCountry2", "redCountry3", "redCountry4",
+            "SelectGray", "SelectBrown", "SelectOrange", "SelectYellow",
+            "SelectRed", "SelectWhite", "SelectGreen", "SelectBlue",
+            "UseThreatColors", "useRedBlueCountryNames"
+        };
+
+        /// <summary>
+        /// Makes sure the Data folder and config.json exist: a legacy config.cfg is migrated when
+        /// there is no config.json yet, and keys the file lacks are added from the defaults.
+        /// Returns whether config.json was already there.
+        /// </summary>
+        public static bool IsConfigExist()
+        {
+            RequiredFolders.Create();
+            bool exists = File.Exists(ConfigFilePath);
+            if (!exists && File.Exists(LegacyConfigPath))
+            {
+                MigrateTextConfigToJson();
+            }
+            EnsureConfigFile();
+            return exists;
+        }
+
+        /// <summary>
+        /// Every entry as text, as GetEntry gives it.
+        /// </summary>
+        public static Dictionary<string, string> ReadConfFile()
+        {
+            return ReadConfigFile().ToDictionary(kv => kv.Key, kv => kv.Value?.ToString() ?? string.Empty);
+        }
+
+        public static List<string> GetSelectedGroundThreatTypes()
+        {
+            return GetEntry("groundThreatTypes")
+                .Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(t => t.Trim())
+                .ToList();
+        }
+
+        /// <summary>
+        /// The countries chosen for a theater, kept as "a|b|c" under theaterCountries_{theater};
+        /// until a choice is saved, every one of the given countries counts as chosen.
+        /// </summary>
+        public static List<string> GetSelectedTheaterCountries(string theater, IEnumerable<string> countries)
+        {
+            string saved = GetEntry($"theaterCountries_{theater}");
+            if (string.IsNullOrWhiteSpace(saved))
+            {
+                return countries.ToList();
+            }
+            return saved.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+        }
+
+        /// <summary>
+        /// The theater red side settings are loaded into the form on their own, not with the rest.
+        /// </summary>
+        public static bool IsTheaterRedSideSetting(string key)
+        {
+            return TheaterRedSideSettings.Contains(key);
+        }
+
+        /// <summary>
+        /// Steps the unit search radius (SearchRadius, in feet) up or down, never below one step.
+        /// </summary>
+        public static void ChangeSearchRadii(bool increase = true)
+        {
+            int radius = int.Parse(GetEntry("SearchRadius"));
+            radius = increase ? radius + SearchRadiusStep : Math.Max(SearchRadiusStep, radius - SearchRadiusStep);
+            AddEntry("SearchRadius", radius.ToString());
+            Config.SaySomething($"Search radius {radius} feet", true, 70);
+        }
     }
 }
