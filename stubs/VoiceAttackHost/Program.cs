@@ -1,0 +1,43 @@
+// Stand-in for the VoiceAttack host program. It loads BridaVex.dll from {AppsDir}\{plug-in
+// folder}, calls VA_Init1, then VA_Invoke1 once per command given, then VA_Exit1, and prints each
+// log line with its colour and each variable the plug-in sets.
+// Usage: VoiceAttackHost <AppsDir> [Context[=spoken phrase, segments split by '|']]...
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace VoiceAttackHost
+{
+    public static class Program
+    {
+        public const string PluginFolder = "DraroNo BMS F16";
+
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("Usage: VoiceAttackHost <AppsDir> [Context[=phrase|segment|...]]...");
+                return 2;
+            }
+
+            var proxy = new VaProxy { AppsDir = Path.GetFullPath(args[0]), Output = Console.WriteLine };
+            var plugin = Assembly.LoadFrom(Path.Combine(proxy.AppsDir, PluginFolder, "BridaVex.dll"))
+                .GetType("BridaVex.VoiceAttackPlugin", true);
+
+            Console.WriteLine(plugin.GetMethod("VA_DisplayName").Invoke(null, null));
+            plugin.GetMethod("VA_Init1").Invoke(null, new object[] { proxy });
+            foreach (string command in args.Skip(1))
+            {
+                string[] parts = command.Split(new[] { '=' }, 2);
+                proxy.Context = parts[0];
+                proxy.Command.Segments = parts.Length > 1 ? parts[1].Split('|').ToList() : new System.Collections.Generic.List<string>();
+                proxy.Command.Phrase = string.Join(" ", proxy.Command.Segments.Where(s => s != ""));
+                Console.WriteLine($"> {proxy.Context} {proxy.Command.Phrase}");
+                plugin.GetMethod("VA_Invoke1").Invoke(null, new object[] { proxy });
+            }
+            plugin.GetMethod("VA_Exit1").Invoke(null, new object[] { proxy });
+            return 0;
+        }
+    }
+}
