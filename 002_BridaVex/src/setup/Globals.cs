@@ -69,7 +69,8 @@ namespace BridaVex.setup
         public static List<string> AllPhraseCommands = new List<string>();
         public static List<string> UserDisabledCommands = new List<string>();
         public static List<string> AllowSimComWhenBmsIsNotRunning = new List<string>();
-        public static List<string> CfgBackupFiles = new List<string>();
+        // The simulator's settings and controller files in User\Config that every backup takes.
+        public static List<string> CfgBackupFiles = new List<string> { "Falcon BMS User.cfg", "axismapping.dat", "joystick.cfg", "DeviceSorting.txt" };
         public static List<string> IsraeliBlocks = new List<string>();
         public static List<string> TacanNonMfdBlocksPrefix = new List<string>();
 
