@@ -20,6 +20,20 @@ namespace BridaVex.Tests.Core
         }
 
         [Fact]
+        public void CommandsRunOnlyOnAFullHostOfTheMinimumVersion()
+        {
+            var proxy = PluginEnv.Start();
+            Assert.True(Config.CheckContinue());
+
+            proxy.IsTrial = true;
+            Assert.False(Config.CheckContinue());
+
+            proxy.IsTrial = false;
+            proxy.VAVersion = new System.Version(1, 7, 9);
+            Assert.False(Config.CheckContinue());
+        }
+
+        [Fact]
         public void InitProfileSeedsTheSessionState()
         {
             var proxy = PluginEnv.Start();

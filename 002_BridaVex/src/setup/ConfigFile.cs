@@ -51,7 +51,7 @@ namespace BridaVex.setup
         {
             var config = ReadConfigFile();
             // A key that is absent and a key stored as null both give back an empty string.
-            return config.TryGetValue(key, out object value) ? value?.ToString() : string.Empty;
+            return config.TryGetValue(key, out object value) ? value?.ToString() ?? string.Empty : string.Empty;
         }
         /// <summary>
         /// Reads one slot of a comma-separated value. Only values that are real strings are split,
