@@ -67,11 +67,13 @@ namespace BridaVex.keyStrokes
 				}
 				else
 				{
-					// Fewer than eight fields only logs a warning, and reading field 7 then
-					// throws.
+					// Fewer than eight fields logs a warning; the line is kept as read.
 					if (commandElements.Length < 8)
 					{
 						System.Console.WriteLine("    Check command " + commandElements[0]);
+						IsCallBack = false;
+						Description = line;
+						return;
 					}
 
 					CallBack = commandElements[0]; SoundID = commandElements[1]; NotUsed_DxBehave = commandElements[2];

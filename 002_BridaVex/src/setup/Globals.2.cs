@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BridaVex.keyStrokes;
-using BridaVex.sharedMem;
 
 namespace BridaVex.setup
 {
@@ -10,6 +9,5 @@ namespace BridaVex.setup
         public static Dictionary<string, CallBack> CallBacks = new Dictionary<string, CallBack>();
         public static PhrasesData PhrasesData = new PhrasesData();
         public static PhrasesData PhrasesDataExpanded = new PhrasesData();
-        public static CallSignInfo PlayerCallSignInfo;
     }
 }

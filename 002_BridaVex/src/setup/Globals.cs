@@ -9,12 +9,13 @@ namespace BridaVex.setup
 {
     /// <summary>
     /// The plug-in's shared state. The members whose types live in other folders are in
-    /// Globals.2.cs (keys, shared memory), Globals.3.cs (campaign, map, units) and Globals.4.cs
+    /// Globals.2.cs (keys), Globals.3.cs (campaign, map, units) and Globals.4.cs
     /// (command tables, MFDs, the WPF settings window).
     /// </summary>
     public static partial class Globals
     {
         public static dynamic vaProxy;
+        public static sharedMem.CallSignInfo PlayerCallSignInfo;
         public static Dictionary<string, dynamic> SessionState = new Dictionary<string, dynamic>();
 
         public static string PluginVersion = "1.0.0";

@@ -204,16 +204,16 @@ namespace BridaVex.sharedMem
         /// The dial name must be one of the keys built in ReadData; an unknown name throws
         /// KeyNotFoundException.
         /// </summary>
-        public static object GetReadings(string dialName)
+        public static dynamic GetReadings(string dialName)
         {
             var allReadings = ReadData();
             return allReadings[dialName];
         }
 
-        public static Dictionary<string, object> GetReadings(List<string> dialNames)
+        public static Dictionary<string, dynamic> GetReadings(List<string> dialNames)
         {
             var allReadings = ReadData();
-            var readings = new Dictionary<string, object>();
+            var readings = new Dictionary<string, dynamic>();
             foreach (var dialName in dialNames) readings[dialName] = allReadings[dialName];
             return readings;
         }
@@ -549,6 +549,7 @@ namespace BridaVex.sharedMem
                     // used as a set. An unnamed bit pattern yields a number, which matches no flag
                     // name.
                     var shared_mem_data = reader.GetCurrentData();
+                    if (shared_mem_data == null) return data;
                     // first part
                     var lightBits = ((Headers.LightBits)(int)shared_mem_data.lightBits)
                         .ToString()

@@ -27,12 +27,12 @@ namespace BridaVex.test
 
 
         /// <summary>
-        /// Presses the fuel pump Norm callback with key 100.
+        /// Presses the fuel pump Norm callback, held down 100 ms.
         /// </summary>
         public static void SendCallback()
         {
             var callbacks = Globals.CallBacks;
-            Globals.Callbacks.Press("SimFuelPumpNorm", "Fuel pump Norm", key: 100);
+            Globals.Callbacks.Press("SimFuelPumpNorm", "Fuel pump Norm", holdDownTime: 100);
         }
 
         public static void TestPhrase()

@@ -73,8 +73,8 @@ namespace BridaVex.commands.icp
             }
             Name = name;
             DedLines = linesArray;
-            CursorLine = cursorPos;
-            CursorPos = cursorLine;
+            CursorLine = cursorLine;
+            CursorPos = cursorPos;
             Selected = selectedTextBuilder.ToString();
         }
     }

@@ -156,7 +156,7 @@ namespace BridaVex.commands.sim
                 Globals.Callbacks.Press(
                     "SimCycleRadioChannel",
                     $"{preset}",
-                    times: subtract);
+                    repeat: subtract);
                 return;
                 }
             // The channel switch only cycles forward, so a lower preset wraps round past 19. From
@@ -165,7 +165,7 @@ namespace BridaVex.commands.sim
             Globals.Callbacks.Press(
                 "SimCycleRadioChannel",
                 $"{preset}",
-                times: subtract);
+                repeat: subtract);
             }
 
         public static void SetFrequency(string frequency, string sayWhat)
