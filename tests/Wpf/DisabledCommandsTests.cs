@@ -1,6 +1,6 @@
-using System.Dynamic;
 using System.IO;
 using BridaVex.setup;
+using BridaVex.Tests.Common;
 using Xunit;
 
 namespace BridaVex.Tests.Wpf
@@ -14,15 +14,9 @@ namespace BridaVex.Tests.Wpf
         [Fact]
         public void ListComesFromThePhraseWindowFile()
         {
-            string apps = Path.Combine(Path.GetTempPath(), "wpfDisabledCmd");
-            string data = Path.Combine(apps, Globals.PluginName, "Data");
-            Directory.CreateDirectory(data);
-            string file = Path.Combine(data, "disabledCmd.json");
+            PluginEnv.Start();
+            string file = Path.Combine(PluginEnv.DataDir, "disabledCmd.json");
             File.WriteAllText(file, "[\n  \"IcpCom1\",\n  \"SimLandingLights\"\n]");
-            dynamic proxy = new ExpandoObject();
-            proxy.AppsDir = apps;
-            var oldProxy = Globals.vaProxy;
-            Globals.vaProxy = proxy;
             try
             {
                 Globals.UserDisabledCommands = null;
@@ -34,9 +28,8 @@ namespace BridaVex.Tests.Wpf
             }
             finally
             {
-                Globals.vaProxy = oldProxy;
+                File.Delete(file);
                 Globals.UserDisabledCommands = null;
-                Directory.Delete(apps, true);
             }
         }
     }

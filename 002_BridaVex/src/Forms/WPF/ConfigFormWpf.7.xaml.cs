@@ -167,7 +167,9 @@ namespace BridaVex.Forms.WPF
             foreach (var pair in _elementCache)
             {
                 string name = pair.Key;
-                if (name.StartsWith("PART_") || (!savePrivate && ConfigFile.IsTheaterRedSideSetting(name)))
+                // The licence fields are kept in the registry, not in the config.
+                if (name.StartsWith("PART_") || name == nameof(productID) || name == nameof(registrationCode) ||
+                    (!savePrivate && ConfigFile.IsTheaterRedSideSetting(name)))
                     continue;
 
                 switch (pair.Value)
@@ -225,7 +227,7 @@ namespace BridaVex.Forms.WPF
             ConfigFile.AddEntry("groundThreatTypes",
                 string.Join("|", GroundThreatTypes.Where(x => x.IsSelected).Select(x => x.Name)));
             if (TheaterCountries.Count > 0)
-                ConfigFile.AddEntry("TheaterCountries_" + Globals.DraroNoTheater,
+                ConfigFile.AddEntry("theaterCountries_" + Globals.DraroNoTheater,
                     string.Join("|", TheaterCountries.Where(x => x.IsSelected).Select(x => x.Name)));
 
             if (chBriefing)
