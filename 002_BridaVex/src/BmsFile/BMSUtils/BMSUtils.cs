@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using BMSManualFinder;
-using F4SharedMem;
 using HtmlAgilityPack;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;

@@ -6,7 +6,7 @@ using System.Text;
 using System.Xml;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using static BridaVex.F4Structs;
+using static BridaVex.BmsFile.BMSUtils.F4Structs;
 
 
 

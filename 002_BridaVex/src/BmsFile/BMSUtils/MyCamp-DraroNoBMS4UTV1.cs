@@ -1,9 +1,7 @@
 #region  using functions
 
-using F4SharedMem;
 using System;
 using System.IO;
-using High_Precision_GeographicLib;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -11,15 +9,10 @@ using BridaVex.sharedMem;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-using Page = Syncfusion.Pdf.PdfPage;
-using static BridaVex.sharedMem.F4Enums;
 using BridaVex.setup;
 
-using Syncfusion.Pdf.Tables;
-using static BridaVex.setup.DataManager;
 
 using System.ComponentModel.Design;
-using BridaVex.Actions_JJBMS;
 
 #endregion
 

@@ -1,20 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using DraroNoSharedMem.Const;
-using BridaVex.Common;
 using System.Windows.Threading;
-using DraroNoSharedMem.Info;
-using DraroNoSharedMem.Sharedmem;
 using System.Windows.Controls;
-using BMSManualFinder.File;
-using BMSManualFinder.Solution;
-using BridaVex.ViewModels;
 using Newtonsoft.Json;
 using BridaVex.BmsFile.BMSUtils;
-using BridaVex.BmsFile.Setting;
 using HtmlAgilityPack;
-using BridaVex.Data;
 
 namespace BridaVex.BmsFile.BMSUtils
 {

@@ -3,23 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using Syncfusion.Pdf.Parsing;
-using BridaVex.BmsCallsigns;
 using HtmlAgilityPack;
 using BridaVex.Forms.WPF;
-using Syncfusion.Pdf.Base;
 using System.Windows.Forms;
-using Ookii.Dialogs.Wpf;
-using BridaVex.BmsShared;
-using BMSManualFinder.BmsFile;
 using System.Security.Cryptography;
-using static BridaVex.setup.Lang;
 using BridaVex.sharedMem;
 using static BridaVex.setup.Globals;
 
-using static BridaVex.UnitUtilityFunctionsClass;
 using static BridaVex.setup.ConfigFile;
 using static BridaVex.setup.PluginSounds;
+using BridaVex.BmsDb;
 
 namespace BridaVex.BmsFile.BMSUtils
 {

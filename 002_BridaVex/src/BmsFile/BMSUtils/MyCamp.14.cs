@@ -1,9 +1,7 @@
 using BMSManualFinder;
-using BridaVex.F4Utils.SharedMem;
 using BridaVex.Forms;
 using BridaVex.Forms.WPF;
 using BridaVex.setup;
-using BridaVex.TE;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;

@@ -1,6 +1,3 @@
-using BridaVex.Classes;
-using BridaVex.Forms.Controls;
-using BridaVex.Forms.General;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;

@@ -5,59 +5,14 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using System.Windows.Media.Media3D;
-using BridaVex.BmsFile.BMSLocations;
 using Microsoft.VisualBasic.CompilerServices;
 using VB = Microsoft.VisualBasic;
-using static BridaVex.BmsFile.Com.F4Functions;
 using BridaVex.Forms.WPF;
 
 namespace BridaVex.BmsFile.BMSUtils
 {
     public partial class MyCamp
     {
-
-        public string simdatadir;
-        public string SaveFile;
-        public int MinorPart;
-        public string objectdir;
-
-        public string TheaterPath;
-        public string strFalconDir;
-        public string Theater;
-        public string CurTheater;
-        public string strTdfLoc;
-        public string campaigndir;
-        public string terraindir;
-        public string artdir;
-        public string tileSet;
-        public int SelTheater;
-        public string strLastTheatre;
-        public bool blnSameThrAsBms = false;
-        public string SqTexComment;
-        public int NrOfSqTexSets;
-        public bool g_bUseXmlDatabase;
-        public string g_sTileSet;
-        private string StringIdxFile;
-        private string StringWchFile;
-        ushort[] StringIndex;
-        public string[] StringText;
-        public string ProgramPath;
-        string[] ObjectCountry;
-        private string ObjectsIdxFile;
-        private string ObjectsWchFile;
-        public bool g_bEnableNewTerrain;
-        int g_nObjectiveDataReadMode;
-       public Brigade[] BrigadeTable;
-        public F4Structs.SqTexSet[] SqTexSets;
-        public F4Structs.UnitClassDataType[] UnitDataEntries;
-        public int Build;
-        public bool blnFalconFound;
-        public List<string> arrTdf = new List<string>();
-        public bool IsAF;
-        public F4Structs.CampaignClassDataType[] CampaignTable;
-        public CampLib L;
-        public Theaters[] arrTheaters;
-        public F4Structs.Falcon4EntityClassType[] classTableEntries;
 
         /// <summary>
         /// Fills arrTheaters with one entry for each readable TDF listed in the file. It does

@@ -2,7 +2,6 @@ using BridaVex.BmsFile.BMSUtils.Terrain;
 using BridaVex.BmsFile.BMSUtils.Terrain.Structs;
 using BridaVex.Forms.WPF;
 using Microsoft.VisualBasic.CompilerServices;
-using Syncfusion.Pdf.Parsing;
 using System;
 using System.IO;
 using System.Linq;
@@ -10,13 +9,9 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using Ookii.Dialogs.Wpf;
 using static BridaVex.BmsFile.BMSUtils.F4Structs;
-using static BridaVex.BmsFile.BMSUtils.F4Utils;
-using static BridaVex.BmsFile.BMSUtils.IndexLookups;
 using L = BridaVex.BmsFile.BMSUtils.CampLib;
 using static BridaVex.BmsFile.BMSUtils.Terrain.TerrainHeightCalculator;
-using static BridaVex.BmsFile.Overlays.ColumnCalculation;
 
 namespace BridaVex.BmsFile.BMSUtils;
 

@@ -7,8 +7,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using NETGeographicLib;
 using BridaVex.Forms.WPF;
 
-using static F4Utils.Process.F4FileTexture;
-using static F4Utils.Models.V3;
 
 namespace BridaVex.BmsFile.BMSUtils
 {

@@ -4,8 +4,6 @@ using System.IO;
 using System.Text;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using Outracks.F4SharedMem;
-using F4Shared.Classes;
 using BridaVex.Forms.WPF;
 
 namespace BridaVex.BmsFile.BMSUtils

@@ -1,12 +1,9 @@
-using F4SharedMem;
-using GeographicLib;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
-using DraroNoBMS.Common;
 using BridaVex.Forms.WPF;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;

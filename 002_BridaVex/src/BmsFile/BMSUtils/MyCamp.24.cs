@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using BridaVex.BmsFile.BMSUtils.Resources;
 using System.Linq;
-using F4SharedMem;
 using BridaVex.Forms.WPF;
 using BridaVex.setup;
 using BridaVex.sharedMem;

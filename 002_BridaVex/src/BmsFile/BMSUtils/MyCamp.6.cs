@@ -3,9 +3,8 @@ using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Drawing;
 using System.Linq;
-using static F4Structs;
-using static ABL;
-using static BridaVex.BmsFile.BMSUtils.Briefing_WDP;
+using static BridaVex.BmsFile.BMSUtils.F4Structs;
+using BridaVex.BmsFile.BMSUtils.Briefing_WDP;
 using UtcDateTime = System.DateTime;
 using BridaVex.BmsFile;
 

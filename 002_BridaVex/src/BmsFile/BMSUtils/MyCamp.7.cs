@@ -4,8 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using BridaVex.BmsFile.BMSUtils;
 using BridaVex.setup;
-using DraroNoSharedMem;
-using DraroNoSharedMemTools;
 using Microsoft.VisualBasic;
 
 namespace BridaVex.BmsFile.BMSUtils

@@ -4,17 +4,16 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Media;
 using BridaVex.BmsFile.BMSUtils.Resources;
-using static BridaVex.BmsFile.BMSUtils.F4Utils.BMSSupport.VoiceMessageFT;
 using static Microsoft.VisualBasic.CompilerServices.LateBinding;
 using static Microsoft.VisualBasic.CompilerServices.Conversions;
 using static Microsoft.VisualBasic.CompilerServices.Operators;
 using static Microsoft.VisualBasic.CompilerServices.ProjectData;
 using BridaVex.BmsFile.BMSUtils.Briefing_WDP;
-using BMSManualFinder.Classes;
 using BridaVex.setup;
 using LibVLCSharp.Shared;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using BridaVex.BmsDb;
 
 namespace BridaVex.BmsFile.BMSUtils
 {

@@ -11,6 +11,7 @@ using BridaVex.sharedMem;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
+using BridaVex.BmsDb;
 
 namespace BridaVex.BmsFile.BMSUtils
 {

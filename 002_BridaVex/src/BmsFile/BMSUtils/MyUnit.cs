@@ -2,6 +2,7 @@ using BridaVex.commands.BmsDb;
 using BridaVex.map;
 using System;
 using System.Linq;
+using BridaVex.BmsDb;
 
 namespace BridaVex.BmsFile.BMSUtils;
 

@@ -3,7 +3,7 @@ using System.IO;
 using BridaVex.Forms.WPF;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using static BridaVex.F4Structs;
+using static BridaVex.BmsFile.BMSUtils.F4Structs;
 
 namespace BridaVex.BmsFile.BMSUtils
 {

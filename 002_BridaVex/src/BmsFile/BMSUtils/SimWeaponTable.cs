@@ -8,7 +8,7 @@ using System.Threading;
 using Microsoft.VisualBasic;
 using System.Text;
 using System.IO;
-using static BridaVex.BmsFile.F4Structs;
+using static BridaVex.BmsFile.BMSUtils.F4Structs;
 
 namespace BridaVex.BmsFile.BMSUtils
 {
