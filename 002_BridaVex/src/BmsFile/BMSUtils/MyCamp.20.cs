@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using NETGeographicLib;
+using GeographicLib.Projections;
 using BridaVex.Forms.WPF;
 
 
@@ -108,7 +108,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         }
                     }
 
-                    var projection = new TransverseMercator();
+                    var projection = TransverseMercator.UTM;
                     // Forward writes both offsets, so any +x_0/+y_0 values read from the
                     // projection string are replaced here. The central meridian equals centerLon,
                     // so offsetX comes out as 0 and offsetY as the northing of centerLat.
@@ -284,7 +284,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         }
                     }
 
-                    var projection = new TransverseMercator();
+                    var projection = TransverseMercator.UTM;
                     // Forward writes both offsets, so any +x_0/+y_0 values read above are
                     // replaced. With the meridian equal to centerLon, offsetX comes out as 0.
                     projection.Forward(TransverseMercatorMeta.Meridian, TransverseMercatorMeta.centerLat, TransverseMercatorMeta.centerLon, out TransverseMercatorMeta.offsetX, out TransverseMercatorMeta.offsetY);
