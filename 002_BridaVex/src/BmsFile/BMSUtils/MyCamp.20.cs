@@ -720,9 +720,9 @@ namespace BridaVex.BmsFile.BMSUtils
                             if (slotnumber >= 0 & slotnumber < WeaponDataEntries.Length)
                             {
                                 var SWD = new SimWeaponTable();
-                                // A null result leaves the existing entry unchanged.
+                                // An empty result (no mnemonic read) leaves the existing entry unchanged.
                                 var changeFile = SWD.ReadXmlSWD_Single(strGetFiles[iCntCf]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.mnemonic is null))
                                 {
                                     SimWeaponDataEntries[slotnumber] = changeFile;
                                 }
