@@ -177,6 +177,7 @@ namespace BridaVex.BmsFile.BMSUtils
         public struct WeaponClassDataType
         {
             public short Index;
+            public char[] Name;
         }
 
         public struct ObjClassDataType
@@ -302,14 +303,21 @@ namespace BridaVex.BmsFile.BMSUtils
 
         public struct SquadronStoresDataType
         {
+            public byte[] Stores;
         }
 
         public struct WeaponListDataType
         {
+            public char[] Name;
+            public short[] WeaponId;
         }
 
         public struct HDR
         {
+            public int Version;
+            public int nColors;
+            public int nDarkColors;
+            public int nPalettes;
         }
 
         public struct TurbuUpdate

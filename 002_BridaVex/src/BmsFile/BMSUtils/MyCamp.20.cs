@@ -687,7 +687,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             // can be read differently depending on those values.
                             var sqSD = new SquadronStoresTable { MinorPart = MinorPart, Build = Build };
                             var changeFile = sqSD.ReadXmlSSD_DOM_Single(urls[iCntCf]);
-                            if (!(changeFile is null))
+                            if (!(changeFile.Stores is null))
                             {
                                 // When two files name the same slot, the one later in the
                                 // directory listing wins.
@@ -755,9 +755,9 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 var ucd = new UnitTable();
                                 var changeFile = ucd.ReadXmlUCD_DOM_Single(urls2[iCntCf]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.Name is null))
                                 {
-                                    // An entry is replaced only with a non-null result, so a file
+                                    // An entry is replaced only with a result that holds a record, so a file
                                     // that fails to read keeps the loaded data.
                                     UnitDataEntries[slotnumber] = changeFile;
                                 }
@@ -791,7 +791,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 var vcd = new VehicleTable();
                                 var changeFile = vcd.ReadXmlVCD_Single(urls3[iCntCf]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.Name is null))
                                 {
                                     // Vehicle entries replaced here are the ones FillCamo searches
                                     // when labelling texture slots.
@@ -825,7 +825,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 var wcdTable = new WeaponTable();
                                 var changeFile = wcdTable.ReadXmlWCD_Single(urls4[iCntCf]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.Name is null))
                                 {
                                     WeaponDataEntries[slotnumber] = changeFile;
                                 }
@@ -859,7 +859,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 var WLD = new WeaponListData();
                                 var changeFile = WLD.ReadXmlWLD_Single(urls5[ict]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.Name is null))
                                 {
                                     WeaponListDataTable[slotnumber] = changeFile;
                                 }
