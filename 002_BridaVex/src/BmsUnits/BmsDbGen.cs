@@ -34,7 +34,7 @@ namespace BridaVex.BmsUnits
                     System.Threading.Thread.Sleep(700);
                 }
 
-                BmsFile = new BmsFile.BMSUtils.BmsFile(deleteSave, "quickSave", write: true, genBriefing: isGenBriefing); // read bms files , create briefing and write data file to temp directory
+                BmsFile = new BmsFile.BMSUtils.BmsFile(deleteSave, "quickSave", isFolder: true, IsGenBriefing: isGenBriefing); // read bms files , create briefing and write data file to temp directory
                 // On a failed read, AllUnits and Units stay null, so callers must check them
                 // before use.
                 if (!BmsFile.IsDataRead)
@@ -44,7 +44,7 @@ namespace BridaVex.BmsUnits
                 }
 
                 BmsFile.MyCamp.BuildObjectiveIndex() ;
-                BmsFile.MyCamp.FillAllUnits("All");
+                BmsFile.MyCamp.FillAllUnits("All", 0);
                 AllUnits = BmsFile.MyCamp.myUnits;
                 Units = new BmsUnitDatabase(BmsFile, AllUnits);
 
