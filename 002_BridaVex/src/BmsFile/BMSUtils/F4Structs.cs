@@ -324,7 +324,7 @@ namespace BridaVex.BmsFile.BMSUtils
 
         public struct WeatherBasic
         {
-            public long campFileWeatherInfoFileVersion;
+            public int campFileWeatherInfoFileVersion;
             public long nLastConditionCheck;
             public long nYear;
             public long nMonth;
@@ -373,7 +373,7 @@ namespace BridaVex.BmsFile.BMSUtils
             public float FogEnd;
             public long StratusLayer;
             public long StratusThick;
-            public long CumulusLayer;
+            public int CumulusLayer;
             public long Contrail;
             public long FogLayerZ;
             public long TempNight;
@@ -388,13 +388,13 @@ namespace BridaVex.BmsFile.BMSUtils
             public long HumidityNight;
             public long HumidityDawn;
             public long HumidityDay;
-            public long CloudType;
+            public int CloudType;
             public long CloudBase;
         }
 
         public struct CellState
         {
-            public long Type;
+            public int Type;
             public long BaseAltitude;
         }
 
@@ -568,10 +568,19 @@ namespace BridaVex.BmsFile.BMSUtils
 
         public struct MissionRequest
         {
+            public VU_ID requester;
+            public VU_ID target;
+            public short tx;
+            public short ty;
+            public uint tot;
+            public byte mission;
+            public byte priority;
         }
 
         public struct CampObjectiveLinkDataType
         {
+            public byte[] costs;
+            public VU_ID id;
         }
     }
 }

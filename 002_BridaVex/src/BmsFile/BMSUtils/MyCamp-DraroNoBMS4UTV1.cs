@@ -329,7 +329,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 bool flag = string.Equals(dataCard.OwnCallSign, Packages[i].Callsign, StringComparison.OrdinalIgnoreCase);
                 if (flag)
                 {
-                    CallSignInfo callSignInfo = SharedMem.GetReadings("callSignInfo");
+                    CallSignInfo callSignInfo = (CallSignInfo)SharedMem.GetReadings("callSignInfo");
                     m_PilotSeat = (int)callSignInfo.PlayerSlot;
                     flightPosition = (FlightPosition)(i + 1);
                 }

@@ -23,8 +23,8 @@ namespace BridaVex.BmsFile.BMSUtils
                 if (item.Value && type == item.Key && sam.RadarAlive)
                 {
                     // A new entity is built per match, so the two paths never share one instance.
-                    var samEntity = CreateBasicPPT(sam);
-                    SetCoordinates(samEntity);
+                    Camp_PPT samEntity = CreateBasicPPT(sam);
+                    SetCoordinates(ref samEntity);
 
                     // Comparing the list references means that when both arguments are the same
                     // list, every marker goes to it through the own-side branch.
@@ -41,8 +41,8 @@ namespace BridaVex.BmsFile.BMSUtils
 
             if (chbSA19_Checked && Array.IndexOf(sa19Types, type) >= 0 && sam.RadarAlive)
             {
-                var samEntity = CreateBasicPPT(sam);
-                SetCoordinates(samEntity);
+                Camp_PPT samEntity = CreateBasicPPT(sam);
+                SetCoordinates(ref samEntity);
 
                 if (sam.Spotted && spottedList != ownSideList)
                 {

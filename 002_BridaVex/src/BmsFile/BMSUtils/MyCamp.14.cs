@@ -171,10 +171,10 @@ namespace BridaVex.BmsFile.BMSUtils
             if (ConfigFile.IsTrue("UseInternalTheaterMap"))
             {
                 string displayMode = ConfigFile.GetEntry("InternalMapType");
-                // Any InternalMapType value other than "Chart" falls back to the colour map.
+                // Any InternalMapType value other than "Chart" falls back to the terrain map.
                 MapDisplayType mapMode = displayMode.Equals("Chart", StringComparison.OrdinalIgnoreCase)
                     ? MapDisplayType.Chart
-                    : MapDisplayType.ColorMap;
+                    : MapDisplayType.Terrain;
                 int displayMod = (int)mapMode;
                 TheaterMap = LoadTheaterMap(displayMod);
             }

@@ -637,42 +637,42 @@ namespace BridaVex.BmsFile.BMSUtils
                                 // The cast to short sits in a checked block, so a free id above
                                 // 32767 throws OverflowException here.
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(3);
-                                this.SquadronTable[squadNr].campId = (int)this.UnitTable[j].campId;
+                                this.SquadronTable[squadNr].campId = this.UnitTable[j].campId;
                             }
                             squadNr = this.GetFlightNr(this.UnitTable[j].id);
                             bool flag4 = squadNr != -1;
                             if (flag4)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(1);
-                                FlightTable[squadNr].campId = (int)this.UnitTable[j].campId;
+                                FlightTable[squadNr].campId = this.UnitTable[j].campId;
                             }
                             squadNr = this.GetPackageNr(this.UnitTable[j].id);
                             bool flag5 = squadNr != -1;
                             if (flag5)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(2);
-                                PackageTable[squadNr].campId = (int)this.UnitTable[j].campId;
+                                PackageTable[squadNr].campId = this.UnitTable[j].campId;
                             }
                             squadNr = this.GetBattalionNr(this.UnitTable[j].id);
                             bool flag6 = squadNr != -1;
                             if (flag6)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(1);
-                                BattalionTable[squadNr].campId = (int)this.UnitTable[j].campId;
+                                BattalionTable[squadNr].campId = this.UnitTable[j].campId;
                             }
                             squadNr = this.GetBrigadeNr(this.UnitTable[j].id);
                             bool flag7 = squadNr != -1;
                             if (flag7)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(2);
-                                BrigadeTable[squadNr].campId = (int)this.UnitTable[j].campId;
+                                BrigadeTable[squadNr].campId = this.UnitTable[j].campId;
                             }
                             squadNr = this.GetTaskForceNr(this.UnitTable[j].id);
                             bool flag8 = squadNr != -1;
                             if (flag8)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(1);
-                                TaskForceTable[squadNr].campId = (int)this.UnitTable[j].campId;
+                                TaskForceTable[squadNr].campId = this.UnitTable[j].campId;
                             }
                             Array.Resize<int>(ref this.CampIdError, this.CampIdError.Length + 1);
                             this.CampIdError[this.CampIdError.Length - 1] = num2;
@@ -698,42 +698,42 @@ namespace BridaVex.BmsFile.BMSUtils
                             if (flag10)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(3);
-                                this.SquadronTable[num2].campId = (int)this.UnitTable[j].campId;
+                                this.SquadronTable[num2].campId = this.UnitTable[j].campId;
                             }
                             num2 = this.GetFlightNr(this.UnitTable[j].id);
                             bool flag11 = num2 != -1;
                             if (flag11)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(1);
-                                FlightTable[num2].campId = (int)this.UnitTable[j].campId;
+                                FlightTable[num2].campId = this.UnitTable[j].campId;
                             }
                             num2 = this.GetPackageNr(this.UnitTable[j].id);
                             bool flag12 = num2 != -1;
                             if (flag12)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(2);
-                                PackageTable[num2].campId = (int)this.UnitTable[j].campId;
+                                PackageTable[num2].campId = this.UnitTable[j].campId;
                             }
                             num2 = this.GetBattalionNr(this.UnitTable[j].id);
                             bool flag13 = num2 != -1;
                             if (flag13)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(1);
-                                BattalionTable[num2].campId = (int)this.UnitTable[j].campId;
+                                BattalionTable[num2].campId = this.UnitTable[j].campId;
                             }
                             num2 = this.GetBrigadeNr(this.UnitTable[j].id);
                             bool flag14 = num2 != -1;
                             if (flag14)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(2);
-                                BrigadeTable[num2].campId = (int)this.UnitTable[j].campId;
+                                BrigadeTable[num2].campId = this.UnitTable[j].campId;
                             }
                             num2 = this.GetTaskForceNr(this.UnitTable[j].id);
                             bool flag7 = num2 != -1;
                             if (flag7)
                             {
                                 this.UnitTable[j].campId = (short)this.FreeUnitCampId(1);
-                                TaskForceTable[num2].campId = (int)this.UnitTable[j].campId;
+                                TaskForceTable[num2].campId = this.UnitTable[j].campId;
                             }
                             Array.Resize<int>(ref this.CampIdError, this.CampIdError.Length + 1);
                             this.CampIdError[this.CampIdError.Length - 1] = num6;

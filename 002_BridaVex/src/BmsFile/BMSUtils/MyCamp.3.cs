@@ -560,7 +560,7 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
 
-            nv("Ground threats: ", GndThreads());
+            AddIntel("Ground threats: ", GndThreads());
 
             // Air threats; if more than 7 names, split across two lines for neatness
             string air = AirThreads() ?? string.Empty;
@@ -573,22 +573,22 @@ namespace BridaVex.BmsFile.BMSUtils
                 int half = (parts.Length + 1) / 2;
                 string l1 = string.Join(", ", parts.Take(half)).Trim();
                 string l2 = string.Join(", ", parts.Skip(half)).Trim();
-                nv("Air threats: ", string.IsNullOrWhiteSpace(l1) ? string.Empty : l1 + ",");
-                nv("Air threats: ", string.IsNullOrWhiteSpace(l2) ? string.Empty : l2 + ",");
+                AddIntel("Air threats: ", string.IsNullOrWhiteSpace(l1) ? string.Empty : l1 + ",");
+                AddIntel("Air threats: ", string.IsNullOrWhiteSpace(l2) ? string.Empty : l2 + ",");
             }
             else
             {
-                nv("Air threats: ", air);
+                AddIntel("Air threats: ", air);
             }
 
-            nv("Fighter Bomber: ", AirFighterBomberThreads());
-            nv("Bombers: ", AirBomberThreads());
-            nv("Support: ", AirSupportThreads());
-            nv("Heli: ", AirHeloThreads());
+            AddIntel("Fighter Bomber: ", AirFighterBomberThreads());
+            AddIntel("Bombers: ", AirBomberThreads());
+            AddIntel("Support: ", AirSupportThreads());
+            AddIntel("Heli: ", AirHeloThreads());
 
             // Fuel readings come from shared memory at the moment of the call.
-            brief.BingoFuel = SharedMem.GetReadings("bingoFuel");
-            brief.TotalFuel = SharedMem.GetReadings("totalFuel");
+            brief.BingoFuel = Convert.ToString(SharedMem.GetReadings("bingoFuel"));
+            brief.TotalFuel = Convert.ToString(SharedMem.GetReadings("totalFuel"));
 
             // Fill motto pieces (if any); stop when empty.
             brief.Situation.Clear();

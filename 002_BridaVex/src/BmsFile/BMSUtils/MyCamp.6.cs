@@ -620,11 +620,11 @@ namespace BridaVex.BmsFile.BMSUtils
             // match is used.
             StationsIls result = new StationsIls
             {
-                OpsUHF = 0u,
+                OpsUHF = 0,
                 GroundUHF = 0,
                 UHF = -1,
-                ApproachUHF = 0u,
-                LsoUHF = 0u,
+                ApproachUHF = 0,
+                LsoUHF = 0,
                 VHF = 0,
                 ATIS_freq_VHF = 0
             };

@@ -350,7 +350,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 ConfigFile.GetSelectedGroundThreatTypes(), StringComparer.OrdinalIgnoreCase);
 
             // Callsign and slot of the player
-            CallSignInfo callSignInfoStruct = SharedMem.GetReadings("callSignInfo");
+            CallSignInfo callSignInfoStruct = (CallSignInfo)SharedMem.GetReadings("callSignInfo");
 
             CallSign = callSignInfoStruct.PlayerCallsign;
             PlayerSlot = callSignInfoStruct.PlayerSlot;
@@ -369,8 +369,8 @@ namespace BridaVex.BmsFile.BMSUtils
             _ownLat = ownCoordinates.Item1;
             _ownLong = ownCoordinates.Item2;
             // double.Parse uses the current culture and throws on text it cannot read.
-            _ownX = double.Parse(SharedMem.GetReadings("x"));
-            _ownY = double.Parse(SharedMem.GetReadings("y"));
+            _ownX = double.Parse((string)SharedMem.GetReadings("x"));
+            _ownY = double.Parse((string)SharedMem.GetReadings("y"));
 
             // Get the directory of Falcon BMS from registry
             strFalconDir = (string)Registry.GetValue(bmsOptionsKey, "baseDir", @"c:\Program Files\Falcon BMS " + Globals.BmsVersion);
