@@ -4,11 +4,9 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using NETGeographicLib;
+using GeographicLib.Projections;
 using BridaVex.Forms.WPF;
 
-using static F4Utils.Process.F4FileTexture;
-using static F4Utils.Models.V3;
 
 namespace BridaVex.BmsFile.BMSUtils
 {
@@ -110,7 +108,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         }
                     }
 
-                    var projection = new TransverseMercator();
+                    var projection = TransverseMercator.UTM;
                     // Forward writes both offsets, so any +x_0/+y_0 values read from the
                     // projection string are replaced here. The central meridian equals centerLon,
                     // so offsetX comes out as 0 and offsetY as the northing of centerLat.
@@ -286,7 +284,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         }
                     }
 
-                    var projection = new TransverseMercator();
+                    var projection = TransverseMercator.UTM;
                     // Forward writes both offsets, so any +x_0/+y_0 values read above are
                     // replaced. With the meridian equal to centerLon, offsetX comes out as 0.
                     projection.Forward(TransverseMercatorMeta.Meridian, TransverseMercatorMeta.centerLat, TransverseMercatorMeta.centerLon, out TransverseMercatorMeta.offsetX, out TransverseMercatorMeta.offsetY);
@@ -689,7 +687,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             // can be read differently depending on those values.
                             var sqSD = new SquadronStoresTable { MinorPart = MinorPart, Build = Build };
                             var changeFile = sqSD.ReadXmlSSD_DOM_Single(urls[iCntCf]);
-                            if (!(changeFile is null))
+                            if (!(changeFile.Stores is null))
                             {
                                 // When two files name the same slot, the one later in the
                                 // directory listing wins.
@@ -722,9 +720,9 @@ namespace BridaVex.BmsFile.BMSUtils
                             if (slotnumber >= 0 & slotnumber < WeaponDataEntries.Length)
                             {
                                 var SWD = new SimWeaponTable();
-                                // A null result leaves the existing entry unchanged.
+                                // An empty result (no mnemonic read) leaves the existing entry unchanged.
                                 var changeFile = SWD.ReadXmlSWD_Single(strGetFiles[iCntCf]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.mnemonic is null))
                                 {
                                     SimWeaponDataEntries[slotnumber] = changeFile;
                                 }
@@ -757,9 +755,9 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 var ucd = new UnitTable();
                                 var changeFile = ucd.ReadXmlUCD_DOM_Single(urls2[iCntCf]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.Name is null))
                                 {
-                                    // An entry is replaced only with a non-null result, so a file
+                                    // An entry is replaced only with a result that holds a record, so a file
                                     // that fails to read keeps the loaded data.
                                     UnitDataEntries[slotnumber] = changeFile;
                                 }
@@ -793,7 +791,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 var vcd = new VehicleTable();
                                 var changeFile = vcd.ReadXmlVCD_Single(urls3[iCntCf]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.Name is null))
                                 {
                                     // Vehicle entries replaced here are the ones FillCamo searches
                                     // when labelling texture slots.
@@ -827,7 +825,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 var wcdTable = new WeaponTable();
                                 var changeFile = wcdTable.ReadXmlWCD_Single(urls4[iCntCf]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.Name is null))
                                 {
                                     WeaponDataEntries[slotnumber] = changeFile;
                                 }
@@ -861,7 +859,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 var WLD = new WeaponListData();
                                 var changeFile = WLD.ReadXmlWLD_Single(urls5[ict]);
-                                if (!(changeFile is null))
+                                if (!(changeFile.Name is null))
                                 {
                                     WeaponListDataTable[slotnumber] = changeFile;
                                 }
