@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using BMSManualFinder;
-using HtmlAgilityPack;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Newtonsoft.Json;

@@ -5,7 +5,6 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 using Newtonsoft.Json;
 using BridaVex.BmsFile.BMSUtils;
-using HtmlAgilityPack;
 
 namespace BridaVex.BmsFile.BMSUtils
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using HtmlAgilityPack;
 using BridaVex.Forms.WPF;
 using System.Windows.Forms;
 using System.Security.Cryptography;

@@ -10,7 +10,6 @@ using static Microsoft.VisualBasic.CompilerServices.Operators;
 using static Microsoft.VisualBasic.CompilerServices.ProjectData;
 using BridaVex.BmsFile.BMSUtils.Briefing_WDP;
 using BridaVex.setup;
-using LibVLCSharp.Shared;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using BridaVex.BmsDb;
