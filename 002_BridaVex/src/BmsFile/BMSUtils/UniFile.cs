@@ -6,7 +6,9 @@ namespace BridaVex.BmsFile.BMSUtils
     /// <summary>
     /// The units section (.uni). Each record's kind comes from its entity type's class entry:
     /// domain (classInfo_[0]) air 2, land 3 or sea 4 and type (classInfo_[2]): air 1 flight, 2
-    /// package, 3 squadron; land 1 battalion, 2 brigade; sea 1 task force.
+    /// package, 3 squadron; land 1 battalion, 2 brigade; sea 1 task force. The class byte
+    /// (classInfo_[1]) is not checked; the code elsewhere takes 6 for units (GetPlaneUnitSqCT)
+    /// and 7 for vehicles (the squadron texture names).
     /// </summary>
     public class UniFile
     {
