@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BridaVex.BmsFile.BMSUtils;
+using Briefing_WDP = BridaVex.BmsFile.BMSUtils.Briefing_WDP;
 using BridaVex.BmsUnits;
 using BridaVex.map;
 
