@@ -386,7 +386,7 @@ namespace BridaVex.setup.Forms
 			this.MaximizeBox = false;
 			this.Name = "ConfigurationForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
-			this.Text = "                  ";
+			this.Text = "DraroNo ProfileFile";
 			this.containerForTabControl.ResumeLayout(false);
 			this.regTab.ResumeLayout(false);
 			this.setupTab.ResumeLayout(false);

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using BridaVex.Forms.WPF;
 using BridaVex;
 using System.Collections.Generic;
 

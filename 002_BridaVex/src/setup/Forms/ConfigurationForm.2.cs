@@ -11,10 +11,9 @@ using System.Linq;
 using System.Management;
 using System.Speech.Synthesis;
 using System.Windows.Forms;
-using static BridaVex.Licensing;
+using static BridaVex.setup.Licensing;
 using BridaVex.Forms;
 using Microsoft.Win32;
-using LicenseContext = LibVLCSharp.Shared.LicenseContext;
 using WpfColor = System.Windows.Media.Color;
 using FormColor = System.Drawing.Color;
 
@@ -47,7 +46,7 @@ namespace BridaVex.setup.Forms
             //Cfg
             "IsCloseCanopy", "IsRwrTest", "TestClr", "DteLoad","FlcsReset", "IsRdrAlt","UseFreeSpeech", "CheckIfEngineIsOn",
             //DCS
-            "RestrictToCallSign","PhraseOnTop", "ReturnToFalcon","useRadioCallbacks",
+            "RestrictToCallSign","PhraseOnTop", "ReturnToFalcon","UseRadioCallbacks",
             "IsAutoSave","EnableStatusReport",
             //AutoRadioCom
             "RadioComChecker",
@@ -62,7 +61,7 @@ namespace BridaVex.setup.Forms
             //Gear
             "EnableGearDown",
             //Lights
-            "TaxiLights", "EnableLaseCode", "ExtLightsFlash","ExtLights", "fenceInLightsOff",
+            "TaxiLights", "EnableLaseCode", "ExtLightsFlash","ExtLights", "FenceInLightsOff",
             //Default MFDs
             "LoadDefaultMfds", "navMfd", "aaMfd", "agMfd", "dgftMfd", "mslMfd", "useAlternateLauncher",
             //Default textures
@@ -79,15 +78,15 @@ namespace BridaVex.setup.Forms
             "backupXml", "toggleSpotlightOff", "fenceInLaserCmbt", "OK_useNightBrightness", "useInternalTheaterData",
             "LoadDefaultCMDS",
             "FilterKeyCb_0", "FilterKeyCb_1", "FilterKeyCb_2", "FilterKeyCb_3", "FilterKeyCb_4","OK_copyAllCharts", 
-            "autoGenMissingTheaters", "checkForUpdates", "extFuelTrans", "UseNewConfigUI","FilterUserCommands",
-            "DrawMapBullseye"
+            "autoGenMissingTheaters", "checkForUpdates", "extFuelTrans", "UseNewConfigUI","FilterUserCommands"
         };
 
         private readonly string[] _cboxListPrivate =
         {
             "useGlobalGroundRange", "selectGroundWP", "enableAirWatch", "showDynamicMapWithAirWatch",
             "northUp", "airShowBlue", "groundShowBlue", "DrawThreatCircle",
-            "FillThreatCircle", "useNativeBmsIcons", "DrawMapWp", "useRedBlueCountryNames","highResMap"
+            "FillThreatCircle", "useNativeBmsIcons", "DrawMapWp", "useRedBlueCountryNames","highResMap",
+            "DrawMapBullseye"
         };
 
         private System.ComponentModel.IContainer components = null;
@@ -355,7 +354,7 @@ Feel free to donate here:
             _phraseDuration = PhraseDuration.SelectedValue.ToString();
 
             ExtLightsFlash.Enabled = ExtLights.Checked;
-            selectedEditor.Text = Path.GetFileName(ConfigFile.GetEntry("selectedEditor"));
+            selectedEditor.Text = Path.GetFileName(ConfigFile.GetEntry("SelectedEditor"));
 
 //OK tab
 

@@ -1,21 +1,5 @@
-using BMS.SimpleMFD;
-using Greenet.Audio;
-using BridaVex.autoInject;
-using BridaVex.ExternalSources;
 using BridaVex.Forms;
 using BridaVex.keyStrokes;
-using BridaVex.modernGui;
-using BridaVex.RealTime;
-using BridaVex.setup.Voices;
-using BridaVex.Sounds;
-using BridaVex.Specialized.RadarLog;
-using BridaVex.Specialized.Vdl;
-using BridaVex.Utility;
-using DraroNoSharedMem.domain;
-using DraroNoSharedMem.domain.overlay;
-using DraroNoSharedMem.interfaces;
-using DraroNoSharedMem.util;
-using SMP;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -26,51 +10,6 @@ using System.Xml.XPath;
 
 namespace BridaVex.setup.Forms {
     public partial class ConfigurationForm : System.Windows.Forms.Form {
-        private string _selectedVersion;
-        private string _selectedKeyFile;
-        private string _phraseDuration;
-        private int _musicPlaylistPreset;
-        private int _musicFolderPreset;
-        private System.Windows.Forms.Label PluginName;
-        private System.Windows.Forms.ComboBox PhraseDefaultMonitor;
-        private System.Windows.Forms.ComboBox ConfigDefaultMonitor;
-        private System.Windows.Forms.ComboBox keyFileList;
-        private System.Windows.Forms.CheckBox IsAutoSave;
-        private System.Windows.Forms.CheckBox EnableStatusReport;
-        private System.Windows.Forms.CheckBox RestrictToCallSign;
-        private System.Windows.Forms.CheckBox UseFreeSpeech;
-        private System.Windows.Forms.Label confirmationLabel;
-        private System.Windows.Forms.Button registerButton;
-        private System.Windows.Forms.TextBox registrationCode;
-        private System.Windows.Forms.TextBox productID;
-        private System.Windows.Forms.Label RegLableTop;
-        private System.Windows.Forms.ComboBox threatsMission;
-        private System.Windows.Forms.ComboBox redCountry2;
-        private System.Windows.Forms.ComboBox redCountry1;
-        private System.Windows.Forms.CheckBox briefingHtml;
-        private System.Windows.Forms.Panel AddKeystrokesLabel;
-        private System.Windows.Forms.PictureBox press_add_keystrokes;
-        private System.Windows.Forms.RichTextBox MissingCallbacksMsg;
-        private System.Windows.Forms.ComboBox MusicFolderPreset;
-        private System.Windows.Forms.TextBox MusicFolder;
-        private System.Windows.Forms.ComboBox MusicPlaylistFilePreset;
-        private System.Windows.Forms.TextBox MusicPlaylistFile;
-        private System.Windows.Forms.ComboBox OK_ProfileNameDay;
-        private System.Windows.Forms.ComboBox OK_ProfileNameNight;
-        private System.Windows.Forms.TextBox OK_Path;
-        private System.Windows.Forms.ComboBox PhraseDuration;
-        private System.Windows.Forms.CheckBox ShowPhrasesIn3D;
-        private System.Windows.Forms.ComboBox blueCountry1;
-        private System.Windows.Forms.ComboBox blueCountry2;
-        private System.Windows.Forms.Label RegLabel;
-        private readonly Color _bckColor;
-        private bool _reloadKeyFile;
-        private bool _isPrivateSet;
-        private bool _briefingHtmlChanged;
-        private bool _phraseDurationChanged;
-        private readonly string[] _cboxList;
-        private readonly string[] _cboxListPrivate;
-        public sealed override Color BackColor { get; set; }
 
         /// <summary>
         /// Saves every dialog setting to the config file, closes the form, and then applies the
@@ -144,15 +83,14 @@ namespace BridaVex.setup.Forms {
                     }
                 }
             }
+            // Both change flags have to be taken before the checkbox loop writes the new values;
+            // once saved, the comparison would always report no change.
+            bool chFree = ConfigFile.GetEntry("UseFreeSpeech") != UseFreeSpeech.Checked.ToString();
+            bool chAuto = ConfigFile.GetEntry("RestrictToCallSign") != RestrictToCallSign.Checked.ToString();
             foreach (string cb in _cboxList) {
                 CheckBox ccb = (CheckBox)Controls.Find(cb, true)[0];
                 ConfigFile.AddEntry(cb, ccb.Checked.ToString());
             }
-            // Both change flags have to be taken before the checkbox loop writes the new values.
-            // These two entries appear to be among those saved there; once saved, the comparison
-            // would always report no change.
-            bool chFree = ConfigFile.GetEntry("UseFreeSpeech") != UseFreeSpeech.Checked.ToString();
-            bool chAuto = ConfigFile.GetEntry("RestrictToCallSign") != RestrictToCallSign.Checked.ToString();
             Globals.SessionState["DraroNoIsStatusReport"] = EnableStatusReport.Checked;
             Globals.vaProxy.SetBoolean(">draronoDisableDynamicChecks", !EnableStatusReport.Checked);
             Globals.SessionState["DraroNoIsAutoSave"] = IsAutoSave.Checked;
@@ -198,7 +136,7 @@ namespace BridaVex.setup.Forms {
 
         /// <summary>
         /// Checks the typed code against the keys generated for each tier and sets the licence
-        /// tier. isFirst only chooses the failure text. A failure sets the session flag to
+        /// tier. isFirst only chooses the failure text. A failure sets the registration flag to
         /// unregistered but leaves Globals.LicenseType as it was.
         /// </summary>
         private bool CheckRegKey(object sender, bool isFirst = true) {
@@ -216,7 +154,7 @@ namespace BridaVex.setup.Forms {
                 confirmationLabel.Text = "DraroNo Plugin is registered";
                 confirmationLabel.ForeColor = Color.Blue;
                 registerButton.Enabled = false;
-                Globals.SessionState["isDraroNoBMSRegistered"] = true;
+                Globals.IsDraroNoBmsRegistered = true;
                 RegLableTop.Text = "";
                 if(keyTyped == keyNormal) {
                     RegLabel.Visible = false;
@@ -246,7 +184,7 @@ namespace BridaVex.setup.Forms {
             } else {
                 confirmationLabel.Text = isFirst ? "Unregistered" : "Wrong license key.";
                 confirmationLabel.ForeColor = Color.Maroon;
-                Globals.SessionState["isDraroNoBMSRegistered"] = false;
+                Globals.IsDraroNoBmsRegistered = false;
                 RegLableTop.Text = "Unregistered";
                 return false;
             }

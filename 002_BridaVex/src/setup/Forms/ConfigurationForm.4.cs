@@ -4,12 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using BridaVex.Forms;
-using BridaVex.Model;
 using ComboBox = System.Windows.Forms.ComboBox;
-using static BridaVex.Globals;
-using VaCrews.Helpers;
+using static BridaVex.setup.Globals;
 using Microsoft.Win32;
-using VaCrews.Models;
 
 namespace BridaVex.setup.Forms
 {

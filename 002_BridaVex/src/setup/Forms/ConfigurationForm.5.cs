@@ -108,9 +108,9 @@ namespace BridaVex.setup.Forms
             staThread.Join();
             var fileName = System.IO.Path.GetFileName(selectedFile);
             // The box shows only the file name, such as "notepad.exe". The full path is what gets
-            // saved under "selectedEditor".
+            // saved under "SelectedEditor".
             selectedEditor.Text = fileName;
-            ConfigFile.AddEntry("selectedEditor", selectedFile);
+            ConfigFile.AddEntry("SelectedEditor", selectedFile);
         }
 
         private void RadioComChecker_CheckedChanged(object sender, EventArgs e)

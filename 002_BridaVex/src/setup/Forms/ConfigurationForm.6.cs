@@ -1,20 +1,9 @@
-using BridaVex.Forms.WPF.Editor;
-using BridaVex.Forms.WPF.Helper;
 using BridaVex.commands.other;
-using BridaVex.Helper;
-using BridaVex.HelperClasses;
-using BridaVex.HelperClasses.Sounds;
-using BridaVex.HelperClasses.Theater;
-using BridaVex.HelperClasses.Voice;
-using BridaVex.setup.WPF;
-using DraroNoSharedMem;
-using LibVLCSharp.Shared;
 using Microsoft.VisualBasic.Devices;
 using System;
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
-using LogLevel = BridaVex.SeriLog.LogLevel;
 
 namespace BridaVex.setup.Forms
 {

@@ -767,8 +767,6 @@ namespace BridaVex.setup.Forms
             this.toolTip1.SetToolTip(this.EnableAVTR,
                 "Report when AVTR is off when in the air.");
             this.EnableAVTR.UseVisualStyleBackColor = false;
-            this.EnableAVTR.CheckedChanged += new System.EventHandler(
-                this.EnableSpeedBrake_CheckedChanged);
             // 
             // AutoAVTR
             // 

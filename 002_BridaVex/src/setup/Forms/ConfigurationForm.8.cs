@@ -11,14 +11,8 @@ using System.IO.Compression;
 using System.Text;
 using System.Text.Json;
 using System.Windows.Forms;
-using AudioSwitcher.AudioApi;
-using AudioSwitcher.AudioApi.CoreAudio;
-using GeographicLib;
 
-using BMS2d3dPos;
-using BMSManualFinder;
 using BridaVex;
-using LibVLCSharp.Shared;
 using Newtonsoft.Json;
 using Color = System.Drawing.Color;
 using Rectangle = System.Drawing.Rectangle;
@@ -26,11 +20,7 @@ using Point = System.Drawing.Point;
 using System.Windows;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Microsoft.VisualBasic;
-using iTextSharp.text.pdf;
-using iTextSharp.text;
 
-using Public;
-using TargetData;
 
 namespace BridaVex.setup.Forms
 {

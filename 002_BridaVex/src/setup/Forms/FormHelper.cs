@@ -1,15 +1,12 @@
 using BridaVex.keyStrokes;
-using BridaVex.setup.Forms.Dynamic;
 using BridaVex.commands.other;
-using BridaVex.Forms.WPF.Helper;
+using static BridaVex.Forms.WPF.Helper;
 using BridaVex.Forms;
-using BridaVex.Forms.WPF;
 using System;
 using System.Linq;
 using System.Diagnostics;
 using System.Windows.Forms;  // For SendKeys functionality
 using System.Runtime.InteropServices;
-using BridaVex.Windows;
 using System.Drawing;
 
 using System.Windows;

@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using BridaVex.openKneeboards;
+
+namespace BridaVex.setup
+{
+    /// <summary>
+    /// Shows the spoken phrases that match a spoken filter without opening the phrase window:
+    /// in OpenKneeboard, or in the simulator's view.
+    /// </summary>
+    public static class SilentFilter
+    {
+        private const string TabName = "DraroNo Phrases";
+
+        /// <summary>
+        /// Phrases containing the filter and, when a second filter was spoken ("Not set" when not),
+        /// that one too. Case is ignored.
+        /// </summary>
+        public static List<string> Filter(string filterPhrase, string showPhraseType)
+        {
+            return Globals.AllPhraseCommands
+                .Where(p => p.IndexOf(filterPhrase, StringComparison.OrdinalIgnoreCase) >= 0 &&
+                            (showPhraseType == "Not set" ||
+                             p.IndexOf(showPhraseType, StringComparison.OrdinalIgnoreCase) >= 0))
+                .ToList();
+        }
+
+        /// <summary>
+        /// Writes the matches to "DraroNo Phrases.txt" in the plug-in's misc folder and shows the
+        /// OpenKneeboard tab of that name.
+        /// </summary>
+        public static void ShowInOK(string filterPhrase, string showPhraseType)
+        {
+            var phrases = Filter(filterPhrase, showPhraseType);
+            File.WriteAllLines(Path.Combine(Globals.PluginMiscFolder, TabName + ".txt"), phrases);
+            var sender = new OpenKneeboardCommandSender();
+            sender.sendCommand("selectTabByName", TabName, 0);
+            sender.sendCommand("show", "", 0);
+        }
+
+        /// <summary>
+        /// Writes at most BmsMaxRows matches to the host's log.
+        /// </summary>
+        public static void ShowInBms(string filterPhrase, string showPhraseType)
+        {
+            var rows = int.TryParse(ConfigFile.GetEntry("BmsMaxRows"), out var max) ? max : 15;
+            foreach (var phrase in Filter(filterPhrase, showPhraseType).Take(rows))
+            {
+                WellaVo.WriteToVaLog(phrase, Globals.LogStatus);
+            }
+        }
+    }
+}
