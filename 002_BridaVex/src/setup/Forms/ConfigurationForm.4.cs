@@ -4,12 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using BridaVex.Forms;
-using BridaVex.Model;
 using ComboBox = System.Windows.Forms.ComboBox;
 using static BridaVex.setup.Globals;
-using VaCrews.Helpers;
 using Microsoft.Win32;
-using VaCrews.Models;
 
 namespace BridaVex.setup.Forms
 {
