@@ -1,9 +1,7 @@
 using BMSManualFinder;
-using BridaVex.F4Utils.SharedMem;
 using BridaVex.Forms;
 using BridaVex.Forms.WPF;
 using BridaVex.setup;
-using BridaVex.TE;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
@@ -173,10 +171,10 @@ namespace BridaVex.BmsFile.BMSUtils
             if (ConfigFile.IsTrue("UseInternalTheaterMap"))
             {
                 string displayMode = ConfigFile.GetEntry("InternalMapType");
-                // Any InternalMapType value other than "Chart" falls back to the colour map.
+                // Any InternalMapType value other than "Chart" falls back to the terrain map.
                 MapDisplayType mapMode = displayMode.Equals("Chart", StringComparison.OrdinalIgnoreCase)
                     ? MapDisplayType.Chart
-                    : MapDisplayType.ColorMap;
+                    : MapDisplayType.Terrain;
                 int displayMod = (int)mapMode;
                 TheaterMap = LoadTheaterMap(displayMod);
             }
