@@ -11,7 +11,6 @@ using System.Windows.Media.Animation;
 using BridaVex.Forms.WPF.Controls;
 using BridaVex.keyStrokes;
 using BridaVex.setup;
-using BridaVex.setup.Forms;
 
 namespace BridaVex.Forms.WPF
 {
