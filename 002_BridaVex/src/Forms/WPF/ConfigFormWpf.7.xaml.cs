@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using System.Windows.Media;
 using System.Windows.Media.Animation;
 using BridaVex.Forms.WPF.Controls;
 using BridaVex.keyStrokes;
@@ -49,6 +50,13 @@ namespace BridaVex.Forms.WPF
                 .Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(name => new GroundThreatTypeItem { Name = name })
                 .ToList();
+
+        /// <summary>
+        /// Controls saved on their own (key file, music preset arrays) or kept elsewhere (the
+        /// licence fields, in the registry).
+        /// </summary>
+        private static readonly string[] NotSavedByName =
+            { "keyFileList", "MusicFolder", "MusicPlaylistFile", "productID", "registrationCode" };
 
         public ConfigFormWpf()
         {
@@ -115,7 +123,8 @@ namespace BridaVex.Forms.WPF
                 RepeatBehavior = RepeatBehavior.Forever
             };
             Storyboard.SetTarget(turn, spinner);
-            Storyboard.SetTargetProperty(turn, new PropertyPath("RenderTransform.Angle"));
+            Storyboard.SetTargetProperty(turn,
+                new PropertyPath("(0).(1)", RenderTransformProperty, RotateTransform.AngleProperty));
             var storyboard = new Storyboard();
             storyboard.Children.Add(turn);
             return storyboard;
@@ -166,8 +175,7 @@ namespace BridaVex.Forms.WPF
             foreach (var pair in _elementCache)
             {
                 string name = pair.Key;
-                // The licence fields are kept in the registry, not in the config.
-                if (name.StartsWith("PART_") || name == nameof(productID) || name == nameof(registrationCode) ||
+                if (name.StartsWith("PART_") || NotSavedByName.Contains(name) ||
                     (!savePrivate && ConfigFile.IsTheaterRedSideSetting(name)))
                     continue;
 
