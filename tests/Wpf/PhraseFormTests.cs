@@ -1,0 +1,31 @@
+using BridaVex.keyStrokes;
+using Xunit;
+
+namespace BridaVex.Tests.Wpf
+{
+    public class PhraseFormTests
+    {
+        /// <summary>
+        /// The phrase window shows and filters the phrase table by column name: its grid bindings,
+        /// the category and "special" filters, the radio rows hidden under user filters, and the
+        /// Enable ticks (read as bool) that become the disabled-command list.
+        /// </summary>
+        [Fact]
+        public void PhraseTableHoldsWhatThePhraseWindowFiltersOn()
+        {
+            var data = new PhrasesData();
+            data.AddPhrase("Lights", "landing lights on", "", "special", "SimLandingLights", "sim");
+            data.AddPhrase("Comms", "request taxi", "", "radio", "RadioTaxi", "radio");
+
+            foreach (var path in WpfSource.BindingPaths("PhraseForm.xaml"))
+                Assert.True(data.Phrases.Columns.Contains(path), $"no column {path}");
+            var lights = data.Phrases.Rows[0];
+            Assert.Equal("landing lights on", lights["Phrase"]);
+            Assert.Equal("special", lights["CmdType"]);
+            Assert.Equal("SimLandingLights", lights["Cmd"]);
+            Assert.True(lights["Enable"] is bool enabled && enabled);
+            Assert.Equal("radio", data.Phrases.Rows[1]["CmdGroup"]);
+            Assert.Contains("Lights", data.Categories);
+        }
+    }
+}
