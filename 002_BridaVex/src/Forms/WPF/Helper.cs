@@ -124,8 +124,7 @@ namespace BridaVex.Forms.WPF
                     // Create a new WPF application on a dedicated STA thread
                     _wpfThread = new System.Threading.Thread(() =>
                     {
-                        // OnExplicitShutdown keeps this Application running between windows. It
-                        // ends only through the Shutdown call in OnWindowClosed.
+                        // OnExplicitShutdown keeps this Application running between windows.
                         var app = new System.Windows.Application
                         {
                             ShutdownMode = ShutdownMode.OnExplicitShutdown
@@ -182,18 +181,11 @@ namespace BridaVex.Forms.WPF
             /// </summary>
             private static void OnWindowClosed(object? sender, EventArgs e)
             {
-                // Clean up and shutdown if this is the last window
+                // Clean up; the Application keeps running, as an Application cannot be made twice
+                // and the other windows and the next Create use it too.
                 Globals.configurationwindow.Closed -= OnWindowClosed;
                 Globals.configurationwindow = null;
                 Globals.configwindowopen = false;
-
-                // Check if any other windows are open in the WPF application
-                if (System.Windows.Application.Current != null &&
-                    System.Windows.Application.Current.Windows.Count == 0)
-                {
-                    // No windows left, shutdown the application
-                    System.Windows.Application.Current.Shutdown();
-                }
             }
         }
 
