@@ -427,36 +427,36 @@ namespace BridaVex.Forms.WPF
         {
             Volume_GB = new GroupBox();
             Volume_GR = AddGroup(page, Volume_GB, nameof(Volume_GB), nameof(Volume_GR));
-            Com1Volume = Place(Volume_GR, new RotaryKnob(), nameof(Com1Volume));
-            Com2Volume = Place(Volume_GR, new RotaryKnob(), nameof(Com2Volume));
-            IlsVolume = Place(Volume_GR, new RotaryKnob(), nameof(IlsVolume));
-            mslVolume = Place(Volume_GR, new RotaryKnob(), nameof(mslVolume));
-            threatVolume = Place(Volume_GR, new RotaryKnob(), nameof(threatVolume));
-            intercomVolume = Place(Volume_GR, new RotaryKnob(), nameof(intercomVolume));
+            Com1Volume = Place(Volume_GR, new RotaryKnob { StepCount = 9 }, nameof(Com1Volume));
+            Com2Volume = Place(Volume_GR, new RotaryKnob { StepCount = 9 }, nameof(Com2Volume));
+            IlsVolume = Place(Volume_GR, new RotaryKnob { StepCount = 9 }, nameof(IlsVolume));
+            mslVolume = Place(Volume_GR, new RotaryKnob { StepCount = 9 }, nameof(mslVolume));
+            threatVolume = Place(Volume_GR, new RotaryKnob { StepCount = 9 }, nameof(threatVolume));
+            intercomVolume = Place(Volume_GR, new RotaryKnob { StepCount = 9 }, nameof(intercomVolume));
 
             Illumination_GB = new GroupBox();
             Illumination_GR = AddGroup(page, Illumination_GB, nameof(Illumination_GB), nameof(Illumination_GR));
             // These two unnamed labels switch to another tab when clicked.
             Place(Illumination_GR, new TextBlock()).MouseLeftButtonUp += SelectCmdTab;
             Place(Illumination_GR, new TextBlock()).MouseLeftButtonUp += SelectCmdTab;
-            PrimaryDataDay = Place(Illumination_GR, new RotaryKnob(), nameof(PrimaryDataDay));
-            PrimaryDataNight = Place(Illumination_GR, new RotaryKnob(), nameof(PrimaryDataNight));
-            PrimaryConsoleDay = Place(Illumination_GR, new RotaryKnob(), nameof(PrimaryConsoleDay));
-            PrimaryConsoleNight = Place(Illumination_GR, new RotaryKnob(), nameof(PrimaryConsoleNight));
-            FloodInstrumentDay = Place(Illumination_GR, new RotaryKnob(), nameof(FloodInstrumentDay));
-            FloodInstrumentNight = Place(Illumination_GR, new RotaryKnob(), nameof(FloodInstrumentNight));
-            PrimaryInstDay = Place(Illumination_GR, new RotaryKnob(), nameof(PrimaryInstDay));
-            PrimaryInstNight = Place(Illumination_GR, new RotaryKnob(), nameof(PrimaryInstNight));
-            InteriorDay = Place(Illumination_GR, new RotaryKnob(), nameof(InteriorDay));
-            InteriorNight = Place(Illumination_GR, new RotaryKnob(), nameof(InteriorNight));
-            HmcsDay = Place(Illumination_GR, new RotaryKnob(), nameof(HmcsDay));
-            HmcsNight = Place(Illumination_GR, new RotaryKnob(), nameof(HmcsNight));
-            RetWheelDay = Place(Illumination_GR, new RotaryKnob(), nameof(RetWheelDay));
-            RetWheelNight = Place(Illumination_GR, new RotaryKnob(), nameof(RetWheelNight));
-            HudDay = Place(Illumination_GR, new RotaryKnob(), nameof(HudDay));
-            HudNight = Place(Illumination_GR, new RotaryKnob(), nameof(HudNight));
-            FlirDay = Place(Illumination_GR, new RotaryKnob(), nameof(FlirDay));
-            FlirNight = Place(Illumination_GR, new RotaryKnob(), nameof(FlirNight));
+            PrimaryDataDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(PrimaryDataDay));
+            PrimaryDataNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(PrimaryDataNight));
+            PrimaryConsoleDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(PrimaryConsoleDay));
+            PrimaryConsoleNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(PrimaryConsoleNight));
+            FloodInstrumentDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(FloodInstrumentDay));
+            FloodInstrumentNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(FloodInstrumentNight));
+            PrimaryInstDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(PrimaryInstDay));
+            PrimaryInstNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(PrimaryInstNight));
+            InteriorDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(InteriorDay));
+            InteriorNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(InteriorNight));
+            HmcsDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(HmcsDay));
+            HmcsNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(HmcsNight));
+            RetWheelDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(RetWheelDay));
+            RetWheelNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(RetWheelNight));
+            HudDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(HudDay));
+            HudNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(HudNight));
+            FlirDay = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(FlirDay));
+            FlirNight = Place(Illumination_GR, new RotaryKnob { StepCount = 11 }, nameof(FlirNight));
 
             Other_GB = new GroupBox();
             Other_GR = AddGroup(page, Other_GB, nameof(Other_GB), nameof(Other_GR));
@@ -485,7 +485,7 @@ namespace BridaVex.Forms.WPF
             HudDayNight = Place(Other_GR, new ToggleSwitch(), nameof(HudDayNight));
             extFuelTrans = Place(Other_GR, new ToggleSwitch(), nameof(extFuelTrans));
             extFuelTrans.MouseLeftButtonUp += extFuelTrans_MouseLeftButtonUp;
-            IdleRpm = Place(Other_GR, new RotaryKnob(), nameof(IdleRpm));
+            IdleRpm = Place(Other_GR, new RotaryKnob { StepCount = 11 }, nameof(IdleRpm));
             ecmMode = Place(Other_GR, new Switch3Pos(), nameof(ecmMode));
         }
 
@@ -497,19 +497,19 @@ namespace BridaVex.Forms.WPF
             MfdText = Place(page, new TextBlock(), nameof(MfdText));
             navMfd = Place(page, new ToggleSwitch(), nameof(navMfd));
             navMfd.CheckedChanged += mfdSel_CheckedChanged;
-            mfd_nav = Place(page, new MfdControl(), nameof(mfd_nav));
+            mfd_nav = Place(page, new MfdControl { Title = "NAV" }, nameof(mfd_nav));
             aaMfd = Place(page, new ToggleSwitch(), nameof(aaMfd));
             aaMfd.CheckedChanged += mfdSel_CheckedChanged;
-            mfd_aa = Place(page, new MfdControl(), nameof(mfd_aa));
+            mfd_aa = Place(page, new MfdControl { Title = "AA" }, nameof(mfd_aa));
             agMfd = Place(page, new ToggleSwitch(), nameof(agMfd));
             agMfd.CheckedChanged += mfdSel_CheckedChanged;
-            mfd_ag = Place(page, new MfdControl(), nameof(mfd_ag));
+            mfd_ag = Place(page, new MfdControl { Title = "AG" }, nameof(mfd_ag));
             dgftMfd = Place(page, new ToggleSwitch(), nameof(dgftMfd));
             dgftMfd.CheckedChanged += mfdSel_CheckedChanged;
-            mfd_dgft = Place(page, new MfdControl(), nameof(mfd_dgft));
+            mfd_dgft = Place(page, new MfdControl { Title = "DGFT" }, nameof(mfd_dgft));
             mslMfd = Place(page, new ToggleSwitch(), nameof(mslMfd));
             mslMfd.CheckedChanged += mfdSel_CheckedChanged;
-            mfd_msl = Place(page, new MfdControl(), nameof(mfd_msl));
+            mfd_msl = Place(page, new MfdControl { Title = "MSL" }, nameof(mfd_msl));
         }
 
         /// <summary>

@@ -40,7 +40,17 @@ namespace BridaVex.Forms.WPF
                 nameof(Title),
                 typeof(string),
                 typeof(MfdControl),
-                new PropertyMetadata("NAV Left"));
+                new PropertyMetadata("NAV Left", OnTitleChanged));
+
+        /// <summary>
+        /// The radio group names are built from the title, so the bound GroupNames follow it.
+        /// </summary>
+        private static void OnTitleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var ctl = (MfdControl)d;
+            ctl.OnProp(nameof(LeftGroupName));
+            ctl.OnProp(nameof(RightGroupName));
+        }
 
         public static readonly DependencyProperty IsEnabledProperty =
             DependencyProperty.Register(
