@@ -1,15 +1,12 @@
 using BridaVex.keyStrokes;
-using BridaVex.setup.Forms.Dynamic;
 using BridaVex.commands.other;
-using BridaVex.Forms.WPF.Helper;
+using static BridaVex.Forms.WPF.Helper;
 using BridaVex.Forms;
-using BridaVex.Forms.WPF;
 using System;
 using System.Linq;
 using System.Diagnostics;
 using System.Windows.Forms;  // For SendKeys functionality
 using System.Runtime.InteropServices;
-using BridaVex.Windows;
 using System.Drawing;
 
 using System.Windows;
@@ -106,7 +103,7 @@ namespace BridaVex.setup.Forms
             if (!BringToFront("DraroNo BMS Spoken phrases"))
             {
                 Config.SaySomething("Showing the Phrase Form");
-                SendTheaterForm.Create();
+                BridaVex.Forms.WPF.Helper.SendPhraseForm.Create();
                 System.Threading.Thread.Sleep(1000); // Allow time for form loading
             }
 
