@@ -1,14 +1,10 @@
-using System.Collections.Generic;
 using BridaVex.BmsFile.BMSUtils;
 using BridaVex.BmsUnits;
-using BridaVex.map;
 
 namespace BridaVex.setup
 {
     public static partial class Globals
     {
-        public static Dictionary<string, Airport> DraroNoAirportsData = new Dictionary<string, Airport>();
-        public static Airport DraroNoRunway;
         public static Briefing_WDP.Support NearestTanker;
         public static Briefing_WDP.DataCard DataCard;
         public static Briefing_WDP.Briefing Briefing;

@@ -9,7 +9,7 @@ namespace BridaVex.setup
 {
     /// <summary>
     /// The plug-in's shared state. The members whose types live in other folders are in
-    /// Globals.2.cs (keys, shared memory), Globals.3.cs (campaign, map, units) and Globals.4.cs
+    /// Globals.2.cs (keys, shared memory), Globals.3.cs (campaign, units), Globals.5.cs (airports) and Globals.4.cs
     /// (command tables, MFDs, the WPF settings window).
     /// </summary>
     public static partial class Globals

@@ -79,7 +79,7 @@ namespace BridaVex.BmsFile.Map
                     Long          = lon,
                     Elevation     = elevation,
                     PointPos      = new Position(lat, lon, elevation, lat < 0 ? "S" : "N", lon < 0 ? "W" : "E"),
-                    TacanChannel  = station.TCN_Channel > 0 ? station.TCN_Channel.ToString(CultureInfo.InvariantCulture) : "",
+                    TacanChannel  = station.TCN_Channel > 0 ? station.TCN_Channel.ToString(CultureInfo.InvariantCulture) : "-",
                     TacanBand     = station.TCN_Channel > 0 ? station.TCN_Band : "0",
                     UhfTower      = Freq(station.UHF),
                     UhfGround     = Freq(station.GroundUHF),
