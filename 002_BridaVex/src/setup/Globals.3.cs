@@ -1,4 +1,4 @@
-using BridaVex.BmsFile.BMSUtils;
+using Briefing_WDP = BridaVex.BmsFile.BMSUtils.Briefing_WDP;
 using BridaVex.BmsUnits;
 
 namespace BridaVex.setup
