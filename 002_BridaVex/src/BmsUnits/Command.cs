@@ -8,7 +8,6 @@ using System.Windows.Threading;
 using BridaVex.BmsFile.BMSUtils;
 using BridaVex.commands;
 using BridaVex.commands.BmsDb;
-using BridaVex.commands.cfg;
 using BridaVex.commands.icp;
 using BridaVex.map;
 using BridaVex.map.Drawer;
