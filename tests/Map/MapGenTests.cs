@@ -49,6 +49,7 @@ namespace BridaVex.Tests.Map
                 Assert.Equal("292300", osan.GetFreq("tower"));
                 Assert.Equal("126200", osan.VHF_freq);
                 Assert.Equal("0", osan.GetFreq("ground"));
+                Config.SetFalconDir(Globals.BmsVersion);
                 Assert.Equal("korea", AirportsData.GetTheaterRawName());
                 Reset();
             }
