@@ -34,7 +34,7 @@ namespace Syncfusion.Pdf
         }
     }
 
-    public class PdfDocument
+    public class PdfDocument : System.IDisposable
     {
         public PdfPageSettings PageSettings { get; } = new PdfPageSettings();
         public PdfPageCollection Pages { get; } = new PdfPageCollection();
@@ -62,6 +62,11 @@ namespace Syncfusion.Pdf
         public void Close(bool completely = false)
         {
             Pages.Clear();
+        }
+
+        public void Dispose()
+        {
+            Close(true);
         }
     }
 }
