@@ -28,6 +28,8 @@ namespace BridaVex.setup.Forms
             this.label78.Name = "label78";
             this.label79.Name = "label79";
             this.label80.Name = "label80";
+            this.groupBox23.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.groupBox25.ForeColor = System.Drawing.SystemColors.ControlText;
             // 
             // cmdsProg4
             // 
@@ -83,6 +85,7 @@ namespace BridaVex.setup.Forms
             // 
             this.groupBox24.BackColor = System.Drawing.Color.PowderBlue;
             this.groupBox24.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.groupBox24.ForeColor = System.Drawing.SystemColors.ControlText;
             this.groupBox24.Controls.Add(this.label94);
             this.groupBox24.Controls.Add(this.cmdsProg2);
             this.groupBox24.Controls.Add(this.label168);
@@ -185,6 +188,7 @@ namespace BridaVex.setup.Forms
             // 
             this.groupBox26.BackColor = System.Drawing.Color.PowderBlue;
             this.groupBox26.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.groupBox26.ForeColor = System.Drawing.SystemColors.ControlText;
             this.groupBox26.Controls.Add(this.label91);
             this.groupBox26.Controls.Add(this.cmdsProg3);
             this.groupBox26.Controls.Add(this.label175);
@@ -287,6 +291,7 @@ namespace BridaVex.setup.Forms
             // 
             this.groupBox22.BackColor = System.Drawing.Color.PowderBlue;
             this.groupBox22.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.groupBox22.ForeColor = System.Drawing.SystemColors.ControlText;
             this.groupBox22.Controls.Add(this.label97);
             this.groupBox22.Controls.Add(this.cmdsProg1);
             this.groupBox22.Controls.Add(this.label165);
@@ -389,6 +394,7 @@ namespace BridaVex.setup.Forms
             // 
             this.groupBox27.BackColor = System.Drawing.Color.PowderBlue;
             this.groupBox27.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.groupBox27.ForeColor = System.Drawing.SystemColors.ControlText;
             this.groupBox27.Controls.Add(this.label99);
             this.groupBox27.Controls.Add(this.cmdsProg6);
             this.groupBox27.Controls.Add(this.label178);
@@ -482,6 +488,7 @@ namespace BridaVex.setup.Forms
             // 
             this.groupBox28.BackColor = System.Drawing.Color.PowderBlue;
             this.groupBox28.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.groupBox28.ForeColor = System.Drawing.SystemColors.ControlText;
             this.groupBox28.Controls.Add(this.label98);
             this.groupBox28.Controls.Add(this.cmdsProg5);
             this.groupBox28.Controls.Add(this.label181);
@@ -575,6 +582,7 @@ namespace BridaVex.setup.Forms
             // 
             this.label195.AutoSize = true;
             this.label195.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.label195.ForeColor = System.Drawing.SystemColors.ControlText;
             this.label195.Location = new System.Drawing.Point(44, 14);
             this.label195.Name = "label195";
             this.label195.Size = new System.Drawing.Size(29, 13);
@@ -585,6 +593,7 @@ namespace BridaVex.setup.Forms
             // 
             this.label196.AutoSize = true;
             this.label196.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.label196.ForeColor = System.Drawing.SystemColors.ControlText;
             this.label196.Location = new System.Drawing.Point(168, 14);
             this.label196.Name = "label196";
             this.label196.Size = new System.Drawing.Size(50, 13);
@@ -595,6 +604,7 @@ namespace BridaVex.setup.Forms
             // 
             this.label197.AutoSize = true;
             this.label197.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.label197.ForeColor = System.Drawing.SystemColors.ControlText;
             this.label197.Location = new System.Drawing.Point(232, 14);
             this.label197.Name = "label197";
             this.label197.Size = new System.Drawing.Size(52, 13);
@@ -605,6 +615,7 @@ namespace BridaVex.setup.Forms
             // 
             this.label198.AutoSize = true;
             this.label198.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.label198.ForeColor = System.Drawing.SystemColors.ControlText;
             this.label198.Location = new System.Drawing.Point(300, 14);
             this.label198.Name = "label198";
             this.label198.Size = new System.Drawing.Size(51, 13);
@@ -615,6 +626,7 @@ namespace BridaVex.setup.Forms
             // 
             this.label199.AutoSize = true;
             this.label199.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(177)));
+            this.label199.ForeColor = System.Drawing.SystemColors.ControlText;
             this.label199.Location = new System.Drawing.Point(364, 14);
             this.label199.Name = "label199";
             this.label199.Size = new System.Drawing.Size(53, 13);
@@ -625,6 +637,7 @@ namespace BridaVex.setup.Forms
             // 
             this.button20.BackColor = System.Drawing.Color.PaleTurquoise;
             this.button20.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.button20.ForeColor = System.Drawing.SystemColors.ControlText;
             this.button20.Location = new System.Drawing.Point(462, 674);
             this.button20.Name = "button20";
             this.button20.Size = new System.Drawing.Size(60, 23);
@@ -637,6 +650,7 @@ namespace BridaVex.setup.Forms
             // 
             this.button21.BackColor = System.Drawing.Color.PaleTurquoise;
             this.button21.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.button21.ForeColor = System.Drawing.SystemColors.ControlText;
             this.button21.Location = new System.Drawing.Point(2, 674);
             this.button21.Name = "button21";
             this.button21.Size = new System.Drawing.Size(113, 23);
