@@ -1,20 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using DraroNoSharedMem.Const;
-using BridaVex.Common;
 using System.Windows.Threading;
-using DraroNoSharedMem.Info;
-using DraroNoSharedMem.Sharedmem;
 using System.Windows.Controls;
-using BMSManualFinder.File;
-using BMSManualFinder.Solution;
-using BridaVex.ViewModels;
 using Newtonsoft.Json;
 using BridaVex.BmsFile.BMSUtils;
-using BridaVex.BmsFile.Setting;
-using HtmlAgilityPack;
-using BridaVex.Data;
 
 namespace BridaVex.BmsFile.BMSUtils
 {
@@ -32,8 +22,8 @@ namespace BridaVex.BmsFile.BMSUtils
                 if (item.Value && type == item.Key && sam.RadarAlive)
                 {
                     // A new entity is built per match, so the two paths never share one instance.
-                    var samEntity = CreateBasicPPT(sam);
-                    SetCoordinates(samEntity);
+                    Camp_PPT samEntity = CreateBasicPPT(sam);
+                    SetCoordinates(ref samEntity);
 
                     // Comparing the list references means that when both arguments are the same
                     // list, every marker goes to it through the own-side branch.
@@ -50,8 +40,8 @@ namespace BridaVex.BmsFile.BMSUtils
 
             if (chbSA19_Checked && Array.IndexOf(sa19Types, type) >= 0 && sam.RadarAlive)
             {
-                var samEntity = CreateBasicPPT(sam);
-                SetCoordinates(samEntity);
+                Camp_PPT samEntity = CreateBasicPPT(sam);
+                SetCoordinates(ref samEntity);
 
                 if (sam.Spotted && spottedList != ownSideList)
                 {

@@ -3,9 +3,8 @@ using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Drawing;
 using System.Linq;
-using static F4Structs;
-using static ABL;
-using static BridaVex.BmsFile.BMSUtils.Briefing_WDP;
+using static BridaVex.BmsFile.BMSUtils.F4Structs;
+using BridaVex.BmsFile.BMSUtils.Briefing_WDP;
 using UtcDateTime = System.DateTime;
 using BridaVex.BmsFile;
 
@@ -621,11 +620,11 @@ namespace BridaVex.BmsFile.BMSUtils
             // match is used.
             StationsIls result = new StationsIls
             {
-                OpsUHF = 0u,
+                OpsUHF = 0,
                 GroundUHF = 0,
                 UHF = -1,
-                ApproachUHF = 0u,
-                LsoUHF = 0u,
+                ApproachUHF = 0,
+                LsoUHF = 0,
                 VHF = 0,
                 ATIS_freq_VHF = 0
             };

@@ -11,6 +11,7 @@ using BridaVex.sharedMem;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
+using BridaVex.BmsDb;
 
 namespace BridaVex.BmsFile.BMSUtils
 {
@@ -349,7 +350,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 ConfigFile.GetSelectedGroundThreatTypes(), StringComparer.OrdinalIgnoreCase);
 
             // Callsign and slot of the player
-            CallSignInfo callSignInfoStruct = SharedMem.GetReadings("callSignInfo");
+            CallSignInfo callSignInfoStruct = (CallSignInfo)SharedMem.GetReadings("callSignInfo");
 
             CallSign = callSignInfoStruct.PlayerCallsign;
             PlayerSlot = callSignInfoStruct.PlayerSlot;
@@ -361,18 +362,18 @@ namespace BridaVex.BmsFile.BMSUtils
             // Registry.GetValue returns the default folder only when the key exists without
             // baseDir, and returns null when the key itself is missing.
             string bmsOptionsKey =
-                "HKEY_LOCAL_MACHINE\\SOFTWARE\\WOW6432Node\\Benchmark Sims\\Falcon BMS " + Globals.BmsVersion;
+                "HKEY_LOCAL_MACHINE\\SOFTWARE\\WOW6432Node\\Benchmark Sims\\Falcon BMS " + setup.Globals.BmsVersion;
 
             // get the position of my unit in the campaign
             var ownCoordinates = SharedMem.GetOwnCoordinates();
             _ownLat = ownCoordinates.Item1;
             _ownLong = ownCoordinates.Item2;
             // double.Parse uses the current culture and throws on text it cannot read.
-            _ownX = double.Parse(SharedMem.GetReadings("x"));
-            _ownY = double.Parse(SharedMem.GetReadings("y"));
+            _ownX = double.Parse((string)SharedMem.GetReadings("x"));
+            _ownY = double.Parse((string)SharedMem.GetReadings("y"));
 
             // Get the directory of Falcon BMS from registry
-            strFalconDir = (string)Registry.GetValue(bmsOptionsKey, "baseDir", @"c:\Program Files\Falcon BMS " + Globals.BmsVersion);
+            strFalconDir = (string)Registry.GetValue(bmsOptionsKey, "baseDir", @"c:\Program Files\Falcon BMS " + setup.Globals.BmsVersion);
 
             // area of the Falcon map
             falconMapArea = new FalconArea(FALCON_ORIGIN_LAT, FALCON_ORIGIN_LONG, CampW, CampH);
