@@ -1,5 +1,4 @@
 using BridaVex.Forms;
-using BridaVex.BmsFile.Theater;
 using BridaVex.BmsFile.Map;
 using Microsoft.Win32;
 using System;
