@@ -1,5 +1,4 @@
 using BridaVex.BmsDb;
-using BridaVex.commands.other;
 using BridaVex.keyStrokes;
 using BridaVex.openKneeboards;
 using System;
@@ -12,7 +11,6 @@ using System.Management;
 using System.Speech.Synthesis;
 using System.Windows.Forms;
 using static BridaVex.setup.Licensing;
-using BridaVex.Forms;
 using Microsoft.Win32;
 using WpfColor = System.Windows.Media.Color;
 using FormColor = System.Drawing.Color;

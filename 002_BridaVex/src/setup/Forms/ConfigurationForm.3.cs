@@ -1,4 +1,3 @@
-using BridaVex.Forms;
 using BridaVex.keyStrokes;
 using System;
 using System.Diagnostics;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using BridaVex.Forms;
 using ComboBox = System.Windows.Forms.ComboBox;
 using static BridaVex.setup.Globals;
 using Microsoft.Win32;

@@ -1,4 +1,3 @@
-using BridaVex.Forms;
 using BridaVex.BmsFile.Map;
 using Microsoft.Win32;
 using System;

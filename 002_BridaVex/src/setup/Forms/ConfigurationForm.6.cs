@@ -1,4 +1,3 @@
-using BridaVex.commands.other;
 using Microsoft.VisualBasic.Devices;
 using System;
 using System.IO;

@@ -1,7 +1,4 @@
 using BridaVex.keyStrokes;
-using BridaVex.commands.other;
-using static BridaVex.Forms.WPF.Helper;
-using BridaVex.Forms;
 using System;
 using System.Linq;
 using System.Diagnostics;
