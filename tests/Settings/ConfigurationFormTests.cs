@@ -18,8 +18,7 @@ namespace BridaVex.Tests.Settings
 
         public void Dispose()
         {
-            Globals.LicenseType = Licensing.LicenseType.Normal;
-            Globals.IsDraroNoBmsRegistered = false;
+            Cleanup();
         }
 
         [Fact]

@@ -33,7 +33,6 @@ namespace BridaVex.Tests.Settings
             File.WriteAllText(Path.Combine(ConfigDir, "BMS - Auto.key"), "SimDoNothing -1 0 0XFFFFFFFF 0 0 0 -1 \"Nothing\"\n");
             File.WriteAllText(Path.Combine(ConfigDir, "BMS - Full.key"), "SimDoNothing -1 0 0XFFFFFFFF 0 0 0 -1 \"Nothing\"\n");
             File.WriteAllText(UserCfg, "// user config\nset g_nMessageScrollTime 15 // old\nset g_bBriefHTML 0 // \n");
-            File.WriteAllText(Path.Combine(ConfigDir, "Falcon BMS.cfg"), "set g_bFullScreen 1\n");
             File.WriteAllText(Path.Combine(ConfigDir, "Viper.pop"), "pilot");
 
             Globals.BmsVersion = "4.38";
@@ -41,7 +40,6 @@ namespace BridaVex.Tests.Settings
             Globals.IsDraroNoBmsRegistered = false;
             Globals.FalconDir = FalconDir;
             Globals.FalconKeyDir = ConfigDir + Path.DirectorySeparatorChar;
-            Globals.CfgBackupFiles = new List<string> { "Falcon BMS User.cfg", "Falcon BMS.cfg" };
             Globals.CommandsRead = 0;
             Globals.MinCommandsToRead = 0;
             Globals.SessionState["DraroNo_Version"] = "1.0.0";
@@ -55,6 +53,12 @@ namespace BridaVex.Tests.Settings
                 sims.SetValue("PilotCallsign", Padded("Viper"), RegistryValueKind.Binary);
                 sims.SetValue("PilotName", Padded("Joe Pilot"), RegistryValueKind.Binary);
             }
+        }
+
+        public static void Cleanup()
+        {
+            Globals.LicenseType = Licensing.LicenseType.Normal;
+            Globals.IsDraroNoBmsRegistered = false;
         }
 
         private static byte[] Padded(string text)
