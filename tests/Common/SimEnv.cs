@@ -99,11 +99,15 @@ namespace BridaVex.Tests.Common
             File.WriteAllText(RecordFile, "");
         }
 
+        /// <summary>cp -a keeps the folder's symbolic links (other spellings of folder names) as links.</summary>
         private static void CopyDir(string from, string to)
         {
-            Directory.CreateDirectory(to);
-            foreach (var file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-            foreach (var dir in Directory.GetDirectories(from)) CopyDir(dir, Path.Combine(to, Path.GetFileName(dir)));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            using (var cp = Process.Start(new ProcessStartInfo("cp", $"-a \"{from}\" \"{to}\"") { UseShellExecute = false }))
+            {
+                cp.WaitForExit();
+                if (cp.ExitCode != 0) throw new IOException($"cp -a {from} {to} failed");
+            }
         }
 
         public void Dispose()
