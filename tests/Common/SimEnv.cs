@@ -60,7 +60,8 @@ namespace BridaVex.Tests.Common
         public void StartFalcon()
         {
             if (_falcon != null) return;
-            _falcon = Process.Start(new ProcessStartInfo(Path.Combine(RepoDir, "stubs", "native", "bin", "Falcon BMS"))
+            // it ends by itself after 10 minutes should a test run be cut short
+            _falcon = Process.Start(new ProcessStartInfo(Path.Combine(RepoDir, "stubs", "native", "bin", "Falcon BMS"), "600")
             {
                 UseShellExecute = false
             });
