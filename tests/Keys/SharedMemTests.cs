@@ -28,6 +28,7 @@ namespace BridaVex.Tests.Keys
                 Assert.Equal("1453211", position["x"]);
                 Assert.Equal("1853020", position["y"]);
                 Assert.Equal(" VHF  1      12:30:15   ", SharedMem.GetDedLines()[2]);
+                Assert.Equal(@"C:\Falcon BMS 4.38\User\Pictures\", SharedMem.GetReadings("BmsPictureDirectory"));
                 Assert.True(Config.IsInThePit());
                 Assert.True(SharedMem.GetStatus("isOnGround"));
 

@@ -381,10 +381,9 @@ namespace BridaVex.sharedMem
 
                     if (crazyDebugInfoBatman.Contains("BmsPictureDirectory"))
                     {
-                        // The lookbehind skips the "len N]" prefix and captures a drive-letter
-                        // path through to the end of the line, so only absolute Windows paths are
-                        // accepted.
-                        var match = Regex.Match(crazyDebugInfoBatman, @"(?<=len\s+\d+\]\s*)[A-Za-z]:\\.*$");
+                        // Captures a drive-letter path through to the end of the line, so only
+                        // absolute Windows paths are accepted.
+                        var match = Regex.Match(crazyDebugInfoBatman, @"[A-Za-z]:\\.*$");
                         if (match.Success)
                         {
                             r["BmsPictureDirectory"] = match.Value;
