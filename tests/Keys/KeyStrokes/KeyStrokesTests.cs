@@ -16,6 +16,7 @@ namespace BridaVex.Tests.Keys
     {
         private readonly VoiceAttackHost.VaProxy _proxy;
         private readonly SimEnv _sim;
+        private readonly string _bmsVersion = Globals.BmsVersion;
 
         public KeyStrokesTests()
         {
@@ -28,6 +29,7 @@ namespace BridaVex.Tests.Keys
         {
             Globals.CallBacks.Clear();
             Globals.CommandsRead = 0;
+            Globals.BmsVersion = _bmsVersion;
             _sim.Dispose();
         }
 
