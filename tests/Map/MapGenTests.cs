@@ -24,9 +24,9 @@ namespace BridaVex.Tests.Map
         [Fact]
         public void GeneratesTheaterDataFromTheCampaign()
         {
-            using (new CampaignEnv())
+            using (var env = new CampaignEnv())
             {
-                var tac = WriteTac();
+                var tac = WriteTac(env);
                 try
                 {
                     Assert.True(TheaterChecker.CheckAndCreate(Theater, true));
@@ -58,9 +58,9 @@ namespace BridaVex.Tests.Map
         [Fact]
         public void MapShowsAirportsAndUnits()
         {
-            using (new CampaignEnv())
+            using (var env = new CampaignEnv())
             {
-                var tac = WriteTac();
+                var tac = WriteTac(env);
                 TheaterChecker.CheckAndCreate(Theater, true);
                 File.Delete(tac);
                 AirportsData.DefineTheater(Theater);
@@ -99,10 +99,10 @@ namespace BridaVex.Tests.Map
             }
         }
 
-        private static string WriteTac()
+        private static string WriteTac(CampaignEnv env)
         {
             Globals.TheaterDataFolder = Path.Combine(PluginEnv.DataDir, "Theaters");
-            var tac = Path.Combine(CampaignEnv.Stub, "Data", "Campaign", "TE_NEW_NT.TAC");
+            var tac = Path.Combine(env.Sim.FalconDir, "Data", "Campaign", "TE_NEW_NT.TAC");
             File.WriteAllBytes(tac, QuickSave.Build("Korea"));
             return tac;
         }
