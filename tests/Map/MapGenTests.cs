@@ -73,6 +73,7 @@ namespace BridaVex.Tests.Map
                 File.WriteAllText(Path.Combine(Globals.TheaterDataFolder, $"theater_maps_{Globals.BmsVersion}.txt"), $"{Theater}={image}\n");
 
                 var bmsFile = new BmsFile.BMSUtils.BmsFile(false, "quickSave", isFolder: true, IsGenBriefing: false);
+                bmsFile.MyCamp.BuildObjectiveIndex();
                 var units = bmsFile.MyCamp.FillAllUnits("All", 0);
                 var mg = new MapGen(bmsFile);
 
