@@ -13,7 +13,7 @@ namespace BridaVex.map
     /// TheaterDataFolder with one header line and one airport per line, generated from the
     /// simulator's files by TheaterChecker (or shipped with the plug-in's Data\Theaters).
     /// </summary>
-    public static class AirportsData
+    public static partial class AirportsData
     {
         public const string FileSuffix = "_airports.tsv";
 
@@ -54,7 +54,7 @@ namespace BridaVex.map
 
             if (!SupportedTheaters.ContainsKey(theater) && theater != "" && ConfigFile.IsTrue("autoGenMissingTheaters"))
             {
-                BmsFile.Map.TheaterChecker.CheckAndCreate(theater, false);
+                Generate(theater);
             }
 
             if (!SupportedTheaters.TryGetValue(theater, out var file))
@@ -67,6 +67,11 @@ namespace BridaVex.map
             Globals.DraroNoAirportsData = Load(file);
             Globals.DraroNoTheater = theater;
         }
+
+        /// <summary>
+        /// Generates the theater's data from the simulator's files (AirportsData.2.cs).
+        /// </summary>
+        static partial void Generate(string theater);
 
         /// <summary>
         /// The lower-case base name of the current theater's .tdf (e.g. "kto"), found by the

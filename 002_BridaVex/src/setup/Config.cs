@@ -68,7 +68,7 @@ namespace BridaVex.setup
             Globals.IsDraroNoBmsRegistered = Licensing.IsDraroNoBmsRegistered();
 
             // [keys]: the key file (ImportKeys.ReadBmsKeyFile) joins here.
-            // [map]: the theater's airports (AirportsData.DefineTheater) join here.
+            map.AirportsData.DefineTheater(GetSimTheater());
 
             var state = Globals.SessionState;
             state["DraroNoIsAutoSave"] = ConfigFile.IsTrue("IsAutoSave");

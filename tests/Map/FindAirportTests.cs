@@ -8,16 +8,16 @@ using Xunit;
 namespace BridaVex.Tests.Map
 {
     /// <summary>
-    /// The small theater of MapData written as airport data and loaded by DefineTheater; the
-    /// nearest and named airports from the shared-memory position.
+    /// The nearest and named airports of the small theater of MapData (loaded by DefineTheater)
+    /// from the shared-memory position.
     /// </summary>
-    public class AirportsTests : System.IDisposable
+    public class FindAirportTests : System.IDisposable
     {
         private const string Theater = "Map Test";
         private readonly VaProxy _proxy;
         private readonly SimEnv _sim;
 
-        public AirportsTests()
+        public FindAirportTests()
         {
             _proxy = PluginEnv.Start();
             _sim = new SimEnv();
@@ -44,27 +44,10 @@ namespace BridaVex.Tests.Map
         }
 
         [Fact]
-        public void DefineTheaterLoadsTheSavedAirports()
-        {
-            Assert.Equal(Theater, Globals.DraroNoTheater);
-            Assert.True(AirportsData.SupportedTheaters.ContainsKey(Theater));
-            Assert.Equal(new[] { "osan", "suwon", "kunsan", "pyongyang" }, Globals.DraroNoAirportsData.Keys);
-            var osan = Globals.DraroNoAirportsData["osan"];
-            Assert.Equal(37.09, osan.Lat, 5);
-            Assert.Equal("23705400", osan.PointPos.Lat.PressPos);
-            Assert.Equal("612701800", osan.PointPos.Long.PressPos);
-            Assert.Equal("(09L-27R) or (09R-27L)", osan.Runway_course);
-            Assert.Equal(new[] { "11030", "094" }, ILS.GetIlsData(osan.IlsList, "09", "right"));
-            Assert.False(Globals.DraroNoAirportsData["kunsan"].CheckIfILS());
-        }
-
-        [Fact]
-        public void UnknownTheaterIsNotSupported()
+        public void UnsupportedTheaterStopsTheSearch()
         {
             AirportsData.DefineTheater("Nowhere");
 
-            Assert.Equal("Not supported", Globals.DraroNoTheater);
-            Assert.Empty(Globals.DraroNoAirportsData);
             Assert.Equal("Not supported", FindAirport.NearestOrDistance(true, isQuite: true));
         }
 

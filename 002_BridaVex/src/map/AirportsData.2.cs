@@ -1,0 +1,12 @@
+using BridaVex.BmsFile.Map;
+
+namespace BridaVex.map
+{
+    public static partial class AirportsData
+    {
+        static partial void Generate(string theater)
+        {
+            TheaterChecker.CheckAndCreate(theater, false);
+        }
+    }
+}
