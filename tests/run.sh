@@ -4,8 +4,6 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 export USERPROFILE="${USERPROFILE:-$PWD/tests/bin/home}"
-# Mono keeps HKLM in files; a folder per checkout keeps parallel test runs apart.
-export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$PWD/tests/bin/registry}"
 mkdir -p "$USERPROFILE"
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$PWD/tests/bin/registry}"
 bash stubs/native/build.sh
