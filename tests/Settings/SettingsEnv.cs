@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Text;
@@ -69,17 +70,19 @@ namespace BridaVex.Tests.Settings
         }
 
         /// <summary>
-        /// Opens the form the way SendConfigurationForm.Create does (modal: Close only hides it, so
+        /// Opens the form through SendConfigurationForm.Create (modal: Close only hides it, so
         /// ApplyClose can read the controls after closing) and runs the test's steps once it shows.
         /// </summary>
         public static void Show(Action<ConfigurationForm> steps)
         {
             Exception failure = null;
-            using (var form = new ConfigurationForm())
+            using (var timer = new Timer { Interval = 50 })
             {
-                form.Location = Config.GenFormLocation("ConfigDefaultMonitor");
-                form.Shown += (s, e) =>
+                timer.Tick += (s, e) =>
                 {
+                    var form = Application.OpenForms.OfType<ConfigurationForm>().FirstOrDefault(f => f.Visible);
+                    if (form == null) return;
+                    timer.Stop();
                     try
                     {
                         steps(form);
@@ -90,7 +93,8 @@ namespace BridaVex.Tests.Settings
                     }
                     form.Close();
                 };
-                form.ShowDialog();
+                timer.Start();
+                SendConfigurationForm.Create();
             }
             if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
         }
