@@ -9,36 +9,41 @@ using VoiceAttackHost;
 namespace BridaVex.Tests.Campaign
 {
     /// <summary>
-    /// Points the plug-in at the simulator stand-in (stubs/FalconBMS) for the Korea theater and
-    /// writes a quick-save into its campaign folder. The install is reached through a
-    /// lower-case link, because the terrain reader lower-cases its folder and Mono does not
-    /// fold case.
+    /// The simulator environment (SimEnv) for the Korea theater with a quick-save in its campaign
+    /// folder. The code spells Data/data and Terrdata/terrdata both ways, and the terrain reader
+    /// lower-cases its whole path; Mono does not fold case, so the copy gets links for the other
+    /// spellings and is named through a lower-case link.
     /// </summary>
     public sealed class CampaignEnv : IDisposable
     {
-        public static readonly string Stub = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "FalconBMS"));
-        public static readonly string Root = Path.Combine(Path.GetTempPath(), "bridavex-campaign-" + ((uint)Stub.GetHashCode()).ToString("x"), "falconbms");
-        public readonly string SaveFile = Path.Combine(Stub, "Data", "Campaign", QuickSave.FileName);
-        private readonly string _theater;
-
         public readonly VaProxy Proxy;
+        public readonly SimEnv Sim;
+        private readonly string _theater;
 
         public CampaignEnv(string theaterName = "Korea")
         {
             Proxy = PluginEnv.Start();
-            InstallData.Write(Stub);
-            Directory.CreateDirectory(Path.GetDirectoryName(Root));
-            Process.Start("ln", $"-sfn \"{Stub}\" \"{Root}\"").WaitForExit();
-            Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\WOW6432Node\Benchmark Sims\Falcon BMS " + Globals.BmsVersion, "baseDir", Root);
+            Sim = new SimEnv();
+            InstallData.Write(Sim.FalconDir);
+            File.WriteAllBytes(Path.Combine(Sim.FalconDir, "Data", "Campaign", QuickSave.FileName), QuickSave.Build(theaterName));
+            string link = Path.Combine(Path.GetDirectoryName(Sim.FalconDir), "falconbms");
+            Link("Data", Path.Combine(Sim.FalconDir, "data"));
+            Link("Terrdata", Path.Combine(Sim.FalconDir, "Data", "terrdata"));
+            Link(Sim.FalconDir, link);
+            Registry.SetValue(@"HKEY_LOCAL_MACHINE\" + Sim.RegistryKey, "baseDir", link);
             _theater = Globals.DraroNoTheater;
             Globals.DraroNoTheater = "Korea KTO";
-            File.WriteAllBytes(SaveFile, QuickSave.Build(theaterName));
         }
 
         public void Dispose()
         {
-            File.Delete(SaveFile);
             Globals.DraroNoTheater = _theater;
+            Sim.Dispose();
+        }
+
+        private static void Link(string target, string name)
+        {
+            Process.Start("ln", $"-s \"{target}\" \"{name}\"").WaitForExit();
         }
     }
 }

@@ -63,18 +63,13 @@ namespace BridaVex.Tests.Campaign
         [Fact]
         public void MissingStringsFileFails()
         {
-            string strings = Path.Combine(CampaignEnv.Stub, "Data", "Campaign", "Save", "Strings.txt");
             using (var env = new CampaignEnv())
             {
-                File.Move(strings, strings + ".off");
-                try
+                foreach (string data in new[] { "Data", "data" })
                 {
-                    Record.Exception(() => new BmsFile.BMSUtils.BmsFile(false, "quickSave", isFolder: true, IsGenBriefing: false));
+                    File.Delete(Path.Combine(env.Sim.FalconDir, data, "Campaign", "Save", "Strings.txt"));
                 }
-                finally
-                {
-                    File.Move(strings + ".off", strings);
-                }
+                Record.Exception(() => new BmsFile.BMSUtils.BmsFile(false, "quickSave", isFolder: true, IsGenBriefing: false));
                 Assert.Contains(env.Proxy.LogLines, l => l.Color == "red" && l.Message.Contains(".CMP") && l.Message.Contains("No usable campaign strings"));
             }
         }

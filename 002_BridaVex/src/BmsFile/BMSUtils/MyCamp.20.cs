@@ -112,7 +112,7 @@ namespace BridaVex.BmsFile.BMSUtils
                     // Forward writes both offsets, so any +x_0/+y_0 values read from the
                     // projection string are replaced here. The central meridian equals centerLon,
                     // so offsetX comes out as 0 and offsetY as the northing of centerLat.
-                    projection.Forward(TransverseMercatorMeta.Meridian, TransverseMercatorMeta.centerLat, TransverseMercatorMeta.centerLon, out TransverseMercatorMeta.offsetX, out TransverseMercatorMeta.offsetY);
+                    (TransverseMercatorMeta.offsetX, TransverseMercatorMeta.offsetY) = projection.Forward(TransverseMercatorMeta.Meridian, TransverseMercatorMeta.centerLat, TransverseMercatorMeta.centerLon);
                     // This shifts the origin from the theater centre to its lower-left corner,
                     // half the theater width away. For "theater size in km=1024",
                     // theaterSizeInMeters is 1,024,000, so 512,000 is subtracted from each axis.
@@ -287,7 +287,7 @@ namespace BridaVex.BmsFile.BMSUtils
                     var projection = TransverseMercator.UTM;
                     // Forward writes both offsets, so any +x_0/+y_0 values read above are
                     // replaced. With the meridian equal to centerLon, offsetX comes out as 0.
-                    projection.Forward(TransverseMercatorMeta.Meridian, TransverseMercatorMeta.centerLat, TransverseMercatorMeta.centerLon, out TransverseMercatorMeta.offsetX, out TransverseMercatorMeta.offsetY);
+                    (TransverseMercatorMeta.offsetX, TransverseMercatorMeta.offsetY) = projection.Forward(TransverseMercatorMeta.Meridian, TransverseMercatorMeta.centerLat, TransverseMercatorMeta.centerLon);
                     // This moves the origin to the lower-left corner. A 1024 km theater subtracts
                     // 512,000 m on each axis.
                     TransverseMercatorMeta.offsetX -= TransverseMercatorMeta.theaterSizeInMeters / 2.0;

@@ -36,9 +36,7 @@ namespace BridaVex.BmsFile.BMSUtils
             double lon;
             if (EnableNewTerrain && TransverseMercatorMeta.theaterSizeInMeters > 0)
             {
-                double x = feetEast / P.FEET_PER_METER + TransverseMercatorMeta.offsetX;
-                double y = feetNorth / P.FEET_PER_METER + TransverseMercatorMeta.offsetY;
-                TransverseMercator.UTM.Reverse(TransverseMercatorMeta.Meridian, x, y, out lat, out lon);
+                (lat, lon) = Reverse(feetEast / P.FEET_PER_METER + TransverseMercatorMeta.offsetX, feetNorth / P.FEET_PER_METER + TransverseMercatorMeta.offsetY);
             }
             else
             {
@@ -48,6 +46,12 @@ namespace BridaVex.BmsFile.BMSUtils
                 lon = (FALCON_ORIGIN_LONG * Math.PI / 180.0 * P.EARTH_RADIUS_FT * cphi + feetEast) / (P.EARTH_RADIUS_FT * cphi) * 180.0 / Math.PI;
             }
             return lat.ToString("R", CultureInfo.InvariantCulture) + ";" + lon.ToString("R", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Projection metres to latitude and longitude on the theater's meridian.</summary>
+        private (double, double) Reverse(double x, double y)
+        {
+            return TransverseMercator.UTM.Reverse(TransverseMercatorMeta.Meridian, x, y);
         }
 
         /// <summary>The latitude as "DD MM.MMM", with a leading '-' for south.</summary>
