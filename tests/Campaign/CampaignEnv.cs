@@ -19,6 +19,7 @@ namespace BridaVex.Tests.Campaign
         public readonly VaProxy Proxy;
         public readonly SimEnv Sim;
         private readonly string _theater;
+        private readonly string _version;
 
         public CampaignEnv(string theaterName = "Korea")
         {
@@ -32,12 +33,15 @@ namespace BridaVex.Tests.Campaign
             Link(Sim.FalconDir, link);
             Registry.SetValue(@"HKEY_LOCAL_MACHINE\" + Sim.RegistryKey, "baseDir", link);
             _theater = Globals.DraroNoTheater;
+            _version = Globals.BmsVersion;
             Globals.DraroNoTheater = "Korea KTO";
+            Globals.BmsVersion = Sim.Version;
         }
 
         public void Dispose()
         {
             Globals.DraroNoTheater = _theater;
+            Globals.BmsVersion = _version;
             Sim.Dispose();
         }
 
