@@ -2,7 +2,7 @@ using BridaVex.commands;
 using BridaVex.commands.radio;
 using BridaVex.commands.other;
 using BridaVex.Forms;
-using BridaVex.Forms.WPF.Helper;
+using BridaVex.setup.Forms;
 using BridaVex.keyStrokes;
 using BridaVex.setup;
 using BridaVex.test;
@@ -218,7 +218,7 @@ namespace BridaVex
                     case "ShowConfig":
                         if (Globals.isFoxVox)
                         {
-                            SendConfigurationForm.CreateFv();
+                            BridaVex.Forms.WPF.Helper.SendConfigurationForm.CreateFv();
                         }
                         else
                         {

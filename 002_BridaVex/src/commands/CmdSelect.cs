@@ -45,6 +45,8 @@ namespace BridaVex.commands
             switch (command)
 
             {
+                // The search phrases are stored in the sim command table too (CommCreator.SearchCreator).
+                case "SimSearch":
                 case "SimComm":
                     // The voice command name is lowercased before lookup, so the keys in the sim
                     // command table must be stored in lowercase to be found.
@@ -509,7 +511,7 @@ namespace BridaVex.commands
                     break;
 
                 case "LightsOn":
-                    sim.LightsOn();
+                    sim.LightsOn("Lights On");
                     break;
 
                 case "LightsOff":
@@ -598,7 +600,7 @@ namespace BridaVex.commands
                     break;
                 
                 case "TogglePhraseColor":
-                    Forms.FormHelper.TogglePhraseColor();
+                    setup.Forms.FormHelper.TogglePhraseColor();
                     break;
 
                 case "ShowLogFile":

@@ -43,7 +43,7 @@ namespace BridaVex.commands
             var vaCommand = vaPrePhrase.ToLower() + " " + vaPostPhrase;
             // Only the pre phrase is expanded. The post phrase is appended to each variant exactly
             // as given, so any brackets in it stay literal.
-            var segments = CreatePhrases(vaPrePhrase, comData, remark, category, isHidden: isHidden, false ,ccmdType:"special", toolTip:toolTip);
+            var segments = CreatePhrases(vaPrePhrase, comData, remark, category, isHidden: isHidden, false ,cmdType:"special", toolTip:toolTip);
 
             //CPR-033
             foreach (var segment in segments)
@@ -138,7 +138,7 @@ namespace BridaVex.commands
 
             // The display variants always come from the unrestricted text. The keys actually
             // registered come from vaCommand below, which may start with the heading instead.
-            var  fixedParts = CreatePhrases(vaPrePhrase + " " + vaPostPhrase, comData, remark, category, isHidden: false, false, ccmdType: "radio", toolTip: toolTip);
+            var  fixedParts = CreatePhrases(vaPrePhrase + " " + vaPostPhrase, comData, remark, category, isHidden: false, false, cmdType: "radio", toolTip: toolTip);
             // addToPhraseForm is false above, so the display list gets these variants only through
             // the explicit call that follows.
             var fixedPhrases = fixedParts.Select(tuple => tuple.Item1).ToList();

@@ -69,7 +69,22 @@ namespace BridaVex.setup
         public static List<string> PhraseFilters = new List<string>();
         public static List<string> AllAirportsList = new List<string>();
         public static List<string> AllPhraseCommands = new List<string>();
-        public static List<string> AllowSimComWhenBmsIsNotRunning = new List<string>();
+        // Sim commands that need neither the simulator nor the registration: music, the manual
+        // search, the kneeboard and the plug-in's own windows and settings.
+        public static List<string> AllowSimComWhenBmsIsNotRunning = new List<string>
+        {
+            "PlayMusic", "PlayPlayList", "ReplaySong", "PlaySongByName", "StopMusic", "TurnMusicUp", "TurnMusicDown",
+            "NextMusicTrack", "DeleteSong", "FastFwdMusic", "PrevMusicTrack", "PausePlayingMusic", "ContPlayingMusic",
+            "SearchDoc", "ShowSearchResults", "ClearSearch", "SelectDoc", "PerformDocSearch", "RunEzBoardsBatFile",
+            "OpenKneeboard_show", "OpenKneeboard_hide", "OpenKneeboard_center", "OpenKneeboard_showPhrase", "OpenKneeboard_start",
+            "OpenKneeboard_nextPage", "OpenKneeboard_prevPage", "OpenKneeboard_nextTab", "OpenKneeboard_prevTab",
+            "OpenKneeboard_incBrightness", "OpenKneeboard_decBrightness", "OpenKneeboard_enTint", "OpenKneeboard_disTint",
+            "OpenKneeboard_dayProfile", "OpenKneeboard_nightProfile", "OpenKneeboard_defaultProfile", "OpenKneeboard_showMap",
+            "OpenKneeboard_showDraroNo", "OpenKneeboard_showBriefing", "OpenKneeboard_nextBookmark", "OpenKneeboard_prevBookmark",
+            "OpenKneeboard_SetBrightness", "OpenKneeboard_showDoc",
+            "ShowAllPhrases", "ShowAllAirports", "TogglePhraseColor", "ShowLogFile", "ShowConfig", "ShowMissingCallbacks",
+            "DebugModeOn", "DebugModeOff", "SwitchToProfile", "SetSystemVolume", "SayTime", "StopCurrentCommand", "EnableListeningMode"
+        };
         // The simulator's settings and controller files in User\Config that every backup takes.
         public static List<string> CfgBackupFiles = new List<string> { "Falcon BMS User.cfg", "axismapping.dat", "joystick.cfg", "DeviceSorting.txt" };
         public static List<string> IsraeliBlocks = new List<string>();

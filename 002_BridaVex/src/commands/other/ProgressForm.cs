@@ -68,7 +68,7 @@ namespace BridaVex.commands.other
         {
             if (e.Error != null)
             {
-                MessageBox.Show("Download failed: " + e.Error.Message, "Error", MessageBox.MessageBoxButton.OK, MessageBox.MessageBoxIcon.Error, 400, 170);
+                MessageBox.Show("Download failed: " + e.Error.Message, "Error", MessageBox.MessageBoxButtons.OK, MessageBox.MessageBoxIcon.Error, 400, 170);
                 Close();
             }
             else
@@ -88,11 +88,11 @@ namespace BridaVex.commands.other
                     Directory.Delete(extractPath + "/libvlc", true);
                 System.IO.Compression.ZipFile.ExtractToDirectory(destinationPath, extractPath);
 
-                MessageBox.Show("Installation completed successfully!", "Success", MessageBox.MessageBoxButton.OK, MessageBox.MessageBoxIcon.Information, 400, 170);
+                MessageBox.Show("Installation completed successfully!", "Success", MessageBox.MessageBoxButtons.OK, MessageBox.MessageBoxIcon.Information, 400, 170);
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Installation failed: " + ex.Message, "Error", MessageBox.MessageBoxButton.OK, MessageBox.MessageBoxIcon.Error, 400, 170);
+                MessageBox.Show("Installation failed: " + ex.Message, "Error", MessageBox.MessageBoxButtons.OK, MessageBox.MessageBoxIcon.Error, 400, 170);
 
             }
             finally
