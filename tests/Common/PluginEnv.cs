@@ -8,7 +8,7 @@ namespace BridaVex.Tests.Common
 {
     /// <summary>
     /// The plug-in's environment for a test: a host proxy set as Globals.vaProxy, an Apps folder
-    /// holding the plug-in's Data folder, USERPROFILE, and the speech stand-in's record file.
+    /// holding the plug-in's Data folder, USERPROFILE, and the speech and audio stand-ins' record files.
     /// </summary>
     public static class PluginEnv
     {
@@ -22,6 +22,7 @@ namespace BridaVex.Tests.Common
         public static string DataDir => Path.Combine(PluginDir, "Data");
         public static string ConfigJson => Path.Combine(DataDir, "config.json");
         public static string SpeechRecord => Path.Combine(AppsDir, "speech.txt");
+        public static string AudioRecord => Path.Combine(AppsDir, "audio.txt");
 
         /// <summary>
         /// A fresh proxy, an empty session state, and the Data folder as the build ships it (so
@@ -37,6 +38,8 @@ namespace BridaVex.Tests.Common
             }
             Environment.SetEnvironmentVariable("BRIDAVEX_SPEECH_RECORD", SpeechRecord);
             File.Delete(SpeechRecord);
+            Environment.SetEnvironmentVariable("BRIDAVEX_AUDIO_RECORD", AudioRecord);
+            File.Delete(AudioRecord);
 
             if (!keepData)
             {

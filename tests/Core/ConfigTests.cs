@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using BridaVex.setup;
 using BridaVex.Tests.Common;
@@ -17,6 +18,19 @@ namespace BridaVex.Tests.Core
             Config.SaySomethingN("Be advised");
 
             Assert.Equal(new[] { "Fuel check, say state", "Be advised" }, PluginEnv.Spoken());
+        }
+
+        [Fact]
+        public void NoisySpeechIsPlayedThroughTheRadioEffect()
+        {
+            PluginEnv.Start();
+            ConfigFile.AddEntry("AddNoiseToSpeech", true);
+
+            Config.SaySomething("Radio check");
+
+            Assert.Equal(new[] { "Radio check" }, PluginEnv.Spoken());
+            string played = File.ReadAllText(PluginEnv.AudioRecord);
+            Assert.Matches(@"^audio 22050 Hz \d+ bit 1 ch [1-9]\d* bytes", played);
         }
 
         [Fact]

@@ -143,18 +143,16 @@ namespace BridaVex.setup
 
             var wav = new RawSourceWaveStream(new MemoryStream(capture.GetBuffer()), new WaveFormat(22050, 16, 1));
             var output = new WaveOutEvent();
-            var done = new ManualResetEventSlim();
             output.PlaybackStopped += (s, e) =>
             {
                 output.Dispose();
                 wav.Dispose();
-                done.Set();
             };
             output.Init(RadioEffects.Apply(wav));
             output.Play();
-            if (isWait)
+            while (isWait && output.PlaybackState == PlaybackState.Playing)
             {
-                done.Wait();
+                Thread.Sleep(50);
             }
         }
 
