@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p bin
-for lib in user32 kernel32 OpenKneeboard_CAPI64; do
+for lib in user32 kernel32 winmm OpenKneeboard_CAPI64; do
     gcc -shared -fPIC -O2 -Wall -o "bin/lib$lib.so" "$lib.c" -ldl
 done
 gcc -O2 -Wall -o "bin/Falcon BMS" FalconBMS.c
