@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using BridaVex.map;
 using BridaVex.setup;
 using BridaVex.Tests.Common;
 using Newtonsoft.Json.Linq;
@@ -85,6 +87,26 @@ namespace BridaVex.Tests.Core
             ConfigFile.AddEntry("theaterCountries_Israel", "Israel|Syria");
             Assert.Equal(new[] { "Israel", "Syria" }, ConfigFile.GetSelectedTheaterCountries("Israel", countries));
             Assert.Equal(countries, ConfigFile.GetSelectedTheaterCountries("Balkans", countries));
+
+            // Without arguments: the current theater, among the countries of its airports.
+            string theater = Globals.DraroNoTheater;
+            var airports = Globals.DraroNoAirportsData;
+            try
+            {
+                Globals.DraroNoTheater = "Balkans";
+                Globals.DraroNoAirportsData = new Dictionary<string, Airport>
+                {
+                    { "aviano", new Airport { Name = "aviano", Country = "Italy" } },
+                    { "split", new Airport { Name = "split", Country = "CROATIA" } },
+                    { "zadar", new Airport { Name = "zadar", Country = "croatia" } },
+                };
+                Assert.Equal(new[] { "Italy", "CROATIA" }, ConfigFile.GetSelectedTheaterCountries());
+            }
+            finally
+            {
+                Globals.DraroNoTheater = theater;
+                Globals.DraroNoAirportsData = airports;
+            }
         }
 
         [Fact]
