@@ -29,6 +29,9 @@ namespace BridaVex.Tests.Core
             Config.SaySomething("Radio check");
 
             Assert.Equal(new[] { "Radio check" }, PluginEnv.Spoken());
+            // The output device is closed (and records) on the playback thread right after playing stops.
+            for (int i = 0; i < 100 && !File.Exists(PluginEnv.AudioRecord); i++)
+                System.Threading.Thread.Sleep(20);
             string played = File.ReadAllText(PluginEnv.AudioRecord);
             Assert.Matches(@"^audio 22050 Hz \d+ bit 1 ch [1-9]\d* bytes", played);
         }
