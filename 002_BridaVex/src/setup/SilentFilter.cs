@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using BridaVex.keyStrokes;
 using BridaVex.openKneeboards;
 
 namespace BridaVex.setup
@@ -41,14 +42,24 @@ namespace BridaVex.setup
         }
 
         /// <summary>
-        /// Writes at most BmsMaxRows matches to the host's log.
+        /// Writes at most BmsMaxRows matches as chat lines, which the simulator shows in the 3D
+        /// view for g_nMessageScrollTime seconds. Characters with no key are left out.
         /// </summary>
         public static void ShowInBms(string filterPhrase, string showPhraseType)
         {
             var rows = int.TryParse(ConfigFile.GetEntry("BmsMaxRows"), out var max) ? max : 15;
             foreach (var phrase in Filter(filterPhrase, showPhraseType).Take(rows))
             {
-                WellaVo.WriteToVaLog(phrase, Globals.LogStatus);
+                Globals.Callbacks.Press("SimOpenChatBox", "", 100, 1, "Falcon BMS");
+                foreach (var c in phrase)
+                {
+                    var key = c == ' ' ? "Space" : c.ToString().ToUpper();
+                    if (Modifiers.ScanCodes.ContainsKey(key))
+                    {
+                        PressKey.PressChar(key);
+                    }
+                }
+                PressKey.PressChar("Enter");
             }
         }
     }
