@@ -68,7 +68,7 @@ namespace BridaVex.setup
             Globals.IsDraroNoBmsRegistered = Licensing.IsDraroNoBmsRegistered();
 
             // [keys]: the key file (ImportKeys.ReadBmsKeyFile) joins here.
-            // [map]: the theater's airports (AirportsData.DefineTheater) join here.
+            map.AirportsData.DefineTheater(GetSimTheater());
 
             var state = Globals.SessionState;
             state["DraroNoIsAutoSave"] = ConfigFile.IsTrue("IsAutoSave");
@@ -143,18 +143,16 @@ namespace BridaVex.setup
 
             var wav = new RawSourceWaveStream(new MemoryStream(capture.GetBuffer()), new WaveFormat(22050, 16, 1));
             var output = new WaveOutEvent();
-            var done = new ManualResetEventSlim();
             output.PlaybackStopped += (s, e) =>
             {
                 output.Dispose();
                 wav.Dispose();
-                done.Set();
             };
             output.Init(RadioEffects.Apply(wav));
             output.Play();
-            if (isWait)
+            while (isWait && output.PlaybackState == PlaybackState.Playing)
             {
-                done.Wait();
+                Thread.Sleep(50);
             }
         }
 
