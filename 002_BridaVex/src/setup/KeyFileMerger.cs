@@ -14,12 +14,16 @@ namespace BridaVex.setup
     public static class KeyFileMerger
     {
         /// <summary>
-        /// Scan codes never handed out: Esc, the modifiers, the lock keys and the Windows keys.
+        /// Keys never handed out (the Setup tab names them): Esc, Tab, Backspace, Return, Print,
+        /// Delete, End, Num Del and F1.
         /// </summary>
         public static List<string> KeyFilters = new List<string>
         {
-            "0x01", "0x1D", "0x2A", "0x36", "0x38", "0x3A", "0x45", "0x46", "0x9D", "0xB8", "0xDB", "0xDC", "0xDD"
+            "0x01", "0x0F", "0x0E", "0x1C", "0xB7", "0xD3", "0xCF", "0x53", "0x3B"
         };
+
+        /// <summary>The modifier and lock keys, which can't be the key of a combination.</summary>
+        private static readonly string[] NotKeys = { "0x1D", "0x2A", "0x36", "0x38", "0x3A", "0x45", "0x46" };
 
         /// <summary>Modifier codes tried in turn: Shift Ctrl Alt, Ctrl Alt, Shift Alt, Shift Ctrl.</summary>
         private static readonly string[] ModifierOrder = { "7", "6", "5", "3" };
@@ -42,7 +46,7 @@ namespace BridaVex.setup
             var used = new HashSet<string>(lines
                 .Where(l => l.IsCallBack && !l.IsComment && !l.IsDx && !l.IsEmpty && l.Key != "")
                 .Select(l => Combination(l.ModKey, l.Key)), StringComparer.OrdinalIgnoreCase);
-            var blocked = new HashSet<string>(KeyFilters.Concat(UserFilters()), StringComparer.OrdinalIgnoreCase);
+            var blocked = new HashSet<string>(KeyFilters.Concat(NotKeys).Concat(UserFilters()), StringComparer.OrdinalIgnoreCase);
             var freeKeys = Modifiers.ScanCodes.Values
                 .Where(c => c.StartsWith("0x") && Convert.ToInt32(c, 16) <= 0x58 && !blocked.Contains(c))
                 .Distinct().ToList();
