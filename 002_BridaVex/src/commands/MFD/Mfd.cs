@@ -5,7 +5,7 @@ using System.Threading;
 using BridaVex.Forms;
 using BridaVex.setup;
 using BridaVex.sharedMem;
-using JanJanSharedMem.FlightData;
+using static DraroNoSharedMem.FlightData;
 
 namespace BridaVex.commands.MFD
 {

@@ -1,4 +1,3 @@
-using BridaVex.dials;
 using BridaVex.keyStrokes;
 using BridaVex.setup;
 using BridaVex.VA;

@@ -1151,7 +1151,7 @@ public class Icp
         // set CMDS to standby while programming
         BridaVex.setup.Globals.Callbacks.Press("SimEWSModeStby");
 
-        var dataDictionary = ConfigFile.GetAllVals();
+        var dataDictionary = ConfigFile.ReadConfFile();
         //Open the CMDS page in the ICP menu
         SelectSubPage("7", "");
         Press("RIGHT");
