@@ -155,22 +155,25 @@ namespace BridaVex.BmsUnits
                 double maxDist = double.Parse(ConfigFile.GetEntry("threatsAirRange"));
                 // airwatch always red
                 var units = bmsDbGen.Units.GetAirThreats(unitCategory: "red", maxDistance: maxDist, rangeRing: range);
+                bool showMap = ConfigFile.IsTrue("showDynamicMapWithAirWatch") || cmdName == "ShowNearestThreats";
                 if (units.Count == 0)
                 {
                     string outText = "No near air threats.";
                     Config.SaySomethingN(outText, true);
-                    return false;
+                    // The map still shows the ground threats.
+                    if (!showMap)
+                        return false;
                 }
 
                 // Only "AirWatch" speaks the list. Other command names reach the map step only
                 // through the config switch or the "ShowNearestThreats" name.
-                if (cmdName == "AirWatch")
+                if (cmdName == "AirWatch" && units.Count > 0)
                 {
                     int airThreatsCount = int.Parse(ConfigFile.GetEntry("threatsAirCount"));
                     ReportAirUnits(units.Take(airThreatsCount).ToList());
                 }
 
-                if ((ConfigFile.IsTrue("showDynamicMapWithAirWatch") || cmdName == "ShowNearestThreats"))
+                if (showMap)
                 {
                     var mg = new MapGen(bmsDbGen.BmsFile);
                     mg.GenThreatMap(isDebug, false);
@@ -360,7 +363,7 @@ namespace BridaVex.BmsUnits
                 {
                     units = bmsDbGen.Units.GetConfiguredGroundThreats("red", maxDist, range);
                 }
-                else if (unitNameToSearch == null || unitNameToSearch == "air defense" || unitNameToSearch == "All")
+                else if (unitNameToSearch == null || unitNameToSearch == "air defense" || unitNameToSearch == "all")
                 {
                     units = bmsDbGen.Units.GetAirDefenseWithAAA(unitCategory: "red", maxDistance: maxDist, rangeRing: range);
                 }
@@ -507,9 +510,9 @@ namespace BridaVex.BmsUnits
                     var units = bmsDbGen.Units.GetGroundThreats((string)null, null, maxDist, range);
 
                     int searchRadiusConfig = int.Parse(ConfigFile.GetEntry("SearchRadius"));
-                    // SearchRadius is configured in feet, as the spoken message states. 2640 /
-                    // 5280 gives 0.5.
-                    double searchRadiusMiles = searchRadiusConfig / 5280.0;
+                    // SearchRadius is configured in feet, as the spoken message states; the
+                    // distances are nautical miles (6076 ft).
+                    double searchRadiusMiles = searchRadiusConfig / 6076.12;
 
                     // Only the 10 units nearest the mark are kept. Units without a position are
                     // skipped.

@@ -830,12 +830,12 @@ namespace BridaVex.commands
                 case "SK_ShowOnlyAir":
                     // These settings are stored as the strings "True" and "False" in the config
                     // file, which is the same form ConfigFile.IsTrue reads elsewhere.
-                    ConfigFile.AddEntry("useGlobalGroundRange", "False");
+                    ConfigFile.AddEntry("showOnlyAir", "True");
                     Config.SaySomething("only air", true);
                     break;
 
                 case "SK_ShowAirAndGround":
-                    ConfigFile.AddEntry("useGlobalGroundRange", "True");
+                    ConfigFile.AddEntry("showOnlyAir", "False");
                     Config.SaySomething("Air and ground", true);
                     break;
 

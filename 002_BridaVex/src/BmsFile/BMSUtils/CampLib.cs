@@ -33,7 +33,7 @@ namespace BridaVex.BmsFile.BMSUtils
         public readonly int VEHICLES_PER_UNIT = 16;
 
         private static readonly string[] Domains = { "None", "Abstract", "Air", "Land", "Sea", "Space", "Underground", "Undersea" };
-        private static readonly string[] Classes = { "None", "Abstract", "Animal", "Feature", "Manager", "Objective", "SFX", "Unit", "Vehicle", "Weapon", "Weather", "Dialog", "Game", "Group", "Session" };
+        private static readonly string[] Classes = { "None", "Abstract", "Animal", "Feature", "Manager", "Objective", "Unit", "Vehicle", "Weapon", "SFX", "Weather", "Dialog", "Game", "Group", "Session" };
         private static readonly string[] ObjectiveTypes = { "None", "Airbase", "AirStrip", "ArmyBase", "Beach", "Border", "Bridge", "Chemical", "City", "Com Control", "Depot", "Factory", "Ford", "Fortification", "Hilltop", "Junction", "Nav Beacon", "Nuclear", "Pass", "Port", "PowerPlant", "Radar", "Radio Tower", "Rail Terminal", "Railroad", "Refinery", "Road", "SAM Site", "Sea", "Town", "Village" };
         private static readonly string[] AirUnitTypes = { "None", "Flight", "Package", "Squadron" };
         private static readonly string[] LandUnitTypes = { "None", "Battalion", "Brigade" };
@@ -80,7 +80,7 @@ namespace BridaVex.BmsFile.BMSUtils
             {
                 case 5:
                     return Pick(ObjectiveTypes, type);
-                case 7:
+                case 6:
                     return domain == 2 ? Pick(AirUnitTypes, type) : domain == 4 ? Pick(SeaUnitTypes, type) : Pick(LandUnitTypes, type);
                 default:
                     return ClassToString(cls);

@@ -97,7 +97,7 @@ namespace BridaVex.commands.other
                     Debug.Print("Dynamic: Airwatch", 0, "purple");
 
                     var productId = Licensing.GenProductId("DraroNo_BMS", "normal");
-                    Command.AirWatch("AirWatch", false, true, true);
+                    BmsUnits.Command.AirWatch("AirWatch", false, true, true);
                 }
             }
 
