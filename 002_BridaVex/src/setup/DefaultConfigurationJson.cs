@@ -260,6 +260,8 @@ namespace BridaVex.setup
             { "useNativeBmsIcons", false },
             { "DrawMapWp", false },
             { "useRedBlueCountryNames", false },
+            { "UseThreatColors", true },
+            { "SelectRed", true },
             { "highResMap", false },
             { "DrawMapBullseye", false },
 
