@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Text;
@@ -33,7 +34,6 @@ namespace BridaVex.Tests.Settings
             File.WriteAllText(Path.Combine(ConfigDir, "BMS - Auto.key"), "SimDoNothing -1 0 0XFFFFFFFF 0 0 0 -1 \"Nothing\"\n");
             File.WriteAllText(Path.Combine(ConfigDir, "BMS - Full.key"), "SimDoNothing -1 0 0XFFFFFFFF 0 0 0 -1 \"Nothing\"\n");
             File.WriteAllText(UserCfg, "// user config\nset g_nMessageScrollTime 15 // old\nset g_bBriefHTML 0 // \n");
-            File.WriteAllText(Path.Combine(ConfigDir, "Falcon BMS.cfg"), "set g_bFullScreen 1\n");
             File.WriteAllText(Path.Combine(ConfigDir, "Viper.pop"), "pilot");
 
             Globals.BmsVersion = "4.38";
@@ -41,7 +41,6 @@ namespace BridaVex.Tests.Settings
             Globals.IsDraroNoBmsRegistered = false;
             Globals.FalconDir = FalconDir;
             Globals.FalconKeyDir = ConfigDir + Path.DirectorySeparatorChar;
-            Globals.CfgBackupFiles = new List<string> { "Falcon BMS User.cfg", "Falcon BMS.cfg" };
             Globals.CommandsRead = 0;
             Globals.MinCommandsToRead = 0;
             Globals.SessionState["DraroNo_Version"] = "1.0.0";
@@ -57,6 +56,12 @@ namespace BridaVex.Tests.Settings
             }
         }
 
+        public static void Cleanup()
+        {
+            Globals.LicenseType = Licensing.LicenseType.Normal;
+            Globals.IsDraroNoBmsRegistered = false;
+        }
+
         private static byte[] Padded(string text)
         {
             var bytes = new byte[12];
@@ -65,17 +70,19 @@ namespace BridaVex.Tests.Settings
         }
 
         /// <summary>
-        /// Opens the form the way SendConfigurationForm.Create does (modal: Close only hides it, so
+        /// Opens the form through SendConfigurationForm.Create (modal: Close only hides it, so
         /// ApplyClose can read the controls after closing) and runs the test's steps once it shows.
         /// </summary>
         public static void Show(Action<ConfigurationForm> steps)
         {
             Exception failure = null;
-            using (var form = new ConfigurationForm())
+            using (var timer = new Timer { Interval = 50 })
             {
-                form.Location = Config.GenFormLocation("ConfigDefaultMonitor");
-                form.Shown += (s, e) =>
+                timer.Tick += (s, e) =>
                 {
+                    var form = Application.OpenForms.OfType<ConfigurationForm>().FirstOrDefault(f => f.Visible);
+                    if (form == null) return;
+                    timer.Stop();
                     try
                     {
                         steps(form);
@@ -86,7 +93,8 @@ namespace BridaVex.Tests.Settings
                     }
                     form.Close();
                 };
-                form.ShowDialog();
+                timer.Start();
+                SendConfigurationForm.Create();
             }
             if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
         }

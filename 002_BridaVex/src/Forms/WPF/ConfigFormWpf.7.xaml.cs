@@ -7,11 +7,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using System.Windows.Media;
 using System.Windows.Media.Animation;
 using BridaVex.Forms.WPF.Controls;
 using BridaVex.keyStrokes;
 using BridaVex.setup;
-using BridaVex.setup.Forms;
 
 namespace BridaVex.Forms.WPF
 {
@@ -50,6 +50,13 @@ namespace BridaVex.Forms.WPF
                 .Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(name => new GroundThreatTypeItem { Name = name })
                 .ToList();
+
+        /// <summary>
+        /// Controls saved on their own (key file, music preset arrays) or kept elsewhere (the
+        /// licence fields, in the registry).
+        /// </summary>
+        private static readonly string[] NotSavedByName =
+            { "keyFileList", "MusicFolder", "MusicPlaylistFile", "productID", "registrationCode" };
 
         public ConfigFormWpf()
         {
@@ -116,7 +123,8 @@ namespace BridaVex.Forms.WPF
                 RepeatBehavior = RepeatBehavior.Forever
             };
             Storyboard.SetTarget(turn, spinner);
-            Storyboard.SetTargetProperty(turn, new PropertyPath("RenderTransform.Angle"));
+            Storyboard.SetTargetProperty(turn,
+                new PropertyPath("(0).(1)", RenderTransformProperty, RotateTransform.AngleProperty));
             var storyboard = new Storyboard();
             storyboard.Children.Add(turn);
             return storyboard;
@@ -167,7 +175,8 @@ namespace BridaVex.Forms.WPF
             foreach (var pair in _elementCache)
             {
                 string name = pair.Key;
-                if (name.StartsWith("PART_") || (!savePrivate && ConfigFile.IsTheaterRedSideSetting(name)))
+                if (name.StartsWith("PART_") || NotSavedByName.Contains(name) ||
+                    (!savePrivate && ConfigFile.IsTheaterRedSideSetting(name)))
                     continue;
 
                 switch (pair.Value)
@@ -225,7 +234,7 @@ namespace BridaVex.Forms.WPF
             ConfigFile.AddEntry("groundThreatTypes",
                 string.Join("|", GroundThreatTypes.Where(x => x.IsSelected).Select(x => x.Name)));
             if (TheaterCountries.Count > 0)
-                ConfigFile.AddEntry("TheaterCountries_" + Globals.DraroNoTheater,
+                ConfigFile.AddEntry("theaterCountries_" + Globals.DraroNoTheater,
                     string.Join("|", TheaterCountries.Where(x => x.IsSelected).Select(x => x.Name)));
 
             if (chBriefing)
