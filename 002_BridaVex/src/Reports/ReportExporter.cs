@@ -69,7 +69,7 @@ namespace BridaVex.Reports
 
             // Heights must be calculated before TotalHeight is read, since the page is sized to
             // fit the whole table on one page.
-            pdfTable.CalculateHeights();
+            pdfTable.CalculateHeights(true);
             float pageHeight = pdfTable.TotalHeight;
 
             // Adds 40pt to each dimension to hold the 20pt margins set on the Document; a 500 x
@@ -376,7 +376,7 @@ namespace BridaVex.Reports
 
                 var font = FontFactory.GetFont("Helvetica", cell.FontSizePt,
                     cell.Bold ? iTextSharp.text.Font.BOLD : iTextSharp.text.Font.NORMAL,
-                    BaseColor.BLACK);
+                    BaseColor.Black);
 
                 pdfCell = new PdfPCell(new Phrase(displayText, font));
             }
@@ -427,12 +427,12 @@ namespace BridaVex.Reports
         }
 
         /// <summary>
-        /// Missing key (no color mapping) yields null — callers are expected
+        /// Missing key (no color mapping) or an empty colour yields null — callers are expected
         /// to keep whatever fill colour the template already encoded for that cell.
         /// </summary>
         private static string ResolveBackgroundHex(string token, Dictionary<string, string> colorMap)
         {
-            return colorMap != null && colorMap.TryGetValue(token, out var hex) ? hex : null;
+            return colorMap != null && colorMap.TryGetValue(token, out var hex) && !string.IsNullOrEmpty(hex) ? hex : null;
         }
 
         /// <summary>

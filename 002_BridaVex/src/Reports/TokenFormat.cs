@@ -16,6 +16,16 @@ namespace BridaVex.Reports
         public static readonly TokenFormat Default = new TokenFormat();
 
         /// <summary>
+        /// Presets of the briefing maps. The campaign hands every value over as text it has already
+        /// formatted ("243.000", "1688", "--" or ""), so these print it as it is and never convert it.
+        /// </summary>
+        public static readonly TokenFormat FriendlyNoPrefix = new TokenFormat();
+        public static readonly TokenFormat NumberNoPrefix = new TokenFormat();
+        public static readonly TokenFormat Freq = new TokenFormat();
+        public static readonly TokenFormat Elev = new TokenFormat();
+        public static readonly TokenFormat Coord = new TokenFormat();
+
+        /// <summary>
         /// Number formatting needs an explicit decimal separator. HTML-style
         /// shorthand count '#'/'0' characters after the '.' to decide how many
         /// places to show: "#.###" means 3. Anything after those characters is

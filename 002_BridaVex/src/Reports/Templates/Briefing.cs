@@ -47,16 +47,16 @@ namespace BridaVex.Reports.Templates
             values["Briefing_airbase"] = brf.Airbase;
 
             // Intel and Situation are each spread over exactly six fixed slots, so the template
-            // can keep six separate fields. The six keys below must match slotCount. If slotCount
+            // can keep six separate fields. The six keys below must match slots. If slots
             // is lowered, the higher indexes would fall outside the returned slots.
-            var intelSlots = Helpers.FillSlotsFromList(brf.Intel, slotCount: 6, defaultWidth: 100);
+            var intelSlots = Helpers.FillSlotsFromList(brf.Intel, 6, 100);
             values["Briefing_intel_0"] = intelSlots[0];
             values["Briefing_intel_1"] = intelSlots[1];
             values["Briefing_intel_2"] = intelSlots[2];
             values["Briefing_intel_3"] = intelSlots[3];
             values["Briefing_intel_4"] = intelSlots[4];
             values["Briefing_intel_5"] = intelSlots[5];
-            var situationSlots = Helpers.FillSlotsFromList(brf.Situation, slotCount: 6, defaultWidth: 100);
+            var situationSlots = Helpers.FillSlotsFromList(brf.Situation, 6, 100);
             values["Briefing_situation_0"] = situationSlots[0];
             values["Briefing_situation_1"] = situationSlots[1];
             values["Briefing_situation_2"] = situationSlots[2];
@@ -154,28 +154,28 @@ namespace BridaVex.Reports.Templates
             values["Lead_CONF-LSR"] = dataCard.Flights.Lead_1.Laser;
             values["Lead_IDM"] = dataCard.Flights.Lead_1.Idm;
             values["Lead_LND"] = dataCard.Flights.Lead_1.Lnd;
-            values["Lead_Mode23"] = dataCard.Flights.Lead_1.Mode23;
+            values["Lead_Mode 2/3"] = dataCard.Flights.Lead_1.Mode23;
             values["Lead_Name"] = dataCard.Flights.Lead_1.Name;
             values["Lead_TCN"] = dataCard.Flights.Lead_1.Tacan;
             values["Lead_TO"] = dataCard.Flights.Lead_1.To;
             values["Wing_CONF-LSR"] = dataCard.Flights.Wing_2.Laser;
             values["Wing_IDM"] = dataCard.Flights.Wing_2.Idm;
             values["Wing_LND"] = dataCard.Flights.Wing_2.Lnd;
-            values["Wing_Mode23"] = dataCard.Flights.Wing_2.Mode23;
+            values["Wing_Mode 2/3"] = dataCard.Flights.Wing_2.Mode23;
             values["Wing_Name"] = dataCard.Flights.Wing_2.Name;
             values["Wing_TCN"] = dataCard.Flights.Wing_2.Tacan;
             values["Wing_TO"] = dataCard.Flights.Wing_2.To;
             values["Element_CONF-LSR"] = dataCard.Flights.Element_3.Laser;
             values["Element_IDM"] = dataCard.Flights.Element_3.Idm;
             values["Element_LND"] = dataCard.Flights.Element_3.Lnd;
-            values["Element_Mode23"] = dataCard.Flights.Element_3.Mode23;
+            values["Element_Mode 2/3"] = dataCard.Flights.Element_3.Mode23;
             values["Element_Name"] = dataCard.Flights.Element_3.Name;
             values["Element_TCN"] = dataCard.Flights.Element_3.Tacan;
             values["Element_TO"] = dataCard.Flights.Element_3.To;
             values["Wing2_CONF-LSR"] = dataCard.Flights.Wing_4.Laser;
             values["Wing2_IDM"] = dataCard.Flights.Wing_4.Idm;
             values["Wing2_LND"] = dataCard.Flights.Wing_4.Lnd;
-            values["Wing2_Mode23"] = dataCard.Flights.Wing_4.Mode23;
+            values["Wing2_Mode 2/3"] = dataCard.Flights.Wing_4.Mode23;
             values["Wing2_Name"] = dataCard.Flights.Wing_4.Name;
             values["Wing2_TCN"] = dataCard.Flights.Wing_4.Tacan;
             values["Wing2_TO"] = dataCard.Flights.Wing_4.To;
@@ -228,9 +228,7 @@ namespace BridaVex.Reports.Templates
             values["ALTN_RWY"] = dataCard.AirBasePanel?.ALTN?.Rwy;
             values["ALTN_TCN"] = dataCard.AirBasePanel?.ALTN?.Tacan;
             values["ARR_Airbase"] = dataCard.AirBasePanel?.ARR?.Name;
-            // The arrival approach value goes under "ARR_ARL", while the other two airbases use
-            // "_APR". The template has to use the same key for this field.
-            values["ARR_ARL"] = dataCard.AirBasePanel?.ARR?.Apr;
+            values["ARR_APR"] = dataCard.AirBasePanel?.ARR?.Apr;
             values["ARR_Elv"] = dataCard.AirBasePanel?.ARR?.Elv;
             values["ARR_GND"] = dataCard.AirBasePanel?.ARR?.Gnd;
             values["ARR_ILS"] = dataCard.AirBasePanel?.ARR?.Ils;

@@ -164,7 +164,7 @@ namespace BridaVex.Reports.Templates
             dict["Lead_Laser"] = dataCard.Flights.Lead_1.Laser;
             dict["Lead_IDM"] = dataCard.Flights.Lead_1.Idm;
             dict["Lead_LND"] = dataCard.Flights.Lead_1.Lnd;
-            dict["Lead_Mode23"] = dataCard.Flights.Lead_1.Mode23;
+            dict["Lead_Mode 2/3"] = dataCard.Flights.Lead_1.Mode23;
             dict["Lead_Name"] = dataCard.Flights.Lead_1.Name;
             dict["Lead_TCN"] = dataCard.Flights.Lead_1.Tacan;
             dict["Lead_TO"] = dataCard.Flights.Lead_1.To;
@@ -172,7 +172,7 @@ namespace BridaVex.Reports.Templates
             dict["Wing_Laser"] = dataCard.Flights.Wing_2.Laser;
             dict["Wing_IDM"] = dataCard.Flights.Wing_2.Idm;
             dict["Wing_LND"] = dataCard.Flights.Wing_2.Lnd;
-            dict["Wing_Mode23"] = dataCard.Flights.Wing_2.Mode23;
+            dict["Wing_Mode 2/3"] = dataCard.Flights.Wing_2.Mode23;
             dict["Wing_Name"] = dataCard.Flights.Wing_2.Name;
             dict["Wing_TCN"] = dataCard.Flights.Wing_2.Tacan;
             dict["Wing_TO"] = dataCard.Flights.Wing_2.To;
@@ -180,7 +180,7 @@ namespace BridaVex.Reports.Templates
             dict["Element_Laser"] = dataCard.Flights.Element_3.Laser;
             dict["Element_IDM"] = dataCard.Flights.Element_3.Idm;
             dict["Element_LND"] = dataCard.Flights.Element_3.Lnd;
-            dict["Element_Mode23"] = dataCard.Flights.Element_3.Mode23;
+            dict["Element_Mode 2/3"] = dataCard.Flights.Element_3.Mode23;
             dict["Element_Name"] = dataCard.Flights.Element_3.Name;
             dict["Element_TCN"] = dataCard.Flights.Element_3.Tacan;
             dict["Element_TO"] = dataCard.Flights.Element_3.To;
@@ -188,10 +188,10 @@ namespace BridaVex.Reports.Templates
             dict["Wing2_Laser"] = dataCard.Flights.Wing_4.Laser;
             dict["Wing2_IDM"] = dataCard.Flights.Wing_4.Idm;
             dict["Wing2_LND"] = dataCard.Flights.Wing_4.Lnd;
-            dict["Wing2_Mode23"] = dataCard.Flights.Wing_4.Mode23;
+            dict["Wing2_Mode 2/3"] = dataCard.Flights.Wing_4.Mode23;
             dict["Wing2_Name"] = dataCard.Flights.Wing_4.Name;
             dict["Wing2_TCN"] = dataCard.Flights.Wing_4.Tacan;
-            dict["Wing2_TO"] = dataCard.Flights.Element_3.To;
+            dict["Wing2_TO"] = dataCard.Flights.Wing_4.To;
 
             string lead_FontColor = "";
             string wing_1_FontColor = "";
@@ -244,7 +244,7 @@ namespace BridaVex.Reports.Templates
             dict["ALTN_RWY"] = dataCard.AirBasePanel?.ALTN?.Rwy;
             dict["ALTN_TCN"] = dataCard.AirBasePanel?.ALTN?.Tacan;
             dict["ARR_Airbase"] = dataCard.AirBasePanel?.ARR?.Name;
-            dict["ARR_ARL"] = dataCard.AirBasePanel?.ARR?.Apr;
+            dict["ARR_APR"] = dataCard.AirBasePanel?.ARR?.Apr;
             dict["ARR_Elv"] = dataCard.AirBasePanel?.ARR?.Elv;
             dict["ARR_GND"] = dataCard.AirBasePanel?.ARR?.Gnd;
             dict["ARR_ILS"] = dataCard.AirBasePanel?.ARR?.Ils;

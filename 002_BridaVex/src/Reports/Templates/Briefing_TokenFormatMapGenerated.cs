@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BridaVex;
-using JSCubeRW.Annotations;
 
 namespace BridaVex.Reports.Templates
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BridaVex;
-using JSCubeRW.Annotations;
 
 namespace BridaVex.Reports.Templates
 {

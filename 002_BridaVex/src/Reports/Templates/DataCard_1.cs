@@ -64,7 +64,7 @@ namespace BridaVex.Reports.Templates
                 ["Wing2_Mode23"] = dc.Flights.Wing_4.Mode23,
                 ["Wing2_Name"] = dc.Flights.Wing_4.Name,
                 ["Wing2_TCN"] = dc.Flights.Wing_4.Tacan,
-                ["Wing2_TO"] = dc.Flights.Element_3.To,
+                ["Wing2_TO"] = dc.Flights.Wing_4.To,
 
                 // ALTERNATE
                 ["ALTN_Airbase"] = dc.AirBasePanel?.ALTN?.Name,
