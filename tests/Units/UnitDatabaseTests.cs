@@ -29,7 +29,7 @@ namespace BridaVex.Tests.Units
                 var bmsDbGen = Read();
 
                 Assert.Equal(new[] { "10/1", "20/1", "30/1", "40/2" }, bmsDbGen.AllUnits.Select(u => u.ID).ToArray());
-                Assert.False(File.Exists(env.Campaign.SaveFile));
+                Assert.False(File.Exists(env.SaveFile));
             }
         }
 
