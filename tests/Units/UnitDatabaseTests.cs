@@ -20,7 +20,7 @@ namespace BridaVex.Tests.Units
             return bmsDbGen;
         }
 
-        /// <summary>While the simulator runs, the fresh quick-save is read and then deleted.</summary>
+        /// <summary>While the simulator runs, its quick-save key is pressed, and the fresh save is read and then deleted.</summary>
         [Fact]
         public void ReadsAndDeletesQuickSave()
         {
@@ -30,6 +30,8 @@ namespace BridaVex.Tests.Units
 
                 Assert.Equal(new[] { "10/1", "20/1", "30/1", "40/2" }, bmsDbGen.AllUnits.Select(u => u.ID).ToArray());
                 Assert.False(File.Exists(env.SaveFile));
+                // the quick-save key, Ctrl+Alt+S
+                Assert.Equal(new[] { "down 0x1D", "down 0x38", "down 0x1F", "up 0x1F", "up 0x38", "up 0x1D" }, env.Campaign.Sim.Record("key"));
             }
         }
 

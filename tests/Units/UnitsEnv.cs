@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using BridaVex.keyStrokes;
 using BridaVex.setup;
 using BridaVex.Tests.Campaign;
 
@@ -8,7 +9,7 @@ namespace BridaVex.Tests.Units
     /// <summary>
     /// The campaign stand-in (install and quick-save) with the simulator running and flying at
     /// Osan (37.09 N, 127.03 E, the stand-in's flight data), and the red side given as the
-    /// country DPRK (team colour 2).
+    /// country DPRK (team colour 2); the key file is read, so key presses reach the keyboard stand-in.
     /// </summary>
     public sealed class UnitsEnv : IDisposable
     {
@@ -19,12 +20,16 @@ namespace BridaVex.Tests.Units
         public UnitsEnv(bool redIsDprk = true)
         {
             Campaign.Sim.StartFalcon();
+            ConfigFile.AddEntry("KeyFile", Campaign.Sim.KeyFile);
+            ImportKeys.ReadBmsKeyFile();
             ConfigFile.AddEntry("useRedBlueCountryNames", redIsDprk);
             ConfigFile.AddEntry("redCountry1", redIsDprk ? "DPRK" : "None");
         }
 
         public void Dispose()
         {
+            Globals.CallBacks.Clear();
+            Globals.CommandsRead = 0;
             Campaign.Dispose();
         }
     }
