@@ -2,6 +2,8 @@
 // folder}, calls VA_Init1, then VA_Invoke1 once per command given, then VA_Exit1, and prints each
 // log line with its colour and each variable the plug-in sets.
 // Usage: VoiceAttackHost <AppsDir> [Context[=spoken phrase, segments split by '|']]...
+// "VA_StopCommand[=ms]" calls VA_StopCommand that many milliseconds (default 1000) into the next
+// command, as the host does when the user stops commands while one runs.
 using System;
 using System.IO;
 using System.Linq;
@@ -30,6 +32,17 @@ namespace VoiceAttackHost
             foreach (string command in args.Skip(1))
             {
                 string[] parts = command.Split(new[] { '=' }, 2);
+                if (parts[0] == "VA_StopCommand")
+                {
+                    int delay = parts.Length > 1 ? int.Parse(parts[1]) : 1000;
+                    Console.WriteLine($"> VA_StopCommand in {delay} ms");
+                    System.Threading.Tasks.Task.Delay(delay).ContinueWith(_ =>
+                    {
+                        Console.WriteLine("> VA_StopCommand");
+                        plugin.GetMethod("VA_StopCommand").Invoke(null, null);
+                    });
+                    continue;
+                }
                 proxy.Context = parts[0];
                 proxy.Command.Segments = parts.Length > 1 ? parts[1].Split('|').ToList() : new System.Collections.Generic.List<string>();
                 proxy.Command.Phrase = string.Join(" ", proxy.Command.Segments.Where(s => s != ""));

@@ -1,0 +1,49 @@
+#!/usr/bin/env bash
+# Builds the plug-in and starts it in the VoiceAttack host stand-in, with the simulator stand-in
+# running (install folder, registry value, flight data, a process named "Falcon BMS"):
+#   bash tests/Start/start.sh InitProfile "SimComm=say time" "IcpComm=set com one|251|point|7|5|0"
+# Each argument is one command: Context[=segment|segment|...]; "VA_StopCommand=ms" stops the next one.
+# BRIDAVEX_NO_SIM=1 starts it without the simulator (no process, no flight data).
+set -euo pipefail
+cd "$(dirname "$0")/../.."
+ROOT=$PWD
+RUN=${BRIDAVEX_RUN:-$ROOT/tests/bin/start}
+PLUGIN="DraroNo BMS F16"
+export MONO_IOMAP=all
+export USERPROFILE="${USERPROFILE:-$RUN/home}"
+export MONO_REGISTRY_PATH="$RUN/registry"
+export BRIDAVEX_SPEECH_RECORD="$RUN/speech.txt"
+export BRIDAVEX_RECORD="$RUN/record.txt"
+
+bash stubs/native/build.sh
+dotnet build BridaVex.sln -c Debug -nologo -v q
+
+# The host with the speech stand-in beside it; the plug-in's build output (Data, dll config, native
+# stand-ins) as the plug-in folder under Apps.
+rm -rf "$RUN/host" "$RUN/Apps" "$RUN/Falcon BMS" "$RUN/registry"
+mkdir -p "$RUN/host" "$RUN/Apps/$PLUGIN" "$USERPROFILE"
+cp -r stubs/VoiceAttackHost/bin/Debug/net48/. "$RUN/host/"
+cp stubs/System.Speech/bin/Debug/net48/System.Speech.dll "$RUN/host/"
+cp -r 002_BridaVex/bin/Debug/net48/. "$RUN/Apps/$PLUGIN/"
+: > "$BRIDAVEX_SPEECH_RECORD"
+: > "$BRIDAVEX_RECORD"
+
+# The simulator: its install folder, named by the registry value baseDir for both known versions.
+cp -r stubs/FalconBMS "$RUN/Falcon BMS"
+for version in 4.37 4.38; do
+    key="$RUN/registry/LocalMachine/software/wow6432node/benchmark sims/falcon bms $version"
+    mkdir -p "$key"
+    printf '<values>\n<value name="baseDir"\ntype="string">%s</value>\n</values>\n' "$RUN/Falcon BMS" > "$key/values.xml"
+done
+if [ "${BRIDAVEX_NO_SIM:-}" != "1" ]; then
+    export BRIDAVEX_FLIGHTDATA="$RUN/Falcon BMS/FlightData.json"
+    "stubs/native/bin/Falcon BMS" &
+    FALCON=$!
+    trap 'kill $FALCON' EXIT
+fi
+
+xvfb-run -a mono "$RUN/host/VoiceAttackHost.exe" "$RUN/Apps" "$@"
+echo "--- spoken ($BRIDAVEX_SPEECH_RECORD):"
+cat "$BRIDAVEX_SPEECH_RECORD"
+echo "--- keys, windows, kneeboard ($BRIDAVEX_RECORD):"
+cat "$BRIDAVEX_RECORD"
