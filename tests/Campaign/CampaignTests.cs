@@ -33,12 +33,16 @@ namespace BridaVex.Tests.Campaign
                 Assert.Equal(17, camp.FlightTable[0].mission);
                 Assert.Single(camp.BattalionTable);
                 Assert.Equal(4, camp.UnitTable.Length);
+                // Objective data read per objective folder: feature and point ranges follow the folders' counts.
+                Assert.Equal(new[] { 0, 2 }, camp.ObjectDataEntries.Select(o => o.FirstFeature).ToArray());
+                Assert.Equal(new short[] { 0, 1 }, camp.ObjectDataEntries.Select(o => o.PtDataIndex).ToArray());
+                Assert.Equal(3, camp.FeatureEntryDataTable.Length);
 
                 var squadron = units.Single(u => u.ID == "10/1");
                 Assert.Equal(QuickSave.SquadronName, squadron.Callsign);
                 Assert.Contains("USA", squadron.Info);
                 Assert.Contains(units, u => u.ID == "20/1");
-                Assert.Contains(units, u => u.ID == "40/2");
+                Assert.Contains("SA-2", units.Single(u => u.ID == "40/2").Name);
                 Assert.DoesNotContain(env.Proxy.LogLines, l => l.Color == "red");
             }
         }
@@ -63,18 +67,13 @@ namespace BridaVex.Tests.Campaign
         [Fact]
         public void MissingStringsFileFails()
         {
-            string strings = Path.Combine(CampaignEnv.Stub, "Data", "Campaign", "Save", "Strings.txt");
             using (var env = new CampaignEnv())
             {
-                File.Move(strings, strings + ".off");
-                try
+                foreach (string data in new[] { "Data", "data" })
                 {
-                    Record.Exception(() => new BmsFile.BMSUtils.BmsFile(false, "quickSave", isFolder: true, IsGenBriefing: false));
+                    File.Delete(Path.Combine(env.Sim.FalconDir, data, "Campaign", "Save", "Strings.txt"));
                 }
-                finally
-                {
-                    File.Move(strings + ".off", strings);
-                }
+                Record.Exception(() => new BmsFile.BMSUtils.BmsFile(false, "quickSave", isFolder: true, IsGenBriefing: false));
                 Assert.Contains(env.Proxy.LogLines, l => l.Color == "red" && l.Message.Contains(".CMP") && l.Message.Contains("No usable campaign strings"));
             }
         }
