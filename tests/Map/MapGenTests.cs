@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -49,6 +50,9 @@ namespace BridaVex.Tests.Map
                 Assert.Equal("292300", osan.GetFreq("tower"));
                 Assert.Equal("126200", osan.VHF_freq);
                 Assert.Equal("0", osan.GetFreq("ground"));
+                // The code spells the theater list's folders TerrData\TheaterDefinition; Mono does not fold case.
+                Link("Terrdata", Path.Combine(env.Sim.FalconDir, "Data", "TerrData"));
+                Link("theaterdefinition", Path.Combine(env.Sim.FalconDir, "Data", "Terrdata", "TheaterDefinition"));
                 Config.SetFalconDir(Globals.BmsVersion);
                 Assert.Equal("korea", AirportsData.GetTheaterRawName());
                 Reset();
@@ -106,6 +110,11 @@ namespace BridaVex.Tests.Map
             var tac = Path.Combine(env.Sim.FalconDir, "Data", "Campaign", "TE_NEW_NT.TAC");
             File.WriteAllBytes(tac, QuickSave.Build("Korea"));
             return tac;
+        }
+
+        private static void Link(string target, string name)
+        {
+            Process.Start("ln", $"-s \"{target}\" \"{name}\"").WaitForExit();
         }
 
         private static void Reset()
