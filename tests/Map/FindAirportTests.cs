@@ -21,6 +21,7 @@ namespace BridaVex.Tests.Map
         {
             _proxy = PluginEnv.Start();
             _sim = new SimEnv();
+            _sim.StartFalcon();
             Globals.TheaterDataFolder = Path.Combine(PluginEnv.DataDir, "Theaters");
             AirportsData.Save(Theater, MapData.Airports());
             AirportsData.DefineTheater(Theater);
