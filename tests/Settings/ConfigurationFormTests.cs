@@ -144,5 +144,26 @@ namespace BridaVex.Tests.Settings
                 Assert.Equal("FCR", Get<ComboBox>(form, "aaLeftOsb14").SelectedItem);
             });
         }
+
+        [Fact]
+        public void The_cmds_tab_cancel_closes_without_saving_and_apply_saves()
+        {
+            Show(form =>
+            {
+                Get<TabControl>(form, "regTab").SelectedTab = Get<TabPage>(form, "CMDS");
+                Get<TextBox>(form, "cmdsFlareSalvoQty2").Text = "33";
+                Get<Button>(form, "button20").PerformClick();
+                Assert.False(form.Visible);
+            });
+            Assert.Equal("10", ConfigFile.GetEntry("cmdsFlareSalvoQty2"));
+
+            Show(form =>
+            {
+                Get<TabControl>(form, "regTab").SelectedTab = Get<TabPage>(form, "CMDS");
+                Get<TextBox>(form, "cmdsFlareSalvoQty2").Text = "33";
+                Get<Button>(form, "button21").PerformClick();
+            });
+            Assert.Equal("33", ConfigFile.GetEntry("cmdsFlareSalvoQty2"));
+        }
     }
 }
