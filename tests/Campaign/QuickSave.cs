@@ -39,6 +39,8 @@ namespace BridaVex.Tests.Campaign
                 .Add("save.obj", Objectives())
                 .Add("save.uni", Units())
                 .Add("save.tea", TeamsSection())
+                // .plt: no pilots, one callsign (string 2000, "Cowboy"), so flight 20/1 is Cowboy 1.
+                .Add("save.plt", new byte[] { 0, 0, 1, 0, 0 })
                 .Build();
         }
 
@@ -66,13 +68,13 @@ namespace BridaVex.Tests.Campaign
             Unit(r, 102, 10, 1, 100, 200, 1, 36, 0);
             r.I32(5000).U8(1).U16(2).U8(40).U8(0).U8(0).U8(0).Id(1000, 1).Id(0, 0).Id(0, 0).U8(0)
                 .I16(0).I16(0).I16(0).I16(0).I16(0).I16(0).U8(0).U8(0).U16(0);
-            // Flight 20/1: callsign Cowboy 1 (callsign id 0), two waypoints: takeoff, land.
+            // Flight 20/1: callsign Cowboy 1 (callsign id 0), two waypoints: takeoff, land; one (empty) loadout, two aircraft.
             Unit(r, 103, 20, 1, 100, 200, 1, 0, 2);
             Waypoint(r, 100, 200, 1, CurrentTime + 600000, CurrentTime + 600000);
             Waypoint(r, 100, 200, 7, CurrentTime + 3600000, CurrentTime + 3600000);
-            r.I32(0).U32(0).U32(0).U32(0).U32(0).I16(0).U8(0).U8(0)
+            r.I32(0).U32(0).U32(0).U32(0).U32(0).I16(0).U8(0).U8(1).Zero(48)
                 .U8(17).U8(0).U8(0).U8(0).U8(0).U8(0).U8(0).U8(0).Id(30, 1).Id(10, 1).Id(0, 0)
-                .Zero(16).U8(0).U8(0).U8(1).I32(1688).I32(1688).I32(0).I32(0).Zero(8);
+                .Zero(8).U8(1).U8(1).Zero(6).U8(0).U8(0).U8(1).I32(1688).I32(1688).I32(0).I32(0).Zero(8);
             // Package 30/1 holding the flight.
             Unit(r, 104, 30, 1, 100, 200, 1, 0, 0);
             r.U8(1).Id(20, 1).Id(0, 0).Id(0, 0).Id(0, 0).Id(0, 0).Id(0, 0).U8(0).U8(1).Zero(18).U32(0).U32(0).U32(0)
