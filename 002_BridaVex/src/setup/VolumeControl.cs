@@ -59,7 +59,6 @@ namespace BridaVex.setup {
                   break;
             }
          } else {
-            level_num = Convert.ToInt32(currentVolume);
             action = level;
          }
 

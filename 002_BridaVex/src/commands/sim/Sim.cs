@@ -8,6 +8,7 @@ using System.Windows;
 
 using BridaVex.BmsFile.BMSUtils.Briefing_WDP;
 using BridaVex.BmsUnits;
+using BridaVex.commands.cni;
 using BridaVex.commands.icp;
 using BridaVex.commands.MFD;
 using BridaVex.commands.other;
