@@ -104,6 +104,36 @@ namespace BridaVex.Tests.Map
             }
         }
 
+        /// <summary>
+        /// Without a configured map image (and before any theater data made the data folder),
+        /// the default map config is written and the units are drawn on a plain map.
+        /// </summary>
+        [Fact]
+        public void MapWithoutAnImageIsPlain()
+        {
+            using (new CampaignEnv())
+            {
+                Globals.TheaterDataFolder = Path.Combine(PluginEnv.DataDir, "NoTheaters");
+                var bmsFile = new BmsFile.BMSUtils.BmsFile(false, "quickSave", isFolder: true, IsGenBriefing: false);
+                bmsFile.MyCamp.BuildObjectiveIndex();
+                var units = bmsFile.MyCamp.FillAllUnits("All", 0);
+                var mg = new MapGen(bmsFile);
+
+                mg.GenThreatMap(false, false);
+                mg.mapDrawer.DrawGroundTargetsOnMap(units.Where(u => u.ID == "40/2").ToList(), "red");
+                mg.mapDrawer.PrintAsPng();
+
+                var config = Path.Combine(Globals.TheaterDataFolder, $"theater_maps_{Globals.BmsVersion}.txt");
+                Assert.StartsWith("# Default map config", File.ReadAllLines(config)[0]);
+                using (var map = Read(mg.mapDrawer.OutputPath))
+                {
+                    Assert.Equal(1024, map.Width);
+                    Assert.Equal(Color.FromArgb(226, 222, 208).ToArgb(), map.GetPixel(5, 5).ToArgb());
+                    Assert.True(Near(map, new Point(300, 613), c => c.R > 200 && c.G < 80 && c.B < 80));
+                }
+            }
+        }
+
         private static string WriteTac(CampaignEnv env)
         {
             Globals.TheaterDataFolder = Path.Combine(PluginEnv.DataDir, "Theaters");

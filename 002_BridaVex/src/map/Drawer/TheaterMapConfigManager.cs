@@ -20,7 +20,7 @@ namespace BridaVex.map.Drawer
             string configPath = Path.Combine(Globals.TheaterDataFolder, $"theater_maps_{Globals.BmsVersion}.txt");
 
             // Ensure directory exists
-            Directory.CreateDirectory(DataDir);
+            Directory.CreateDirectory(Globals.TheaterDataFolder);
             string falconDir = GetFalconDir(bmsVersion);
 
             List<string> defaultLines = new List<string>
