@@ -33,7 +33,8 @@ cp -r stubs/FalconBMS "$RUN/Falcon BMS"
 for version in 4.37 4.38; do
     key="$RUN/registry/LocalMachine/software/wow6432node/benchmark sims/falcon bms $version"
     mkdir -p "$key"
-    printf '<values>\n<value name="baseDir"\ntype="string">%s</value>\n</values>\n' "$RUN/Falcon BMS" > "$key/values.xml"
+    # the pilot's callsign and name (12 bytes each, base64), as the simulator stores them
+    printf '<values>\n<value name="PilotCallsign"\ntype="bytearray">VmlwZXIAAAAAAAAA</value>\n<value name="PilotName"\ntype="bytearray">Sm9lIFBpbG90AAAA</value>\n<value name="baseDir"\ntype="string">%s</value>\n</values>\n' "$RUN/Falcon BMS" > "$key/values.xml"
 done
 if [ "${BRIDAVEX_NO_SIM:-}" != "1" ]; then
     export BRIDAVEX_FLIGHTDATA="$RUN/Falcon BMS/FlightData.json"
