@@ -43,7 +43,9 @@ namespace VoiceAttackHost
         public void SetText(string name, string value)
         {
             Texts[name] = value;
-            Output?.Invoke($"text {name} = {value}");
+            // The phrase variables run to thousands of characters: the output shows their start.
+            string shown = value != null && value.Length > 300 ? value.Substring(0, 300) + $"... ({value.Length} characters)" : value;
+            Output?.Invoke($"text {name} = {shown}");
         }
 
         public void SetBoolean(string name, bool? value)

@@ -36,6 +36,16 @@ for version in 4.37 4.38; do
     # the pilot's callsign and name (12 bytes each, base64), as the simulator stores them
     printf '<values>\n<value name="PilotCallsign"\ntype="bytearray">VmlwZXIAAAAAAAAA</value>\n<value name="PilotName"\ntype="bytearray">Sm9lIFBpbG90AAAA</value>\n<value name="baseDir"\ntype="string">%s</value>\n</values>\n' "$RUN/Falcon BMS" > "$key/values.xml"
 done
+# First start: the settings name the stand-in's key file (the settings window picks it otherwise), and
+# the manual finder's settings and search terms are there as its own start and index leave them.
+CONFIG="$RUN/Apps/$PLUGIN/Data/config.json"
+[ -f "$RUN/config.json" ] || printf '{\n  "KeyFile": "%s"\n}\n' "$RUN/Falcon BMS/User/Config/BMS - Full.key" > "$RUN/config.json"
+cp "$RUN/config.json" "$CONFIG"
+FINDER="$USERPROFILE/Saved Games/DraroNo/BMSManualFinder"
+mkdir -p "$FINDER/Config" "$FINDER/Files"
+cp -n 001_BMSManualFinder/Config/*.cfg "$FINDER/Config/"
+[ -f "$FINDER/Files/smartTerms.csv" ] || printf 'radar\nhsd\nfcr\ntacan\n' > "$FINDER/Files/smartTerms.csv"
+
 if [ "${BRIDAVEX_NO_SIM:-}" != "1" ]; then
     export BRIDAVEX_FLIGHTDATA="$RUN/Falcon BMS/FlightData.json"
     "stubs/native/bin/Falcon BMS" &
@@ -44,6 +54,7 @@ if [ "${BRIDAVEX_NO_SIM:-}" != "1" ]; then
 fi
 
 xvfb-run -a mono "$RUN/host/VoiceAttackHost.exe" "$RUN/Apps" "$@"
+cp "$CONFIG" "$RUN/config.json"
 echo "--- spoken ($BRIDAVEX_SPEECH_RECORD):"
 cat "$BRIDAVEX_SPEECH_RECORD"
 echo "--- keys, windows, kneeboard ($BRIDAVEX_RECORD):"
