@@ -176,6 +176,7 @@ namespace BridaVex
         {
             if(Globals.SessionState.ContainsKey("myStateValue"))
             {}
+            GameIO.StopDynamicChecks();
         }
 
         /// <summary>

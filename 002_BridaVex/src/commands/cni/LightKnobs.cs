@@ -41,8 +41,8 @@ namespace BridaVex.commands.cni
         internal static void Turn(string up, string down, int steps, string configKey)
         {
             int.TryParse(ConfigFile.GetEntry(configKey), out int position);
-            Globals.Callbacks.Press(down, "", 50, steps, "Falcon BMS", 50);
-            Globals.Callbacks.Press(up, "", 50, System.Math.Min(position, steps), "Falcon BMS", 50);
+            Globals.Callbacks.Press(down, "", 25, steps, "Falcon BMS", 25);
+            Globals.Callbacks.Press(up, "", 25, System.Math.Min(position, steps), "Falcon BMS", 25);
         }
     }
 }
