@@ -30,7 +30,7 @@ namespace BridaVex.openKneeboards
 
             SlectedProfile = profilesList.ActiveProfileName;
             string raw_SlectedProfile = profilesList.ActiveProfileNameRaw;
-            string local_app_path = @"c:\Users\" + Environment.UserName + @"\AppData\Local\OpenKneeboard\";
+            string local_app_path = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\OpenKneeboard\";
 
             // Braces are stripped from the raw profile id to form the folder name, so "{abc}"
             // reads from profiles\abc\Tabs.json.
@@ -102,7 +102,7 @@ namespace BridaVex.openKneeboards
 
         public ProfileFile GenProfileNames()
         {          
-            string local_app_path = @"c:\Users\" + Environment.UserName + @"\AppData\Local\OpenKneeboard\";
+            string local_app_path = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\OpenKneeboard\";
             string profilePath = local_app_path + @"\Settings\Profiles.json";
             if (File.Exists(profilePath))
             {

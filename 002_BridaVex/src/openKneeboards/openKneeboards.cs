@@ -8,7 +8,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using static BridaVex.setup.DraroNoConstants;
 
 namespace BridaVex.openKneeboards
 {

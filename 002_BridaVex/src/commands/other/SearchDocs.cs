@@ -417,8 +417,8 @@ namespace BridaVex.commands.other
                 table.WidthPercentage = 100;
                 table.SetWidths(new float[] { 30, 200, 300, 50 });
 
-                itextsharp.Font headerFont = itextsharp.FontFactory.GetFont("Helvetica", 10, itextsharp.Font.BOLD, itextsharp.BaseColor.WHITE);
-                itextsharp.Font rowFont = itextsharp.FontFactory.GetFont("Helvetica", 9, itextsharp.Font.NORMAL, itextsharp.BaseColor.BLACK);
+                itextsharp.Font headerFont = itextsharp.FontFactory.GetFont("Helvetica", 10, itextsharp.Font.BOLD, itextsharp.BaseColor.White);
+                itextsharp.Font rowFont = itextsharp.FontFactory.GetFont("Helvetica", 9, itextsharp.Font.NORMAL, itextsharp.BaseColor.Black);
                 var headerColor = new itextsharp.BaseColor(60, 120, 180);
 
                 string[] headers = { "No.", "Manual", "Section", "Page" };
