@@ -178,6 +178,44 @@ namespace BridaVex.Tests.Units
             }
         }
 
+        /// <summary>
+        /// Declare: the MARK point (read before the licence check) on the SA-2 battalion; the DED is
+        /// reset afterwards (ICP DCS Rtn key).
+        /// </summary>
+        [Fact]
+        public void DeclareUnitAtTheMark()
+        {
+            using (var env = new UnitsEnv())
+            {
+                var mark = new sharedMem.MarkPageData { WpNumber = 26, Position = new map.Position(37.1876, 127.3884, "0", "N", "E") };
+
+                Assert.True(Run("Declare", new { markData = mark }));
+
+                Assert.Equal(new[] { "Target is a DPRK threat. ID is Air Defense, 2 vehicles." }, Spoken(1));
+                // the quick-save key (Ctrl+Alt+S), then DCS Rtn (Shift+Alt+Home)
+                Assert.Equal(new[]
+                {
+                    "down 0x1D", "down 0x38", "down 0x1F", "up 0x1F", "up 0x38", "up 0x1D",
+                    "down 0x2A", "down 0x38", "down 0xC7 ext", "up 0xC7 ext", "up 0x38", "up 0x2A"
+                }, env.Campaign.Sim.Record("key"));
+            }
+        }
+
+        /// <summary>The search radius is in feet and the distances in nautical miles: 7000 ft is 1.15 nm, short of a unit 1.2 nm off.</summary>
+        [Fact]
+        public void DeclareNothingWithinTheSearchRadius()
+        {
+            using (new UnitsEnv())
+            {
+                setup.ConfigFile.AddEntry("SearchRadius", "7000");
+                var mark = new sharedMem.MarkPageData { WpNumber = 26, Position = new map.Position(37.2076, 127.3884, "0", "N", "E") };
+
+                Assert.True(Run("Declare", new { markData = mark }));
+
+                Assert.Equal(new[] { "No unit found within 7000 feet. Closest is a DPRK threat, ID is Air Defense, 2 vehicles, 1.20 miles away." }, Spoken(1));
+            }
+        }
+
         [Fact]
         public void ShowCurrentMap()
         {
