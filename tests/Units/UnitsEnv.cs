@@ -3,6 +3,7 @@ using System.IO;
 using BridaVex.keyStrokes;
 using BridaVex.setup;
 using BridaVex.Tests.Campaign;
+using BridaVex.Tests.Common;
 
 namespace BridaVex.Tests.Units
 {
@@ -14,6 +15,7 @@ namespace BridaVex.Tests.Units
     public sealed class UnitsEnv : IDisposable
     {
         public readonly CampaignEnv Campaign = new CampaignEnv();
+        private readonly string _theaterDataFolder = Globals.TheaterDataFolder;
 
         public string SaveFile => Path.Combine(Campaign.Sim.FalconDir, "Data", "Campaign", QuickSave.FileName);
 
@@ -22,6 +24,9 @@ namespace BridaVex.Tests.Units
             Campaign.Sim.StartFalcon();
             ConfigFile.AddEntry("KeyFile", Campaign.Sim.KeyFile);
             ImportKeys.ReadBmsKeyFile();
+            // the theater data folder, made at the plug-in's start (AirportsData)
+            Globals.TheaterDataFolder = Path.Combine(PluginEnv.DataDir, "Theaters");
+            Directory.CreateDirectory(Globals.TheaterDataFolder);
             ConfigFile.AddEntry("useRedBlueCountryNames", redIsDprk);
             ConfigFile.AddEntry("redCountry1", redIsDprk ? "DPRK" : "None");
         }
@@ -30,6 +35,7 @@ namespace BridaVex.Tests.Units
         {
             Globals.CallBacks.Clear();
             Globals.CommandsRead = 0;
+            Globals.TheaterDataFolder = _theaterDataFolder;
             Campaign.Dispose();
         }
     }
