@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -36,6 +37,8 @@ namespace BridaVex.Tests.Background
             Globals.CommandsRead = 0;
             Globals.SessionState.Clear();
             Globals.SimCommands.Clear();
+            Globals.IcpCommands.Clear();
+            Globals.CommCommands.Clear();
             Globals.DraroNoBmsDynamicCheckIsRunning = false;
             Environment.SetEnvironmentVariable("BRIDAVEX_VOLUME_FILE", null);
             Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", null);
@@ -184,6 +187,7 @@ namespace BridaVex.Tests.Background
                 ConfigFile.AddEntry(setting, true);
             }
             _sim.EditFlightData(j => j["currentTime"] = 22 * 3600);
+            _sim.StartFalcon();
 
             StartUp.InitSequence("coldStart");
 
@@ -237,6 +241,75 @@ namespace BridaVex.Tests.Background
 
             Assert.Equal("35", File.ReadAllText(volumeFile));
             Assert.Contains("35", PluginEnv.Spoken());
+        }
+
+        [Fact]
+        public void VolumeUpStepsFromTheDeviceVolumeAndStopsAtFull()
+        {
+            string volumeFile = Path.Combine(_sim.FalconDir, "volume.txt");
+            File.WriteAllText(volumeFile, "95");
+            Environment.SetEnvironmentVariable("BRIDAVEX_VOLUME_FILE", volumeFile);
+
+            VolumeControl.SetVolume("up");
+
+            Assert.Equal("100", File.ReadAllText(volumeFile));
+            Assert.Contains("up", PluginEnv.Spoken());
+        }
+
+        [Fact]
+        public void SpeedLimitIsTheSpokenSpeedOrElseThePresentOne()
+        {
+            _sim.EditFlightData(j => j["kias"] = 420.4);
+            _sim.StartFalcon();
+            try
+            {
+                _proxy.Command.Segments = new List<string> { "set speed limit", "350" };
+                GameIO.SetSpeedLimit();
+                Assert.Equal(350, Globals.DraroNoSpeedLimit);
+                Assert.True(Globals.DraroNoIsSpeedLimit);
+
+                _proxy.Command.Segments = new List<string> { "speed limit on" };
+                GameIO.SetSpeedLimit();
+                Assert.Equal(420, Globals.DraroNoSpeedLimit);
+            }
+            finally
+            {
+                Globals.DraroNoSpeedLimit = 0;
+                Globals.DraroNoIsSpeedLimit = false;
+            }
+        }
+
+        [Fact]
+        public void NightIsTheSunBelowTheSunsetAngleInSunMode()
+        {
+            ConfigFile.AddEntry("UseSunForDayNight", true);
+            ConfigFile.AddEntry("UseTimeForDayNight", false);
+            // afternoon: the sunset slider's angle holds (position 4 is -2 degrees)
+            ConfigFile.AddEntryString("SunsetSlider", "4");
+            _sim.EditFlightData(j => { j["currentTime"] = 19 * 3600; j["sunElevation"] = -1.0; });
+            _sim.StartFalcon();
+            Assert.False(DayNightHelper.IsNight());
+
+            _sim.EditFlightData(j => j["sunElevation"] = -3.0);
+            Assert.True(DayNightHelper.IsNight());
+        }
+
+        [Fact]
+        public void TheKneeboardBuilderCommandRunsTheBatchFileInItsFolder()
+        {
+            string folder = Path.Combine(_sim.FalconDir, "EzBoards");
+            Directory.CreateDirectory(folder);
+            string batFile = Path.Combine(folder, "build.bat");
+            File.WriteAllText(batFile, "#!/bin/sh\necho built > built.txt\n");
+            Process.Start("chmod", $"+x \"{batFile}\"").WaitForExit();
+            ConfigFile.AddEntryString("EzBoardsPath", batFile);
+            if (Globals.SimCommands.Count == 0) CommandGen.GenAllCommand();
+
+            Say("start kneeboard builder");
+
+            string built = Path.Combine(folder, "built.txt");
+            for (int i = 0; i < 100 && !File.Exists(built); i++) Thread.Sleep(50);
+            Assert.True(File.Exists(built));
         }
 
         private static void WriteSilence(string path, int seconds)
