@@ -1,7 +1,6 @@
-using System.IO;
+using System.Collections.Generic;
 using BridaVex.keyStrokes;
 using BridaVex.setup;
-using BridaVex.Tests.Common;
 using Xunit;
 
 namespace BridaVex.Tests.Wpf
@@ -12,15 +11,13 @@ namespace BridaVex.Tests.Wpf
         /// The phrase window shows and filters the phrase table by column name: its grid bindings,
         /// the category and "special" filters, the radio rows hidden under user filters, and the
         /// Enable ticks (read as bool) that its Update button saves as disabledCmd.json; a command
-        /// listed there comes back unticked.
+        /// disabled there comes back unticked.
         /// </summary>
         [Fact]
         public void PhraseTableHoldsWhatThePhraseWindowFiltersOn()
         {
-            PluginEnv.Start();
-            string file = Path.Combine(PluginEnv.DataDir, "disabledCmd.json");
-            File.WriteAllText(file, "[\"RadioTaxi\"]");
-            Globals.UserDisabledCommands = null;
+            // As InitProfile reads it from the phrase window's disabledCmd.json.
+            Globals.UserDisabledCommands = new List<string> { "RadioTaxi" };
             try
             {
                 var data = new PhrasesData();
@@ -41,8 +38,7 @@ namespace BridaVex.Tests.Wpf
             }
             finally
             {
-                File.Delete(file);
-                Globals.UserDisabledCommands = null;
+                Globals.UserDisabledCommands = new List<string>();
             }
         }
     }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Threading;
-using Newtonsoft.Json;
 
 namespace BridaVex.setup
 {
@@ -70,6 +68,7 @@ namespace BridaVex.setup
         public static List<string> PhraseFilters = new List<string>();
         public static List<string> AllAirportsList = new List<string>();
         public static List<string> AllPhraseCommands = new List<string>();
+        public static List<string> UserDisabledCommands = new List<string>();
         // Sim commands that need neither the simulator nor the registration: music, the manual
         // search, the kneeboard and the plug-in's own windows and settings.
         public static List<string> AllowSimComWhenBmsIsNotRunning = new List<string>
@@ -96,26 +95,6 @@ namespace BridaVex.setup
 
         public static readonly SemaphoreSlim BmsDbOperationLock = new SemaphoreSlim(1, 1);
         public static readonly SemaphoreSlim IcpCommandLock = new SemaphoreSlim(1, 1);
-
-        static List<string> _userDisabledCommands;
-
-        /// <summary>
-        /// The commands the user disabled in the phrase window (Data\disabledCmd.json), read on first
-        /// use; empty without the file.
-        /// </summary>
-        public static List<string> UserDisabledCommands
-        {
-            get => _userDisabledCommands ??= ReadUserDisabledCommands();
-            set => _userDisabledCommands = value;
-        }
-
-        private static List<string> ReadUserDisabledCommands()
-        {
-            string filePath = $@"{vaProxy.AppsDir}\{PluginName}\Data\disabledCmd.json";
-            return File.Exists(filePath)
-                ? JsonConvert.DeserializeObject<List<string>>(File.ReadAllText(filePath))
-                : new List<string>();
-        }
 
         /// <summary>Takes the ICP lock without waiting; false when another ICP command holds it.</summary>
         public static bool TryAcquireIcpCommandLock()
