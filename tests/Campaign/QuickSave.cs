@@ -16,7 +16,8 @@ namespace BridaVex.Tests.Campaign
         public const string SquadronName = "36th Fighter Squadron";
         public static readonly string[] Teams = { "Neutral", "USA", "DPRK" };
 
-        public static byte[] Build(string theaterName)
+        /// <param name="redFlight">adds an airborne DPRK flight 21/2 at grid (290, 400), departed at 08:20</param>
+        public static byte[] Build(string theaterName, bool redFlight = false)
         {
             var block = new CampaignBlock
             {
@@ -37,7 +38,7 @@ namespace BridaVex.Tests.Campaign
                 .Add("save.ver", Encoding.ASCII.GetBytes("106\0\0\0\0\0"))
                 .Add("save.cmp", CampaignSave.Compressed(block.Build()))
                 .Add("save.obj", Objectives())
-                .Add("save.uni", Units())
+                .Add("save.uni", Units(redFlight))
                 .Add("save.tea", TeamsSection())
                 // .plt: no pilots, one callsign (string 2000, "Cowboy"), so flight 20/1 is Cowboy 1.
                 .Add("save.plt", new byte[] { 0, 0, 1, 0, 0 })
@@ -61,9 +62,18 @@ namespace BridaVex.Tests.Campaign
         }
 
         /// <summary>.uni: i32 packed size, i16 count, i32 expanded size, LZSS records.</summary>
-        private static byte[] Units()
+        private static byte[] Units(bool redFlight)
         {
             var r = new Rec();
+            if (redFlight)
+            {
+                // Before flight 20/1, so that the player's flight (found by callsign) stays 20/1.
+                Unit(r, 103, 21, 2, 290, 400, 2, 0, 1);
+                Waypoint(r, 290, 400, 0, CurrentTime - 600000, CurrentTime - 600000);
+                r.I32(0).U32(0).U32(0).U32(0).U32(0).I16(0).U8(0).U8(1).Zero(48)
+                    .U8(17).U8(0).U8(0).U8(0).U8(0).U8(0).U8(0).U8(0).Id(0, 0).Id(0, 0).Id(0, 0)
+                    .Zero(8).U8(1).U8(1).Zero(6).U8(0).U8(0).U8(1).I32(1688).I32(1688).I32(0).I32(0).Zero(8);
+            }
             // Squadron 10/1 at Osan.
             Unit(r, 102, 10, 1, 100, 200, 1, 36, 0);
             r.I32(5000).U8(1).U16(2).U8(40).U8(0).U8(0).U8(0).Id(1000, 1).Id(0, 0).Id(0, 0).U8(0)
@@ -82,7 +92,7 @@ namespace BridaVex.Tests.Campaign
             // Air defence battalion 40/2 (DPRK).
             Unit(r, 105, 40, 2, 300, 410, 2, 5, 0);
             r.U8(0).I16(0).Id(0, 0).U32(0).U32(0).Id(0, 0).Id(1001, 2).Zero(8).U8(100).U8(0).U8(100).U8(0).U8(0).U8(0).U8(0);
-            return Packed(4, r.Bytes(), countFirst: false);
+            return Packed((short)(redFlight ? 5 : 4), r.Bytes(), countFirst: false);
         }
 
         private static void Unit(Rec r, ushort type, uint id, uint creator, short x, short y, byte owner, short nameId, ushort waypoints)

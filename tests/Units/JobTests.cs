@@ -140,6 +140,56 @@ namespace BridaVex.Tests.Units
         }
 
         [Fact]
+        public void GetNearestAirThreat()
+        {
+            using (new UnitsEnv(redFlight: true))
+            {
+                Assert.True(Run("NearestAirThreat", new { cmdName = "GetNearestAirThreat", isDebug = false, unitNameToSearch = "Not set" }));
+
+                Assert.Equal(new[] { "Be advised", "f 16,  0 8 7, 11 miles, 20 thousand, 2 ship" }, Spoken(2));
+            }
+        }
+
+        /// <summary>A spoken type that none of the air units near is.</summary>
+        [Fact]
+        public void NearestAirThreatOfAnotherType()
+        {
+            using (new UnitsEnv(redFlight: true))
+            {
+                Assert.False(Run("NearestAirThreat", new { cmdName = "GetNearestAirThreat", isDebug = false, unitNameToSearch = "mig 29" }));
+
+                Assert.Equal(new[] { "No MiG-29 found within 80 miles." }, Spoken(1));
+            }
+        }
+
+        [Fact]
+        public void ShowNearestAirThreatDrawsTheMap()
+        {
+            using (new UnitsEnv(redFlight: true))
+            {
+                File.Delete(MapPng);
+
+                Assert.True(Run("NearestAirThreat", new { cmdName = "ShowNearestAirThreat", isDebug = false, unitNameToSearch = "Not set" }));
+
+                Assert.True(File.Exists(MapPng));
+            }
+        }
+
+        [Fact]
+        public void AirWatchReportsAirThreats()
+        {
+            using (new UnitsEnv(redFlight: true))
+            {
+                File.Delete(MapPng);
+
+                Assert.True(Run("AirWatch", new { cmdName = "AirWatch", isDebug = false }));
+
+                Assert.Equal(new[] { "Be advised", "f 16,  0 8 7, 11 miles, 20 thousand, 2 ship" }, Spoken(2));
+                Assert.False(File.Exists(MapPng));
+            }
+        }
+
+        [Fact]
         public void NearestTankerNoneAvailable()
         {
             using (new UnitsEnv())

@@ -19,8 +19,10 @@ namespace BridaVex.Tests.Units
 
         public string SaveFile => Path.Combine(Campaign.Sim.FalconDir, "Data", "Campaign", QuickSave.FileName);
 
-        public UnitsEnv(bool redIsDprk = true)
+        /// <param name="redFlight">the quick-save with an airborne DPRK flight (QuickSave.Build)</param>
+        public UnitsEnv(bool redIsDprk = true, bool redFlight = false)
         {
+            if (redFlight) File.WriteAllBytes(SaveFile, QuickSave.Build("Korea", redFlight: true));
             Campaign.Sim.StartFalcon();
             ConfigFile.AddEntry("KeyFile", Campaign.Sim.KeyFile);
             ImportKeys.ReadBmsKeyFile();
