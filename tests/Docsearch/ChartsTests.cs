@@ -23,9 +23,7 @@ namespace BridaVex.Tests.Docsearch
             PluginEnv.Start();
             _sim = new SimEnv();
             Globals.FalconDir = _sim.FalconDir;
-            // the code spells the theater folders TerrData\TheaterDefinition, the install Terrdata\theaterdefinition
-            Link("Terrdata", Path.Combine(_sim.FalconDir, "Data", "TerrData"));
-            Link("theaterdefinition", Path.Combine(_sim.FalconDir, "Data", "Terrdata", "TheaterDefinition"));
+            LinkTheaterSpellings(_sim.FalconDir);
             Globals.DraroNoTheater = "Korea KTO";
             _charts = Path.Combine(Environment.GetEnvironmentVariable("USERPROFILE"), "Saved Games", "DraroNo", "PluginMisc", "Charts");
             Directory.CreateDirectory(_charts);
@@ -39,9 +37,11 @@ namespace BridaVex.Tests.Docsearch
             Globals.DraroNoTheater = "";
         }
 
-        private static void Link(string target, string name)
+        /// <summary>The code spells the theater folders TerrData\TheaterDefinition, the install Terrdata\theaterdefinition.</summary>
+        internal static void LinkTheaterSpellings(string falconDir)
         {
-            Process.Start("ln", $"-s \"{target}\" \"{name}\"").WaitForExit();
+            Process.Start("ln", $"-s Terrdata \"{Path.Combine(falconDir, "Data", "TerrData")}\"").WaitForExit();
+            Process.Start("ln", $"-s theaterdefinition \"{Path.Combine(falconDir, "Data", "Terrdata", "TheaterDefinition")}\"").WaitForExit();
         }
 
         private string[] Copied()

@@ -9,8 +9,12 @@ namespace BridaVex.openKneeboards
     /// </summary>
     public static class OpenKneeboardSender
     {
+        /// <summary>
+        /// Nothing is sent while OK_Path is unset: the sender finds its DLL from it once, when first used.
+        /// </summary>
         public static void SendCommandToOk(string cmd, string var = "", int page = 0)
         {
+            if (ConfigFile.GetEntry("OK_Path") == "") return;
             new OpenKneeboardCommandSender().sendCommand(cmd, var, page);
         }
 
