@@ -16,6 +16,7 @@ namespace BridaVex.Tests.Start
     public class CommandTableTests : IDisposable
     {
         private readonly VaProxy _proxy;
+        private readonly string _theaterDataFolder = Globals.TheaterDataFolder;
 
         public CommandTableTests()
         {
@@ -24,6 +25,8 @@ namespace BridaVex.Tests.Start
 
         public void Dispose()
         {
+            // InitProfile names the theater folder under this test's Apps folder
+            Globals.TheaterDataFolder = _theaterDataFolder;
             Globals.FilterUserCommands = false;
             Globals.UserDisabledCommands = new List<string>();
             Globals.IsDraroNoBmsRegistered = false;

@@ -20,16 +20,23 @@ namespace BridaVex.Tests.Start
     public class StartTests : IDisposable
     {
         private readonly VaProxy _proxy;
+        private readonly string _theaterDataFolder = Globals.TheaterDataFolder;
         private SimEnv _sim;
 
         public StartTests()
         {
             _proxy = PluginEnv.Start();
+            // the update check at start-up is core's (tests/Core/UpdateCheckerTests.cs)
+            ConfigFile.AddEntry("checkForUpdates", false);
             VoiceAttackPlugin.VA_Init1(_proxy);
         }
 
         public void Dispose()
         {
+            // as the host does at the end: stops the background checks InitDynamic starts
+            VoiceAttackPlugin.VA_Exit1(_proxy);
+            // InitProfile names the theater folder under this test's Apps folder
+            Globals.TheaterDataFolder = _theaterDataFolder;
             Globals.IsDraroNoBmsRegistered = false;
             Globals.DraroNoDummyMode = false;
             Globals.IsProfileLoaded = false;

@@ -39,7 +39,7 @@ done
 # First start: the settings name the stand-in's key file (the settings window picks it otherwise), and
 # the manual finder's settings and search terms are there as its own start and index leave them.
 CONFIG="$RUN/Apps/$PLUGIN/Data/config.json"
-[ -f "$RUN/config.json" ] || printf '{\n  "KeyFile": "%s"\n}\n' "$RUN/Falcon BMS/User/Config/BMS - Full.key" > "$RUN/config.json"
+[ -f "$RUN/config.json" ] || printf '{\n  "KeyFile": "%s",\n  "updateUrl": "http://localhost:9/version.txt"\n}\n' "$RUN/Falcon BMS/User/Config/BMS - Full.key" > "$RUN/config.json"
 cp "$RUN/config.json" "$CONFIG"
 FINDER="$USERPROFILE/Saved Games/DraroNo/BMSManualFinder"
 mkdir -p "$FINDER/Config" "$FINDER/Files"

@@ -44,7 +44,12 @@ namespace BridaVex.setup
         public static void SetAllVars()
         {
             Globals.FilterUserCommands = ConfigFile.IsTrue("FilterUserCommands");
-            // [start]: the command tables and their phrase variables (CommandGen.GenAllCommand) join here.
+            // The tables are built afresh from the command table, so a changed setting leaves no stale phrase.
+            Globals.SimCommands.Clear();
+            Globals.IcpCommands.Clear();
+            Globals.CommCommands.Clear();
+            Globals.AllPhraseCommands.Clear();
+            commands.CommandGen.GenAllCommand();
         }
 
         /// <summary>
@@ -67,7 +72,7 @@ namespace BridaVex.setup
 
             Globals.IsDraroNoBmsRegistered = Licensing.IsDraroNoBmsRegistered();
 
-            // [keys]: the key file (ImportKeys.ReadBmsKeyFile) joins here.
+            keyStrokes.ImportKeys.ReadBmsKeyFile();
             map.AirportsData.DefineTheater(GetSimTheater());
 
             var state = Globals.SessionState;
