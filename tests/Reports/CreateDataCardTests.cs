@@ -32,6 +32,9 @@ namespace BridaVex.Tests.Reports
                 });
                 env.Sim.StartFalcon();
                 Globals.PluginMiscFolder = misc;
+                // the map's settings file goes to the theater folder; another test's InitProfile may have named one since deleted
+                string theaterDataFolder = Globals.TheaterDataFolder;
+                Globals.TheaterDataFolder = Directory.CreateDirectory(Path.Combine(misc, "Theaters")).FullName;
                 try
                 {
                     var bmsDbGen = new BmsDbGen("Collecting game data, hold on", false, true, true, true);
@@ -52,6 +55,7 @@ namespace BridaVex.Tests.Reports
                 finally
                 {
                     Globals.PluginMiscFolder = "";
+                    Globals.TheaterDataFolder = theaterDataFolder;
                     Globals.DataCard = null;
                     Globals.Briefing = null;
                     File.Delete(Path.Combine(Path.GetTempPath(), "bmsAirportsMap.png"));
