@@ -3,6 +3,7 @@ using System.IO;
 using BridaVex.keyStrokes;
 using BridaVex.setup;
 using BridaVex.Tests.Campaign;
+using BridaVex.Tests.Common;
 
 namespace BridaVex.Tests.Units
 {
@@ -14,14 +15,20 @@ namespace BridaVex.Tests.Units
     public sealed class UnitsEnv : IDisposable
     {
         public readonly CampaignEnv Campaign = new CampaignEnv();
+        private readonly string _theaterDataFolder = Globals.TheaterDataFolder;
 
         public string SaveFile => Path.Combine(Campaign.Sim.FalconDir, "Data", "Campaign", QuickSave.FileName);
 
-        public UnitsEnv(bool redIsDprk = true)
+        /// <param name="redFlight">the quick-save with an airborne DPRK flight (QuickSave.Build)</param>
+        public UnitsEnv(bool redIsDprk = true, bool redFlight = false)
         {
+            if (redFlight) File.WriteAllBytes(SaveFile, QuickSave.Build("Korea", redFlight: true));
             Campaign.Sim.StartFalcon();
             ConfigFile.AddEntry("KeyFile", Campaign.Sim.KeyFile);
             ImportKeys.ReadBmsKeyFile();
+            // the theater data folder, made at the plug-in's start (AirportsData)
+            Globals.TheaterDataFolder = Path.Combine(PluginEnv.DataDir, "Theaters");
+            Directory.CreateDirectory(Globals.TheaterDataFolder);
             ConfigFile.AddEntry("useRedBlueCountryNames", redIsDprk);
             ConfigFile.AddEntry("redCountry1", redIsDprk ? "DPRK" : "None");
         }
@@ -30,6 +37,7 @@ namespace BridaVex.Tests.Units
         {
             Globals.CallBacks.Clear();
             Globals.CommandsRead = 0;
+            Globals.TheaterDataFolder = _theaterDataFolder;
             Campaign.Dispose();
         }
     }
