@@ -30,13 +30,14 @@ namespace BridaVex.Tests.Core
             {
                 server.Prefixes.Add(prefix);
                 server.Start();
-                var serve = Task.Run(() =>
+                // its own thread: on a busy thread pool the server could start after the client gave up
+                var serve = Task.Factory.StartNew(() =>
                 {
                     var context = server.GetContext();
                     byte[] body = Encoding.ASCII.GetBytes("99.1.0\n");
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
-                });
+                }, TaskCreationOptions.LongRunning);
 
                 UpdateChecker.CheckForUpdate(true);
                 serve.Wait();
