@@ -269,13 +269,14 @@ namespace BridaVex.Tests.Units
         [Fact]
         public void ShowCurrentMap()
         {
-            using (new UnitsEnv())
+            using (var env = new UnitsEnv())
             {
                 File.Delete(MapPng);
 
                 Assert.True(Run("ShowCurrentMap", new { isDebug = false }));
 
                 Assert.True(File.Exists(MapPng));
+                Assert.Contains("RemoteUserAction SHOW", env.Campaign.Sim.Record("kneeboard"));
             }
         }
 

@@ -29,6 +29,11 @@ namespace BridaVex.Tests.Units
             // the theater data folder, made at the plug-in's start (AirportsData)
             Globals.TheaterDataFolder = Path.Combine(PluginEnv.DataDir, "Theaters");
             Directory.CreateDirectory(Globals.TheaterDataFolder);
+            // OpenKneeboard: its C API beside the program (the native stand-in answers for it)
+            string okBin = Path.Combine(PluginEnv.AppsDir, "OpenKneeboard", "bin");
+            Directory.CreateDirectory(okBin);
+            File.WriteAllText(Path.Combine(okBin, "OpenKneeboard_CAPI64.dll"), "");
+            ConfigFile.AddEntry("OK_Path", Path.Combine(okBin, "OpenKneeboard.exe"));
             ConfigFile.AddEntry("useRedBlueCountryNames", redIsDprk);
             ConfigFile.AddEntry("redCountry1", redIsDprk ? "DPRK" : "None");
         }
