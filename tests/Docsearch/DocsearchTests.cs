@@ -32,6 +32,7 @@ namespace BridaVex.Tests.Docsearch
         private static readonly string Results = Path.Combine(Home, "Saved Games", "DraroNo", "PluginMisc", "Docs", "SearchResults.pdf");
         private readonly VaProxy _proxy;
         private readonly SimEnv _sim;
+        private readonly Dictionary<string, SimCmd> _simCommands = Globals.SimCommands;
 
         public DocsearchTests()
         {
@@ -67,7 +68,7 @@ namespace BridaVex.Tests.Docsearch
             Globals.SearchDocVars = null;
             Globals.SortedManualDocResults = null;
             Globals.PluginMiscFolder = "";
-            Globals.SimCommands = new Dictionary<string, SimCmd>();
+            Globals.SimCommands = _simCommands;
         }
 
         private static void CopyFolder(string from, string to)
