@@ -80,6 +80,17 @@ namespace BridaVex.Tests.Background
             });
         }
 
+        /// <summary>
+        /// The command tables from the plug-in's command table file ([start] joins this to the profile's start).
+        /// </summary>
+        private static void CommandTables()
+        {
+            Globals.SimCommands.Clear();
+            Globals.IcpCommands.Clear();
+            Globals.CommCommands.Clear();
+            CommandGen.GenAllCommand();
+        }
+
         private void Say(string phrase, params string[] segments)
         {
             _proxy.Command.Phrase = phrase;
@@ -214,7 +225,7 @@ namespace BridaVex.Tests.Background
                 + $"<track><location>{new Uri(Path.Combine(music, "a.wav"))}</location></track></trackList></playlist>");
             ConfigFile.AddEntryString("MusicPlaylistFilePreset", "2");
             ConfigFile.AddEntryArray("MusicPlaylistFile", playList, 2);
-            if (Globals.SimCommands.Count == 0) CommandGen.GenAllCommand();
+            CommandTables();
 
             Say("play playlist");
             Assert.EndsWith("/c.wav", VlcPlayer.Player.Media.Mrl);
@@ -235,7 +246,7 @@ namespace BridaVex.Tests.Background
             string volumeFile = Path.Combine(_sim.FalconDir, "volume.txt");
             File.WriteAllText(volumeFile, "70");
             Environment.SetEnvironmentVariable("BRIDAVEX_VOLUME_FILE", volumeFile);
-            if (Globals.SimCommands.Count == 0) CommandGen.GenAllCommand();
+            CommandTables();
 
             Say("set system volume", "set", "system volume", "35");
 
@@ -303,7 +314,7 @@ namespace BridaVex.Tests.Background
             File.WriteAllText(batFile, "#!/bin/sh\necho built > built.txt\n");
             Process.Start("chmod", $"+x \"{batFile}\"").WaitForExit();
             ConfigFile.AddEntryString("EzBoardsPath", batFile);
-            if (Globals.SimCommands.Count == 0) CommandGen.GenAllCommand();
+            CommandTables();
 
             Say("start kneeboard builder");
 
