@@ -30,14 +30,13 @@ namespace BridaVex.Tests.Core
             {
                 server.Prefixes.Add(prefix);
                 server.Start();
-                // its own thread: on a busy thread pool the server could start after the client gave up
-                var serve = Task.Factory.StartNew(() =>
+                var serve = Task.Run(() =>
                 {
                     var context = server.GetContext();
                     byte[] body = Encoding.ASCII.GetBytes("99.1.0\n");
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
-                }, TaskCreationOptions.LongRunning);
+                });
 
                 UpdateChecker.CheckForUpdate(true);
                 serve.Wait();
