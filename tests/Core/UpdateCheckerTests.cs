@@ -39,7 +39,7 @@ namespace BridaVex.Tests.Core
                 });
 
                 UpdateChecker.CheckForUpdate(true);
-                serve.Wait();
+                serve.Wait(System.TimeSpan.FromSeconds(30));
             }
 
             Assert.Contains(proxy.LogLines, l => l.Message.Contains("new version") && l.Message.Contains("99.1.0"));
