@@ -5,6 +5,8 @@ cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
 export USERPROFILE="${USERPROFILE:-$PWD/tests/bin/home}"
 mkdir -p "$USERPROFILE"
+# No sound card here: ALSA plays into its null device.
+export ALSA_CONFIG_PATH="$PWD/tests/alsa-null.conf"
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$PWD/tests/bin/registry}"
 bash stubs/native/build.sh
 dotnet build BridaVex.sln -c Debug

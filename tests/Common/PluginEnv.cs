@@ -12,6 +12,13 @@ namespace BridaVex.Tests.Common
     /// </summary>
     public static class PluginEnv
     {
+        static PluginEnv()
+        {
+            // Speech that a job does not wait for runs on the thread pool; with no sound device some
+            // workers stay blocked in playback, so the pool must not wait to add threads.
+            System.Threading.ThreadPool.SetMinThreads(64, 64);
+        }
+
         /// <summary>
         /// One Apps folder for the whole run: ConfigFile and WellaVo fix their paths when first used.
         /// </summary>
