@@ -24,6 +24,12 @@ namespace VoiceAttackHost
             }
 
             var proxy = new VaProxy { AppsDir = Path.GetFullPath(args[0]), Output = Console.WriteLine };
+            // The plug-in's own libraries are found in its folder, whatever version a reference names.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                string file = Path.Combine(proxy.AppsDir, PluginFolder, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             var plugin = Assembly.LoadFrom(Path.Combine(proxy.AppsDir, PluginFolder, "BridaVex.dll"))
                 .GetType("BridaVex.VoiceAttackPlugin", true);
 
