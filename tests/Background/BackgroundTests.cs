@@ -41,7 +41,6 @@ namespace BridaVex.Tests.Background
             Globals.CommCommands.Clear();
             Globals.DraroNoBmsDynamicCheckIsRunning = false;
             Environment.SetEnvironmentVariable("BRIDAVEX_VOLUME_FILE", null);
-            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", null);
             _sim.Dispose();
         }
 
