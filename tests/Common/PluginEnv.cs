@@ -16,7 +16,7 @@ namespace BridaVex.Tests.Common
         {
             // Speech that a job does not wait for runs on the thread pool; with no sound device some
             // workers stay blocked in playback, so the pool must not wait to add threads.
-            System.Threading.ThreadPool.SetMinThreads(64, 64);
+            System.Threading.ThreadPool.SetMinThreads(200, 200);
         }
 
         /// <summary>

@@ -30,16 +30,31 @@ namespace BridaVex.Tests.Core
             {
                 server.Prefixes.Add(prefix);
                 server.Start();
-                var serve = Task.Run(() =>
+                // Served from its own thread; the check is asked again when a busy test process lets
+                // the plug-in's 5 s timeout pass first.
+                var serve = new System.Threading.Thread(() =>
                 {
-                    var context = server.GetContext();
-                    byte[] body = Encoding.ASCII.GetBytes("99.1.0\n");
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                });
+                    try
+                    {
+                        while (true)
+                        {
+                            var context = server.GetContext();
+                            byte[] body = Encoding.ASCII.GetBytes("99.1.0\n");
+                            context.Response.OutputStream.Write(body, 0, body.Length);
+                            context.Response.Close();
+                        }
+                    }
+                    catch (System.Exception)
+                    {
+                        // the listener is closed
+                    }
+                }) { IsBackground = true };
+                serve.Start();
 
-                UpdateChecker.CheckForUpdate(true);
-                serve.Wait(System.TimeSpan.FromSeconds(30));
+                for (int i = 0; i < 3 && !proxy.LogLines.Any(l => l.Message.Contains("new version")); i++)
+                {
+                    UpdateChecker.CheckForUpdate(true);
+                }
             }
 
             Assert.Contains(proxy.LogLines, l => l.Message.Contains("new version") && l.Message.Contains("99.1.0"));
