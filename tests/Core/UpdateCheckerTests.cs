@@ -23,6 +23,9 @@ namespace BridaVex.Tests.Core
         [Fact]
         public void ReportsANewerVersionServedOnThisMachine()
         {
+            // A window made by an earlier test on this thread leaves its synchronization context here,
+            // and the check waits for its answer on this thread.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             var proxy = PluginEnv.Start();
             string prefix = $"http://127.0.0.1:{FreePort()}/";
             ConfigFile.AddEntry("updateUrl", prefix + "version.txt");
