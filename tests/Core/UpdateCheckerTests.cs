@@ -20,7 +20,7 @@ namespace BridaVex.Tests.Core
             return port;
         }
 
-        [Fact(Skip = "Under Mono, HTTP on this machine stops answering in the test process once earlier tests ran; passes alone")]
+        [Fact]
         public void ReportsANewerVersionServedOnThisMachine()
         {
             // Asked from a thread of its own: windows made by earlier tests leave state on the test thread.
