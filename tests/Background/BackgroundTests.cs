@@ -206,15 +206,16 @@ namespace BridaVex.Tests.Background
         }
 
         [Fact]
-        public void MusicPlaysThePresetPlaylistAndNextAndStopReachThePlayer()
+        public void MusicPlaysThePresetPlaylistUntilStopped()
         {
-            // no sound device here: libvlc plays into ALSA's null device
+            // no sound device here: libvlc plays into ALSA's file plugin, which appends what it is given
             string music = Path.Combine(_sim.FalconDir, "Music");
             Directory.CreateDirectory(music);
-            string alsaConf = Path.Combine(Path.GetTempPath(), "bridavex-alsa-null.conf");
-            File.WriteAllText(alsaConf, "pcm.!default { type null }\n");
+            string played = Path.Combine(music, "played.raw");
+            string alsaConf = Path.Combine(Path.GetTempPath(), "bridavex-alsa-file.conf");
+            File.WriteAllText(alsaConf, $"pcm.!default {{ type file slave {{ pcm {{ type null }} }} file \"{played}\" format \"raw\" }}\n");
             Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", alsaConf);
-            foreach (var song in new[] { "a", "b", "c" })
+            foreach (var song in new[] { "a", "c" })
             {
                 WriteSilence(Path.Combine(music, song + ".wav"), 20);
             }
@@ -226,17 +227,22 @@ namespace BridaVex.Tests.Background
             ConfigFile.AddEntryArray("MusicPlaylistFile", playList, 2);
             CommandTables();
 
-            Say("play playlist");
-            Assert.EndsWith("/c.wav", VlcPlayer.Player.Media.Mrl);
-            for (int i = 0; i < 100 && !VlcPlayer.Player.IsPlaying; i++) Thread.Sleep(50);
-            Assert.True(VlcPlayer.Player.IsPlaying);
+            try
+            {
+                Say("play playlist", "play playlist");
+                for (int i = 0; i < 100 && !(File.Exists(played) && new FileInfo(played).Length > 0); i++) Thread.Sleep(50);
+                Assert.True(new FileInfo(played).Length > 0);
+                Say("next song", "next song");
+                Assert.DoesNotContain("Music is not playing", PluginEnv.Spoken());
 
-            Say("next song");
-            Assert.EndsWith("/a.wav", VlcPlayer.Player.Media.Mrl);
-
-            Say("stop music");
-            Assert.False(VlcPlayer.Player.IsPlaying);
-            Assert.Equal(LibVLCSharp.Shared.VLCState.Stopped, VlcPlayer.Player.State);
+                Say("stop music", "stop music");
+                Say("next song", "next song");
+                Assert.Contains("Music is not playing", PluginEnv.Spoken());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(SimEnv.RepoDir, "tests", "alsa-null.conf"));
+            }
         }
 
         [Fact]

@@ -41,7 +41,6 @@ namespace BridaVex.Tests.Docsearch
             // as VA_Init1 sets it; SearchDocs fixes its result file from it when first used
             Globals.PluginMiscFolder = Path.Combine(Home, "Saved Games", "DraroNo", "PluginMisc");
             if (Directory.Exists(Globals.PluginMiscFolder)) Directory.Delete(Globals.PluginMiscFolder, true);
-            Directory.CreateDirectory(Path.GetDirectoryName(Results));
             ConfigFile.AddEntry("OK_Path", Path.Combine(SimEnv.RepoDir, "stubs", "OpenKneeboard", "Install", "OpenKneeboardApp.exe"));
             ConfigFile.AddEntry("BmsManualFolder", Docs);
             CopyFolder(Path.Combine(SimEnv.RepoDir, "stubs", "OpenKneeboard", "Settings"), Path.Combine(Home, "AppData", "Local", "OpenKneeboard", "Settings"));

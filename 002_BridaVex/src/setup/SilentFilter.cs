@@ -35,6 +35,7 @@ namespace BridaVex.setup
         public static void ShowInOK(string filterPhrase, string showPhraseType)
         {
             var phrases = Filter(filterPhrase, showPhraseType);
+            Directory.CreateDirectory(Globals.PluginMiscFolder);
             File.WriteAllLines(Path.Combine(Globals.PluginMiscFolder, TabName + ".txt"), phrases);
             var sender = new OpenKneeboardCommandSender();
             sender.sendCommand("selectTabByName", TabName, 0);

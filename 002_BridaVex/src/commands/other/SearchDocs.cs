@@ -379,6 +379,7 @@ namespace BridaVex.commands.other
 
             try
             {
+                Directory.CreateDirectory(_searchFolderName);
                 document.Save(_searchFileName);
                 document.Close(true);
                 WellaVo.WriteToVaLog($"PDF file created: {_searchFileName}", "pink");

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Xml.Linq;
 using BridaVex.setup;
 using LibVLCSharp.Shared;
-
-[assembly: InternalsVisibleTo("BridaVex.Tests")]
 
 namespace BridaVex.commands.other
 {
@@ -24,7 +21,7 @@ namespace BridaVex.commands.other
         private static List<string> _songs = new List<string>();
         private static int _song;
 
-        internal static MediaPlayer Player { get; private set; }
+        private static MediaPlayer Player { get; set; }
 
         /// <summary>
         /// Plays the preset playlist (isPlayList, or UseMusicPlaylist in the settings), else the
