@@ -311,6 +311,32 @@ namespace BridaVex.Tests.Start
         }
 
         [Fact]
+        public void FilterPhraseCommOnTheKneeboardWritesTheMatchesOnANewProfile()
+        {
+            _sim = new SimEnv();
+            string misc = Path.Combine(Environment.GetEnvironmentVariable("USERPROFILE"), "Saved Games", "DraroNo", "PluginMisc");
+            if (Directory.Exists(misc)) Directory.Delete(misc, true);
+            Invoke("InitProfile");
+            ConfigFile.AddEntry("OK_UseIn3D", true);
+            ConfigFile.AddEntry("OK_Path", Path.Combine(SimEnv.RepoDir, "stubs", "OpenKneeboard", "Install", "OpenKneeboardApp.exe"));
+            // as the background checks set it while the simulator runs
+            Globals.DraroNoBmsDynamicCheckIsRunning = true;
+            try
+            {
+                Invoke("FilterPhraseComm", "phrase filter by", "radar");
+
+                var phrases = File.ReadAllLines(Path.Combine(misc, "DraroNo Phrases.txt"));
+                Assert.NotEmpty(phrases);
+                Assert.All(phrases, p => Assert.Contains("radar", p, StringComparison.OrdinalIgnoreCase));
+                Assert.Contains(_sim.Record("kneeboard"), k => k.Contains("DraroNo Phrases"));
+            }
+            finally
+            {
+                Globals.DraroNoBmsDynamicCheckIsRunning = false;
+            }
+        }
+
+        [Fact]
         public void InitDynamicStartsTheChecksOnce()
         {
             Invoke("InitProfile");

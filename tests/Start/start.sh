@@ -36,15 +36,23 @@ for version in 4.37 4.38; do
     # the pilot's callsign and name (12 bytes each, base64), as the simulator stores them
     printf '<values>\n<value name="PilotCallsign"\ntype="bytearray">VmlwZXIAAAAAAAAA</value>\n<value name="PilotName"\ntype="bytearray">Sm9lIFBpbG90AAAA</value>\n<value name="baseDir"\ntype="string">%s</value>\n</values>\n' "$RUN/Falcon BMS" > "$key/values.xml"
 done
-# First start: the settings name the stand-in's key file (the settings window picks it otherwise), and
-# the manual finder's settings and search terms are there as its own start and index leave them.
+# First start: the settings name the stand-in's key file (the settings window picks it otherwise) and the
+# kneeboard stand-in, and turn on the generation of missing theater data; the kneeboard's profiles; the
+# manual finder's settings as its start leaves them.
 CONFIG="$RUN/Apps/$PLUGIN/Data/config.json"
-[ -f "$RUN/config.json" ] || printf '{\n  "KeyFile": "%s",\n  "updateUrl": "http://localhost:9/version.txt"\n}\n' "$RUN/Falcon BMS/User/Config/BMS - Full.key" > "$RUN/config.json"
+[ -f "$RUN/config.json" ] || printf '{\n  "KeyFile": "%s",\n  "OK_Path": "%s",\n  "autoGenMissingTheaters": true,\n  "updateUrl": "http://localhost:9/version.txt"\n}\n' \
+    "$RUN/Falcon BMS/User/Config/BMS - Full.key" "$ROOT/stubs/OpenKneeboard/Install/OpenKneeboardApp.exe" > "$RUN/config.json"
 cp "$RUN/config.json" "$CONFIG"
+mkdir -p "$USERPROFILE/AppData/Local/OpenKneeboard"
+cp -rn stubs/OpenKneeboard/Settings "$USERPROFILE/AppData/Local/OpenKneeboard/"
 FINDER="$USERPROFILE/Saved Games/DraroNo/BMSManualFinder"
 mkdir -p "$FINDER/Config" "$FINDER/Files"
 cp -n 001_BMSManualFinder/Config/*.cfg "$FINDER/Config/"
-[ -f "$FINDER/Files/smartTerms.csv" ] || printf 'radar\nhsd\nfcr\ntacan\n' > "$FINDER/Files/smartTerms.csv"
+printf 'Reader=%s\n' "$ROOT/stubs/PdfReader/pdfreader.sh" > "$FINDER/Config/Reader.cfg"
+# The terms that can be spoken after "search document for", from the index the finder built (tests/Finder/start.sh
+# with this USERPROFILE): the WPF settings window makes these two calls after an index update; WPF can't run here.
+[ ! -f "$FINDER/Files/dataTable.csv" ] || csharp -r:001_BMSManualFinder/bin/Debug/net48/BMSManualFinder.exe -e \
+    'BMSManualFinder.BmsManualSearch.InitVars(); BMSManualFinder.BmsManualSearch.WriteUniqueTermsCsv(); BMSManualFinder.BmsManualSearch.WriteSmartTermsCSV();'
 
 if [ "${BRIDAVEX_NO_SIM:-}" != "1" ]; then
     export BRIDAVEX_FLIGHTDATA="$RUN/Falcon BMS/FlightData.json"
