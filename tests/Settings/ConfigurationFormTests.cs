@@ -70,6 +70,17 @@ namespace BridaVex.Tests.Settings
         }
 
         [Fact]
+        public void Apply_and_close_leave_the_default_mfd_buttons_as_they_were()
+        {
+            var keys = DefaultConfigurationJson.ConfigOptions.Keys.Where(k => k.Contains("Osb")).ToList();
+            var before = keys.Select(ConfigFile.GetEntry).ToList();
+
+            Show(form => Call(form, "ApplyClose"));
+
+            Assert.Equal(before, keys.Select(ConfigFile.GetEntry).ToList());
+        }
+
+        [Fact]
         public void Backup_copies_the_simulator_files_and_restore_brings_them_back()
         {
             Show(form =>

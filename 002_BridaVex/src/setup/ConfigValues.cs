@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Speech.Synthesis;
 
 namespace BridaVex.setup
 {
@@ -36,6 +37,25 @@ namespace BridaVex.setup
     public class ConfigValues
     {
         public List<Combo> Combos { get; }
+
+        /// <summary>
+        /// The combo boxes that only the WPF settings window has (no Windows Forms control).
+        /// </summary>
+        private readonly List<Combo> _wpfCombos = new List<Combo>
+        {
+            new Combo("VoiceName", InstalledVoices()),
+            new Combo("maxJtacAgeMinutes", new[] { "5", "10", "15", "20", "30", "45", "60", "90", "120" }),
+            new Combo("RadioDelay", Range(0, 5)),
+            new Combo("BmsManualMaxLines", Range(5, 30, 5)),
+            // SkyGuard tab (Special and Pro only)
+            new Combo("SearchRadius", Range(500, 5000, 500), true),
+            new Combo("threatsNavalCount", Range(1, 10), true),
+            new Combo("threatsNavalRange", new[] { "20", "40", "60", "80", "100", "120", "150", "200" }, true),
+            new Combo("maxMapAirThreats", Range(1, 20), true),
+            new Combo("maxMapGroundThreats", Range(1, 20), true),
+            new Combo("MapOpacity", Range(10, 100, 10), true),
+            new Combo("InternalMapType", new[] { "Terrain", "Chart" }, true),
+        };
 
         public ConfigValues()
         {
@@ -98,7 +118,16 @@ namespace BridaVex.setup
         /// <summary>Returns the combo saved under this name, or null.</summary>
         public Combo GetControlByControlName(string controlName)
         {
-            return Combos.FirstOrDefault(c => c.ControlName == controlName);
+            return Combos.Concat(_wpfCombos).FirstOrDefault(c => c.ControlName == controlName);
+        }
+
+        /// <summary>The voices the speech code can select by name (Config.SaySomething).</summary>
+        private static IEnumerable<string> InstalledVoices()
+        {
+            using (var synth = new SpeechSynthesizer())
+            {
+                return synth.GetInstalledVoices().Select(v => v.VoiceInfo.Name).ToList();
+            }
         }
 
         private static IEnumerable<string> Range(int from, int to, int step = 1)
