@@ -567,7 +567,7 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
             var fileStream = new FileStream(path, FileMode.Open);
-            var streamReader = new StreamReader(fileStream);
+            using var streamReader = new StreamReader(fileStream);
             var oldChar = '\t';
             var newChar = ' ';
             while (!streamReader.EndOfStream)
