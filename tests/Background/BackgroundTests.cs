@@ -253,10 +253,14 @@ namespace BridaVex.Tests.Background
             Environment.SetEnvironmentVariable("BRIDAVEX_VOLUME_FILE", volumeFile);
             CommandTables();
 
-            Say("set system volume", "set", "system volume", "35");
+            Say("set system volume 35", "set", "system volume", "35");
 
             Assert.Equal("35", File.ReadAllText(volumeFile));
             Assert.Contains("35", PluginEnv.Spoken());
+
+            // a value that the table does not offer is not a command
+            Say("set system volume 37", "set", "system volume", "37");
+            Assert.Equal("35", File.ReadAllText(volumeFile));
         }
 
         [Fact]
@@ -266,7 +270,9 @@ namespace BridaVex.Tests.Background
             File.WriteAllText(volumeFile, "95");
             Environment.SetEnvironmentVariable("BRIDAVEX_VOLUME_FILE", volumeFile);
 
-            VolumeControl.SetVolume("up");
+            CommandTables();
+
+            Say("set system volume up", "set", "system volume", "up");
 
             Assert.Equal("100", File.ReadAllText(volumeFile));
             Assert.Contains("up", PluginEnv.Spoken());
@@ -277,21 +283,23 @@ namespace BridaVex.Tests.Background
         {
             _sim.EditFlightData(j => j["kias"] = 420.4);
             _sim.StartFalcon();
+            CommandTables();
+            // behind the licence check
+            Globals.IsDraroNoBmsRegistered = true;
             try
             {
-                _proxy.Command.Segments = new List<string> { "set speed limit", "350" };
-                GameIO.SetSpeedLimit();
+                Say("set speed limit 350", "set speed limit", "350");
                 Assert.Equal(350, Globals.DraroNoSpeedLimit);
                 Assert.True(Globals.DraroNoIsSpeedLimit);
 
-                _proxy.Command.Segments = new List<string> { "speed limit on" };
-                GameIO.SetSpeedLimit();
+                Say("speed limit on", "speed limit on");
                 Assert.Equal(420, Globals.DraroNoSpeedLimit);
             }
             finally
             {
                 Globals.DraroNoSpeedLimit = 0;
                 Globals.DraroNoIsSpeedLimit = false;
+                Globals.IsDraroNoBmsRegistered = false;
             }
         }
 

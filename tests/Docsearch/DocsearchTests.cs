@@ -212,11 +212,15 @@ namespace BridaVex.Tests.Docsearch
             Assert.Equal(ShowDocs, _sim.Record("kneeboard"));
         }
 
-        /// <summary>Says a sim command as CmdSelect finds it in the command table.</summary>
-        private void SimComm(string phrase, string cmd, params string[] segments)
+        /// <summary>Says a sim command, with the segments its row makes, through the shipped command table.</summary>
+        private void SimComm(params string[] segments)
         {
-            Globals.SimCommands = new Dictionary<string, SimCmd> { [phrase] = new SimCmd(cmd, isCallBack: false) };
-            Say(segments.Length == 0 ? new[] { phrase } : segments);
+            if (!Globals.SimCommands.ContainsKey("clear search"))
+            {
+                Globals.SimCommands = new Dictionary<string, SimCmd>();
+                CommandGen.GenAllCommand();
+            }
+            Say(segments);
             CmdSelect.Send("SimComm");
         }
 
@@ -225,16 +229,16 @@ namespace BridaVex.Tests.Docsearch
         {
             ConfigFile.AddEntry("OK_ProfileNameNight", "Night");
 
-            SimComm("show kneeboard", "OpenKneeboard_show");
-            SimComm("hide kneeboard", "OpenKneeboard_hide");
-            SimComm("next page", "OpenKneeboard_nextPage");
-            SimComm("previous page", "OpenKneeboard_prevPage");
-            SimComm("next tab", "OpenKneeboard_nextTab");
-            SimComm("previous tab", "OpenKneeboard_prevTab");
-            SimComm("kneeboard brighter", "OpenKneeboard_incBrightness");
-            SimComm("kneeboard night profile", "OpenKneeboard_nightProfile");
-            SimComm("set kneeboard brightness 50", "OpenKneeboard_SetBrightness", "set", "kneeboard", "brightness", "50");
-            SimComm("show map on kneeboard", "OpenKneeboard_showMap");
+            SimComm("show kneeboard");
+            SimComm("hide kneeboard");
+            SimComm("next page");
+            SimComm("previous page");
+            SimComm("next tab");
+            SimComm("previous tab");
+            SimComm("kneeboard brighter");
+            SimComm("kneeboard night profile");
+            SimComm("set", "kneeboard", "brightness", "50");
+            SimComm("show map on kneeboard");
 
             Assert.Equal(new[]
             {
@@ -252,7 +256,7 @@ namespace BridaVex.Tests.Docsearch
             Say("add search term", "fuel");
             SearchDocs.SearchDoc();
 
-            SimComm("clear search", "ClearSearch");
+            SimComm("clear search");
 
             Assert.Null(Globals.SearchDocVars);
             Assert.Equal(new[] { "fuel", "cleared" }, PluginEnv.Spoken());

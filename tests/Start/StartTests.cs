@@ -236,6 +236,17 @@ namespace BridaVex.Tests.Start
         }
 
         [Fact]
+        public void IcpCommSetsTheHeadingToADirectionTheTableOffersAlone()
+        {
+            InCockpitRegistered();
+            Assert.Contains("heading [north;east;south;west;current];", _proxy.Texts["IcpComm"]);
+
+            Invoke("IcpComm", "heading", "north");
+
+            Assert.Contains("north", SpokenAsync());
+        }
+
+        [Fact]
         public void IcpCommOfAnUnknownPhraseIsNotFound()
         {
             Invoke("InitProfile");
