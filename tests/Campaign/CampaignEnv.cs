@@ -1,53 +1,44 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using BridaVex.setup;
 using BridaVex.Tests.Common;
-using Microsoft.Win32;
 using VoiceAttackHost;
 
 namespace BridaVex.Tests.Campaign
 {
     /// <summary>
-    /// The simulator environment (SimEnv) for the Korea theater with a quick-save in its campaign
-    /// folder. The code spells Data/data and Terrdata/terrdata both ways, and the terrain reader
-    /// lower-cases its whole path; Mono does not fold case, so the copy gets links for the other
-    /// spellings and is named through a lower-case link.
+    /// The simulator environment (SimEnv) with a quick-save of the test's own campaign in its
+    /// campaign folder, and the plug-in started as the host starts it (VA_Init1, InitProfile): the
+    /// theater and its airport data come from the simulator stand-in through the generator. While
+    /// the simulator's program is not running, the plug-in reads that save as it is.
     /// </summary>
     public sealed class CampaignEnv : IDisposable
     {
         public readonly VaProxy Proxy;
         public readonly SimEnv Sim;
-        private readonly string _theater;
-        private readonly string _version;
+        private readonly string _theaterDataFolder = Globals.TheaterDataFolder;
 
-        public CampaignEnv(string theaterName = "Korea")
+        public CampaignEnv(string theaterName = "Korea", bool redFlight = false)
         {
             Proxy = PluginEnv.Start();
             Sim = new SimEnv();
-            InstallData.Write(Sim.FalconDir);
-            File.WriteAllBytes(Path.Combine(Sim.FalconDir, "Data", "Campaign", QuickSave.FileName), QuickSave.Build(theaterName));
-            string link = Path.Combine(Path.GetDirectoryName(Sim.FalconDir), "falconbms");
-            Link("Data", Path.Combine(Sim.FalconDir, "data"));
-            Link("Terrdata", Path.Combine(Sim.FalconDir, "Data", "terrdata"));
-            Link(Sim.FalconDir, link);
-            Registry.SetValue(@"HKEY_LOCAL_MACHINE\" + Sim.RegistryKey, "baseDir", link);
-            _theater = Globals.DraroNoTheater;
-            _version = Globals.BmsVersion;
-            Globals.DraroNoTheater = "Korea KTO";
-            Globals.BmsVersion = Sim.Version;
+            File.WriteAllBytes(Path.Combine(Sim.FalconDir, "Data", "Campaign", QuickSave.FileName), QuickSave.Build(theaterName, redFlight));
+            ConfigFile.AddEntry("checkForUpdates", false);
+            ConfigFile.AddEntry("KeyFile", Sim.KeyFile);
+            ConfigFile.AddEntry("BmsVersion", Sim.Version);
+            ConfigFile.AddEntry("autoGenMissingTheaters", true);
+            VoiceAttackPlugin.VA_Init1(Proxy);
+            Proxy.Context = "InitProfile";
+            VoiceAttackPlugin.VA_Invoke1(Proxy);
         }
 
         public void Dispose()
         {
-            Globals.DraroNoTheater = _theater;
-            Globals.BmsVersion = _version;
+            VoiceAttackPlugin.VA_Exit1(Proxy);
+            Globals.IsProfileLoaded = false;
+            Globals.CallBacks.Clear();
+            Globals.TheaterDataFolder = _theaterDataFolder;
             Sim.Dispose();
-        }
-
-        private static void Link(string target, string name)
-        {
-            Process.Start("ln", $"-s \"{target}\" \"{name}\"").WaitForExit();
         }
     }
 }

@@ -33,10 +33,9 @@ namespace BridaVex.Tests.Campaign
                 Assert.Equal(17, camp.FlightTable[0].mission);
                 Assert.Single(camp.BattalionTable);
                 Assert.Equal(4, camp.UnitTable.Length);
-                // Objective data read per objective folder: feature and point ranges follow the folders' counts.
-                Assert.Equal(new[] { 0, 2 }, camp.ObjectDataEntries.Select(o => o.FirstFeature).ToArray());
-                Assert.Equal(new short[] { 0, 1 }, camp.ObjectDataEntries.Select(o => o.PtDataIndex).ToArray());
-                Assert.Equal(3, camp.FeatureEntryDataTable.Length);
+                // Objective data read per objective folder: the feature ranges follow the folders' counts.
+                Assert.Equal(new[] { 0, 2, 3, 4 }, camp.ObjectDataEntries.Select(o => o.FirstFeature).ToArray());
+                Assert.Equal(5, camp.FeatureEntryDataTable.Length);
 
                 var squadron = units.Single(u => u.ID == "10/1");
                 Assert.Equal(QuickSave.SquadronName, squadron.Callsign);

@@ -7,7 +7,8 @@ namespace BridaVex.Tests.Campaign
     /// <summary>
     /// Writes the binary files of the simulator stand-in's Korea theater (stubs/FalconBMS):
     /// the campaign cell map (.thr), the terrain header, level-2 posts and texture list, the
-    /// patch resource bundle and the object header. The output is the same on every run.
+    /// patch resource bundle, the object header and the theater's campaign (QuickSave.StandIn).
+    /// The output is the same on every run.
     /// </summary>
     public static class InstallData
     {
@@ -56,6 +57,11 @@ namespace BridaVex.Tests.Campaign
             w.Write(0);
             w.Write(0);
             Save(Path.Combine(data, "Terrdata", "objects", "KoreaObj.hdr"), hdr.ToArray());
+
+            // The theater's campaign under both names (BmsFile reads TE_NEW_NT.TAC for 4.38, TE_NEW.TAC otherwise).
+            byte[] tac = QuickSave.StandIn();
+            Save(Path.Combine(data, "Campaign", "TE_NEW.TAC"), tac);
+            Save(Path.Combine(data, "Campaign", "TE_NEW_NT.TAC"), tac);
         }
 
         /// <summary>The height of a level-2 post: rising 10 ft per post north and 1 ft per post east.</summary>

@@ -48,9 +48,12 @@ namespace BridaVex.Tests.Common
             CopyDir(Path.Combine(RepoDir, "stubs", "FalconBMS"), FalconDir);
             RecordFile = Path.Combine(_root, "record.txt");
             File.WriteAllText(RecordFile, "");
+            // the terrain reader lower-cases its whole path: baseDir names the copy through a lower-case link
+            string baseDir = Path.Combine(_root, "falconbms");
+            Process.Start("ln", $"-s \"{FalconDir}\" \"{baseDir}\"").WaitForExit();
             using (var key = Registry.LocalMachine.CreateSubKey(RegistryKey))
             {
-                key.SetValue("baseDir", FalconDir);
+                key.SetValue("baseDir", baseDir);
             }
             Environment.SetEnvironmentVariable(RecordVariable, RecordFile);
             Environment.SetEnvironmentVariable(FlightDataVariable, inCockpit ? FlightDataFile : null);
@@ -63,7 +66,8 @@ namespace BridaVex.Tests.Common
             // it ends by itself after 10 minutes should a test run be cut short
             _falcon = Process.Start(new ProcessStartInfo(Path.Combine(RepoDir, "stubs", "native", "bin", "Falcon BMS"), "600")
             {
-                UseShellExecute = false
+                UseShellExecute = false,
+                WorkingDirectory = FalconDir
             });
             // the process list shows the new name once the program has been loaded
             for (int i = 0; i < 50 && Process.GetProcessesByName("Falcon BMS").Length == 0; i++) System.Threading.Thread.Sleep(20);

@@ -25,8 +25,8 @@ namespace BridaVex.Tests.Keys
 
                 Assert.Equal("37.09", position["latitude"]);
                 Assert.Equal("127.03", position["longitude"]);
-                Assert.Equal("1453211", position["x"]);
-                Assert.Equal("1853020", position["y"]);
+                Assert.Equal("1311144", position["x"]);
+                Assert.Equal("882739", position["y"]);
                 Assert.Equal(" VHF  1      12:30:15   ", SharedMem.GetDedLines()[2]);
                 Assert.Equal(@"C:\Falcon BMS 4.38\User\Pictures\", SharedMem.GetReadings("BmsPictureDirectory"));
                 Assert.True(Config.IsInThePit());

@@ -53,22 +53,6 @@ namespace BridaVex.Tests.Map
         }
 
         [Fact]
-        public void NearestAirportsFromPosition()
-        {
-            SetPosition(37.0, 127.0);
-
-            Assert.Equal("osan", FindAirport.NearestOrDistance(true, true, true));
-
-            Assert.Equal("osan", Globals.DraroNoRunway.Name);
-            Assert.Equal(new[]
-            {
-                "Nearest Airfield is osan,  Bearing 0 1 4 at 5 miles",
-                "Second is suwon,  Bearing 0 0 1 at 14 miles",
-                "Third is kunsan,  Bearing 1 9 5 at 68 miles"
-            }, PluginEnv.Spoken());
-        }
-
-        [Fact]
         public void NearestSkipsRedAirportsWhenOnlyBlue()
         {
             SetPosition(39.2, 125.7);
@@ -79,22 +63,10 @@ namespace BridaVex.Tests.Map
         }
 
         [Fact]
-        public void DistanceAndBearingToNamedAirport()
-        {
-            SetPosition(37.09, 127.03);
-            _proxy.Command.Segments = new System.Collections.Generic.List<string> { "", "", "", "kunsan" };
-
-            Assert.Equal("kunsan", FindAirport.NearestOrDistance(false));
-
-            Assert.Equal("kunsan", Globals.DraroNoRunway.Name);
-            Assert.Equal(new[] { "kunsan,  Bearing 1 9 5 at 74 miles" }, PluginEnv.Spoken());
-        }
-
-        [Fact]
         public void UnknownNamedAirportClearsTheSelection()
         {
             SetPosition(37.09, 127.03);
-            _proxy.Command.Segments = new System.Collections.Generic.List<string> { "", "", "", "nowhere" };
+            _proxy.Command.Segments = new System.Collections.Generic.List<string> { "distance", "to", "airport", "nowhere" };
 
             Assert.Equal("nowhere", FindAirport.NearestOrDistance(false));
 

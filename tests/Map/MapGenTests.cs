@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -13,35 +12,23 @@ using Xunit;
 namespace BridaVex.Tests.Map
 {
     /// <summary>
-    /// The stand-in theater's airport data generated from its campaign (the campaign test's
-    /// save as the theater's .tac, and stations+ils.dat), and the kneeboard map drawn over a
-    /// plain theater map image.
+    /// The stand-in theater's airport data generated from its campaign at the plug-in's start, and
+    /// the kneeboard map drawn over a plain theater map image.
     /// </summary>
     public class MapGenTests
     {
         private const string Theater = "Korea KTO";
         private static readonly Color Background = Color.FromArgb(200, 200, 200);
 
+        /// <summary>InitProfile generates the theater's airport data from its TE file, stations and runway data.</summary>
         [Fact]
         public void GeneratesTheaterDataFromTheCampaign()
         {
-            using (var env = new CampaignEnv())
+            using (new CampaignEnv())
             {
-                var tac = WriteTac(env);
-                try
-                {
-                    Assert.True(TheaterChecker.CheckAndCreate(Theater, true));
-                }
-                finally
-                {
-                    File.Delete(tac);
-                }
-
-                AirportsData.DefineTheater(Theater);
-
                 Assert.Equal(Theater, Globals.DraroNoTheater);
-                var osan = Globals.DraroNoAirportsData.Values.Single();
-                Assert.Equal("osan", osan.Name);
+                Assert.Equal(new[] { "kunsan", "osan" }, Globals.DraroNoAirportsData.Keys.OrderBy(k => k));
+                var osan = Globals.DraroNoAirportsData["osan"];
                 Assert.Equal(10, osan.CampId);
                 Assert.Equal("USA", osan.Country);
                 Assert.Equal("blue", osan.Side);
@@ -49,11 +36,9 @@ namespace BridaVex.Tests.Map
                 Assert.Equal("X", osan.TacanBand);
                 Assert.Equal("292300", osan.GetFreq("tower"));
                 Assert.Equal("126200", osan.VHF_freq);
-                Assert.Equal("0", osan.GetFreq("ground"));
-                // The code spells the theater list's folders TerrData\TheaterDefinition; Mono does not fold case.
-                Link("Terrdata", Path.Combine(env.Sim.FalconDir, "Data", "TerrData"));
-                Link("theaterdefinition", Path.Combine(env.Sim.FalconDir, "Data", "Terrdata", "TheaterDefinition"));
-                Config.SetFalconDir(Globals.BmsVersion);
+                Assert.Equal("275800", osan.GetFreq("ground"));
+                Assert.Equal("(09L-27R) or (09R-27L)", osan.Runway_course);
+                Assert.Equal("(18-36)", Globals.DraroNoAirportsData["kunsan"].Runway_course);
                 Assert.Equal("korea", AirportsData.GetTheaterRawName());
                 Reset();
             }
@@ -62,13 +47,10 @@ namespace BridaVex.Tests.Map
         [Fact]
         public void MapShowsAirportsAndUnits()
         {
-            using (var env = new CampaignEnv())
+            using (new CampaignEnv())
             {
-                var tac = WriteTac(env);
-                TheaterChecker.CheckAndCreate(Theater, true);
-                File.Delete(tac);
-                AirportsData.DefineTheater(Theater);
-                var image = Path.Combine(Globals.TheaterDataFolder, "theater.png");
+                // GDI+ takes no backslashes: the theater folder InitProfile names, spelt with slashes
+                var image = Path.Combine(PluginEnv.DataDir, "Theaters", "theater.png");
                 using (var bmp = new Bitmap(512, 512))
                 {
                     using (var g = Graphics.FromImage(bmp)) g.Clear(Background);
@@ -81,7 +63,7 @@ namespace BridaVex.Tests.Map
                 var units = bmsFile.MyCamp.FillAllUnits("All", 0);
                 var mg = new MapGen(bmsFile);
 
-                // The airport map: Osan (grid 100, 200) drawn blue, nothing at the SAM site.
+                // The airport map: the save's Osan (grid 100, 200) drawn blue, nothing at the SAM site.
                 mg.ShowAirportsOnSquareMap(true, true, false, false);
                 using (var map = Read(mg.mapDrawer.OutputPath))
                 {
@@ -132,19 +114,6 @@ namespace BridaVex.Tests.Map
                     Assert.True(Near(map, new Point(300, 613), c => c.R > 200 && c.G < 80 && c.B < 80));
                 }
             }
-        }
-
-        private static string WriteTac(CampaignEnv env)
-        {
-            Globals.TheaterDataFolder = Path.Combine(PluginEnv.DataDir, "Theaters");
-            var tac = Path.Combine(env.Sim.FalconDir, "Data", "Campaign", "TE_NEW_NT.TAC");
-            File.WriteAllBytes(tac, QuickSave.Build("Korea"));
-            return tac;
-        }
-
-        private static void Link(string target, string name)
-        {
-            Process.Start("ln", $"-s \"{target}\" \"{name}\"").WaitForExit();
         }
 
         private static void Reset()

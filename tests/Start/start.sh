@@ -20,7 +20,7 @@ dotnet build BridaVex.sln -c Debug -nologo -v q
 
 # The host with the speech stand-in beside it; the plug-in's build output (Data, dll config, native
 # stand-ins) as the plug-in folder under Apps.
-rm -rf "$RUN/host" "$RUN/Apps" "$RUN/Falcon BMS" "$RUN/registry"
+rm -rf "$RUN/host" "$RUN/Apps" "$RUN/Falcon BMS" "$RUN/falconbms" "$RUN/registry"
 mkdir -p "$RUN/host" "$RUN/Apps/$PLUGIN" "$USERPROFILE"
 cp -r stubs/VoiceAttackHost/bin/Debug/net48/. "$RUN/host/"
 cp stubs/System.Speech/bin/Debug/net48/System.Speech.dll "$RUN/host/"
@@ -28,13 +28,15 @@ cp -r 002_BridaVex/bin/Debug/net48/. "$RUN/Apps/$PLUGIN/"
 : > "$BRIDAVEX_SPEECH_RECORD"
 : > "$BRIDAVEX_RECORD"
 
-# The simulator: its install folder, named by the registry value baseDir for both known versions.
+# The simulator: its install folder, named by the registry value baseDir for both known versions through a
+# lower-case link (the terrain reader lower-cases its whole path).
 cp -r stubs/FalconBMS "$RUN/Falcon BMS"
+ln -sfn "$RUN/Falcon BMS" "$RUN/falconbms"
 for version in 4.37 4.38; do
     key="$RUN/registry/LocalMachine/software/wow6432node/benchmark sims/falcon bms $version"
     mkdir -p "$key"
     # the pilot's callsign and name (12 bytes each, base64), as the simulator stores them
-    printf '<values>\n<value name="PilotCallsign"\ntype="bytearray">VmlwZXIAAAAAAAAA</value>\n<value name="PilotName"\ntype="bytearray">Sm9lIFBpbG90AAAA</value>\n<value name="baseDir"\ntype="string">%s</value>\n</values>\n' "$RUN/Falcon BMS" > "$key/values.xml"
+    printf '<values>\n<value name="PilotCallsign"\ntype="bytearray">VmlwZXIAAAAAAAAA</value>\n<value name="PilotName"\ntype="bytearray">Sm9lIFBpbG90AAAA</value>\n<value name="baseDir"\ntype="string">%s</value>\n</values>\n' "$RUN/falconbms" > "$key/values.xml"
 done
 # First start: the settings name the stand-in's key file (the settings window picks it otherwise) and the
 # kneeboard stand-in, and turn on the generation of missing theater data; the kneeboard's profiles; the
@@ -56,7 +58,8 @@ printf 'Reader=%s\n' "$ROOT/stubs/PdfReader/pdfreader.sh" > "$FINDER/Config/Read
 
 if [ "${BRIDAVEX_NO_SIM:-}" != "1" ]; then
     export BRIDAVEX_FLIGHTDATA="$RUN/Falcon BMS/FlightData.json"
-    "stubs/native/bin/Falcon BMS" &
+    # in its install folder: it writes a quick-save there when the plug-in presses the quick-save key
+    (cd "$RUN/Falcon BMS" && exec "$ROOT/stubs/native/bin/Falcon BMS") &
     FALCON=$!
     trap 'kill $FALCON' EXIT
 fi

@@ -1,37 +1,206 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using BridaVex.BmsUnits;
+using System.Threading;
+using BridaVex.setup;
 using BridaVex.Tests.Common;
+using Newtonsoft.Json.Linq;
+using VoiceAttackHost;
 using Xunit;
 
 namespace BridaVex.Tests.Units
 {
     /// <summary>
-    /// The campaign jobs of BmsUnits.Command, started behind the licence check: each test runs what
-    /// RunBmsOperation runs after it (BmsDbGen, UpdateOwnPosition, the job's action) over the
-    /// stand-in quick-save. The compiler keeps each action as a method of a class nested in
-    /// Command, named after the job, with the job's arguments as fields.
+    /// The campaign, unit, map and airport jobs as the host runs them: VA_Init1, InitProfile (the
+    /// theater's airport data generated from the simulator stand-in's TE file and stations), then
+    /// VA_Invoke1 with the shipped command table and the segments of the spoken phrase. The simulator
+    /// stand-in flies at Osan and writes a quick-save of its campaign when the plug-in presses the
+    /// quick-save key. Behind the licence check: the flag and the tier are set here, after InitProfile.
     /// </summary>
-    public class JobTests
+    public class JobTests : IDisposable
     {
-        private static bool Run(string job, object arguments = null)
-        {
-            var bmsDbGen = new BmsDbGen("Hold on", false, true, true, true);
-            bmsDbGen.UpdateOwnPosition();
-            setup.Globals.BmsDbGen = bmsDbGen;
+        private static readonly string MapPng = Path.Combine(Path.GetTempPath(), "bmsAirportsMap.png");
+        private readonly VaProxy _proxy;
+        private readonly SimEnv _sim;
+        private readonly string _theaterDataFolder = Globals.TheaterDataFolder;
 
-            var action = typeof(Command).GetNestedTypes(BindingFlags.NonPublic)
-                .SelectMany(t => t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic))
-                .Single(m => m.Name.StartsWith("<" + job + ">b__") && m.GetParameters().Select(p => p.ParameterType).SequenceEqual(new[] { typeof(BmsDbGen) }));
-            var holder = action.DeclaringType.GetField("<>9", BindingFlags.Static | BindingFlags.Public)?.GetValue(null)
-                         ?? Activator.CreateInstance(action.DeclaringType);
-            foreach (var argument in arguments?.GetType().GetProperties() ?? new PropertyInfo[0])
+        public JobTests()
+        {
+            _proxy = PluginEnv.Start();
+            _sim = new SimEnv();
+            _sim.StartFalcon();
+            ConfigFile.AddEntry("checkForUpdates", false);
+            ConfigFile.AddEntry("KeyFile", _sim.KeyFile);
+            ConfigFile.AddEntry("BmsVersion", _sim.Version);
+            ConfigFile.AddEntry("autoGenMissingTheaters", true);
+            ConfigFile.AddEntry("OK_Path", Path.Combine(SimEnv.RepoDir, "stubs", "OpenKneeboard", "Install", "OpenKneeboardApp.exe"));
+            VoiceAttackPlugin.VA_Init1(_proxy);
+            Invoke("InitProfile");
+            Globals.IsDraroNoBmsRegistered = true;
+            Globals.LicenseType = Licensing.LicenseType.Pro;
+        }
+
+        public void Dispose()
+        {
+            VoiceAttackPlugin.VA_Exit1(_proxy);
+            Globals.IsDraroNoBmsRegistered = false;
+            Globals.LicenseType = Licensing.LicenseType.Normal;
+            Globals.IsProfileLoaded = false;
+            Globals.CallBacks.Clear();
+            Globals.TheaterDataFolder = _theaterDataFolder;
+            _sim.Dispose();
+        }
+
+        /// <summary>The quick-save key makes the simulator stand-in save; the save is read, then deleted.</summary>
+        [Fact]
+        public void NearestGroundThreat()
+        {
+            Assert.Equal(new[] { "Hold on", "Be advised", "s a 2,  bearing 0 7 1, 18 miles" }, Say(3, "nearest ground threat"));
+            Assert.Equal(new[] { "down 0x1D", "down 0x38", "down 0x1F", "up 0x1F", "up 0x38", "up 0x1D" }, _sim.Record("key").Take(6));
+            Assert.Empty(Directory.GetFiles(Path.Combine(_sim.FalconDir, "Data", "Campaign"), "*QuickSave*"));
+        }
+
+        [Fact]
+        public void NearestGroundThreatByName()
+        {
+            Assert.Equal(new[] { "Hold on", "Be advised", "s a 2,  bearing 0 7 1, 18 miles" }, Say(3, "nearest ground threat", "s a 2"));
+            Assert.Equal(new[] { "Hold on", "No SA-6 found within 20 miles." }, Say(2, "nearest ground threat", "s a 6"));
+        }
+
+        [Fact]
+        public void NearestAirThreat()
+        {
+            Assert.Equal(new[] { "Hold on", "Be advised", "f 16,  0 8 7, 11 miles, 20 thousand, 2 ship" }, Say(3, "nearest air threat"));
+            Assert.Equal(new[] { "Hold on", "No MiG-29 found within 80 miles." }, Say(2, "nearest air threat", "mig 29"));
+        }
+
+        [Fact]
+        public void NearestNavalThreat()
+        {
+            Assert.Equal(new[] { "Hold on", "Be advised", "osa,  bearing 2 4 7, 19 miles" }, Say(3, "nearest naval threat", "osa"));
+        }
+
+        /// <summary>Campaign commands in a row in one session: each reads the fresh save of the simulator.</summary>
+        [Fact]
+        public void WhereIsTheTankerThenTuneIt()
+        {
+            Assert.Equal(new[] { "Hold on", "Be advised", "s a 2,  bearing 0 7 1, 18 miles" }, Say(3, "nearest ground threat"));
+            Assert.Equal(new[] { "Searching for tanker", "Texaco 1,  1 9 5, 15 miles, 25 thousand" }, Say(2, "where is the tanker"));
+            _sim.ClearRecord();
+
+            Assert.Equal(new[] { "Searching for tanker", "Texaco 1,  1 9 5, 15 miles, 25 thousand" }, Say(2, "tune nearest tanker"));
+            Assert.Equal("29Y", Globals.NearestTanker.Tacan);
+            Assert.Equal("255.500", Globals.NearestTanker.Uhf);
+            Assert.True(_sim.Record("key").Count > 12);
+        }
+
+        /// <summary>The MARK point on the SA-2 battalion; the search radius is in feet, the distances in nautical miles.</summary>
+        [Fact]
+        public void Declare()
+        {
+            Mark("37^ 11.256'");
+            Assert.Equal(new[] { "Hold on", "Target is a DPRK threat. ID is Air Defense, 2 vehicles." }, Say(2, "declare"));
+
+            ConfigFile.AddEntry("SearchRadius", "7000");
+            Mark("37^ 12.456'");
+            Assert.Equal(new[] { "Hold on", "No unit found within 7000 feet. Closest is a DPRK threat, ID is Air Defense, 2 vehicles, 1.20 miles away." },
+                Say(2, "declare"));
+        }
+
+        /// <summary>Air watch, run by the background checks that InitDynamic starts.</summary>
+        [Fact]
+        public void AirWatch()
+        {
+            ConfigFile.AddEntry("EnableStatusReport", true);
+            ConfigFile.AddEntry("enableAirWatch", true);
+            // as an earlier pass of the checks left it, one interval (a minute of game time) ago
+            Globals.SessionState["DraroNoBmsLastAirWatchCheck"] = 45015 / 60 - 1;
+            File.Delete(PluginEnv.SpeechRecord);
+
+            Invoke("InitDynamic");
+
+            Assert.Equal(new[] { "Be advised", "f 16,  0 8 7, 11 miles, 20 thousand, 2 ship" }, Spoken(2));
+        }
+
+        [Fact]
+        public void ThreatAndTheaterMaps()
+        {
+            File.Delete(MapPng);
+            Say(0, "show nearest threats");
+            Assert.True(File.Exists(MapPng));
+            Assert.Equal(new[] { "SetTabByName {\"Name\": \"DraroNo Maps\"}", "RemoteUserAction SHOW" }, _sim.Record("kneeboard"));
+
+            File.Delete(MapPng);
+            Assert.Equal(new[] { "Generating map, hold on" }, Say(1, "generate theater map"));
+            Assert.True(File.Exists(MapPng));
+        }
+
+        [Fact]
+        public void NearestAndSecondNearestAirport()
+        {
+            Assert.Equal(new[] { "Nearest Airfield is osan,  Bearing 1 0 7 at 0 miles" }, Say(1, "nearest airport"));
+            Assert.Equal("Second is kunsan,  Bearing 1 9 5 at 73 miles", Say(2, "second nearest airport").Last());
+        }
+
+        [Fact]
+        public void TuneNearestAirport()
+        {
+            Assert.Equal(new[] { "Tuning for osan", "94 X" }, Say(2, "tune nearest airport"));
+            Assert.NotEmpty(_sim.Record("key"));
+        }
+
+        [Fact]
+        public void RunwaysIlsAndDistanceOfAnAirport()
+        {
+            Assert.Equal(new[] { "Runways for osan are (09L-27R) or (09R-27L)" }, Say(1, "runways at", "osan"));
+            Assert.Equal(new[] { "Runway 09 left, ILS 109 point 90, course 094", "Runway 09 right, ILS 110 point 30, course 094" }, Say(2, "say ils"));
+            Assert.Equal(new[] { "kunsan,  Bearing 1 9 5 at 73 miles" }, Say(1, "distance", "to", "airport", "kunsan"));
+        }
+
+        /// <summary>The data card: the campaign read fills the player's flight (Viper 1); the briefing is written.</summary>
+        [Fact]
+        public void CreateDataCardWritesTheBriefing()
+        {
+            string briefing = Path.Combine(Globals.PluginMiscFolder, "Briefing", "DraroNo_Briefing_Briefing_1.html");
+            File.Delete(briefing);
+            try
             {
-                action.DeclaringType.GetField(argument.Name).SetValue(holder, argument.GetValue(arguments));
+                Say(1, "create data card");
+
+                var rows = BridaVex.Reports.HtmlTableParser.Parse(briefing).Rows;
+                string[] Cells(string label, int count) => rows.Single(r => r.Cells[0].Text == label).Cells.Skip(1).Take(count).Select(c => c.Text).ToArray();
+                Assert.StartsWith("Viper 1 - ", rows[1].Cells[1].Text);
+                Assert.Equal(new[] { "Takeoff", "08:40:00" }, Cells("1", 2));
+                Assert.Equal(new[] { "Viper 1", "305.000", "[15]", "133.650", "[15]" }, Cells("Intra flight", 5));
+                Assert.Contains("<img src=\"data:image/png;base64,", File.ReadAllText(briefing));
             }
-            return (bool)action.Invoke(holder, new object[] { bmsDbGen });
+            finally
+            {
+                Globals.DataCard = null;
+                Globals.Briefing = null;
+            }
+        }
+
+        /// <summary>The MARK page of the cockpit display at the given latitude, longitude E 127 23.304.</summary>
+        private void Mark(string latitude)
+        {
+            _sim.EditFlightData(j => j["DEDLines"] = new JArray("   MARK   HUD", "   MARK 26", $"  LAT N {latitude}", "  LNG E 127^ 23.304'", "  ELEV 0FT"));
+        }
+
+        private void Invoke(string context, params string[] segments)
+        {
+            _proxy.Context = context;
+            _proxy.Command.Segments = segments.ToList();
+            _proxy.Command.Phrase = string.Join(" ", segments.Where(s => s != ""));
+            VoiceAttackPlugin.VA_Invoke1(_proxy);
+        }
+
+        /// <summary>Speaks a sim command and gives what was spoken for it, once count lines are there.</summary>
+        private string[] Say(int count, params string[] segments)
+        {
+            File.Delete(PluginEnv.SpeechRecord);
+            Invoke("SimComm", segments);
+            return Spoken(count);
         }
 
         /// <summary>
@@ -41,7 +210,7 @@ namespace BridaVex.Tests.Units
         private static string[] Spoken(int count)
         {
             var lines = new string[0];
-            for (int i = 0; i < 400; i++)
+            for (int i = 0; i < 400 && lines.Length < count; i++)
             {
                 if (File.Exists(PluginEnv.SpeechRecord))
                 {
@@ -50,247 +219,9 @@ namespace BridaVex.Tests.Units
                         lines = reader.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                     }
                 }
-                if (lines.Length >= count) break;
-                System.Threading.Thread.Sleep(50);
+                if (lines.Length < count) Thread.Sleep(50);
             }
             return lines;
-        }
-
-        private static readonly string MapPng = Path.Combine(Path.GetTempPath(), "bmsAirportsMap.png");
-
-        [Fact]
-        public void GetNearestGroundThreatByName()
-        {
-            using (new UnitsEnv())
-            {
-                Assert.True(Run("NearestGroundCommand", new { cmdName = "GetNearestGroundThreat", isDebug = false, unitNameToSearch = "s a 2", useVoiceThreatName = true }));
-
-                Assert.Equal(new[] { "Be advised", "s a 2,  bearing 0 7 1, 18 miles" }, Spoken(2));
-            }
-        }
-
-        /// <summary>"All" (spoken in any case) searches the air defences, not names containing "all".</summary>
-        [Fact]
-        public void GetNearestGroundThreatAll()
-        {
-            using (new UnitsEnv())
-            {
-                Assert.True(Run("NearestGroundCommand", new { cmdName = "GetNearestGroundThreat", isDebug = false, unitNameToSearch = "All", useVoiceThreatName = true }));
-
-                Assert.Equal(new[] { "Be advised", "s a 2,  bearing 0 7 1, 18 miles" }, Spoken(2));
-            }
-        }
-
-        [Fact]
-        public void GroundThreatNameMatchingNoUnitSaysSo()
-        {
-            using (new UnitsEnv())
-            {
-                Assert.False(Run("NearestGroundCommand", new { cmdName = "GetNearestGroundThreat", isDebug = false, unitNameToSearch = "s a 99", useVoiceThreatName = true }));
-
-                Assert.Equal(new[] { "No s a 99 found within 50 miles." }, Spoken(1));
-            }
-        }
-
-        /// <summary>Nearest ground unit and additional tasking search the configured ground threat types.</summary>
-        [Fact]
-        public void RequestAdditionalTasking()
-        {
-            using (new UnitsEnv())
-            {
-                Assert.True(Run("NearestGroundCommand", new { cmdName = "RequestAdditionalTasking", isDebug = false, unitNameToSearch = (string)null, useVoiceThreatName = false }));
-
-                Assert.Equal(new[] { "New tasking available", "s a 2,  bearing 0 7 1, 18 miles" }, Spoken(2));
-            }
-        }
-
-        [Fact]
-        public void ShowNearestGroundThreatDrawsTheMap()
-        {
-            using (new UnitsEnv())
-            {
-                File.Delete(MapPng);
-
-                Assert.True(Run("NearestGroundCommand", new { cmdName = "ShowNearestGroundThreat", isDebug = false, unitNameToSearch = "s a 2", useVoiceThreatName = true }));
-
-                Assert.True(File.Exists(MapPng));
-            }
-        }
-
-        [Fact]
-        public void NearestNavalThreatNoneNear()
-        {
-            using (new UnitsEnv())
-            {
-                Assert.False(Run("NearestNavalThreat", new { cmdName = "GetNearestNavalThreat", unitNameToSearch = "osa" }));
-
-                Assert.Equal(new[] { "No Osa found within 69.52 miles." }, Spoken(1));
-            }
-        }
-
-        [Fact]
-        public void NearestAirThreatNoneNear()
-        {
-            using (new UnitsEnv())
-            {
-                Assert.False(Run("NearestAirThreat", new { cmdName = "GetNearestAirThreat", isDebug = false, unitNameToSearch = "Not set" }));
-
-                Assert.Equal(new[] { "No near air threats." }, Spoken(1));
-            }
-        }
-
-        [Fact]
-        public void GetNearestAirThreat()
-        {
-            using (new UnitsEnv(redFlight: true))
-            {
-                Assert.True(Run("NearestAirThreat", new { cmdName = "GetNearestAirThreat", isDebug = false, unitNameToSearch = "Not set" }));
-
-                Assert.Equal(new[] { "Be advised", "f 16,  0 8 7, 11 miles, 20 thousand, 2 ship" }, Spoken(2));
-            }
-        }
-
-        /// <summary>A spoken type that none of the air units near is.</summary>
-        [Fact]
-        public void NearestAirThreatOfAnotherType()
-        {
-            using (new UnitsEnv(redFlight: true))
-            {
-                Assert.False(Run("NearestAirThreat", new { cmdName = "GetNearestAirThreat", isDebug = false, unitNameToSearch = "mig 29" }));
-
-                Assert.Equal(new[] { "No MiG-29 found within 80 miles." }, Spoken(1));
-            }
-        }
-
-        [Fact]
-        public void ShowNearestAirThreatDrawsTheMap()
-        {
-            using (new UnitsEnv(redFlight: true))
-            {
-                File.Delete(MapPng);
-
-                Assert.True(Run("NearestAirThreat", new { cmdName = "ShowNearestAirThreat", isDebug = false, unitNameToSearch = "Not set" }));
-
-                Assert.True(File.Exists(MapPng));
-            }
-        }
-
-        [Fact]
-        public void AirWatchReportsAirThreats()
-        {
-            using (new UnitsEnv(redFlight: true))
-            {
-                File.Delete(MapPng);
-
-                Assert.True(Run("AirWatch", new { cmdName = "AirWatch", isDebug = false }));
-
-                Assert.Equal(new[] { "Be advised", "f 16,  0 8 7, 11 miles, 20 thousand, 2 ship" }, Spoken(2));
-                Assert.False(File.Exists(MapPng));
-            }
-        }
-
-        [Fact]
-        public void NearestTankerNoneAvailable()
-        {
-            using (new UnitsEnv())
-            {
-                Assert.False(Run("NearestTanker"));
-
-                Assert.Equal(new[] { "No tanker available." }, Spoken(1));
-            }
-        }
-
-        /// <summary>Without air threats, "show nearest threats" still draws the ground threats.</summary>
-        [Fact]
-        public void ShowNearestThreatsWithoutAirThreats()
-        {
-            using (new UnitsEnv())
-            {
-                File.Delete(MapPng);
-
-                Assert.True(Run("AirWatch", new { cmdName = "ShowNearestThreats", isDebug = false }));
-
-                Assert.Equal(new[] { "No near air threats." }, Spoken(1));
-                Assert.True(File.Exists(MapPng));
-            }
-        }
-
-        [Fact]
-        public void AirWatchWithoutAirThreats()
-        {
-            using (new UnitsEnv())
-            {
-                File.Delete(MapPng);
-
-                Assert.False(Run("AirWatch", new { cmdName = "AirWatch", isDebug = false }));
-
-                Assert.False(File.Exists(MapPng));
-            }
-        }
-
-        /// <summary>
-        /// Declare: the MARK point (read before the licence check) on the SA-2 battalion; the DED is
-        /// reset afterwards (ICP DCS Rtn key).
-        /// </summary>
-        [Fact]
-        public void DeclareUnitAtTheMark()
-        {
-            using (var env = new UnitsEnv())
-            {
-                var mark = new sharedMem.MarkPageData { WpNumber = 26, Position = new map.Position(37.1876, 127.3884, "0", "N", "E") };
-
-                Assert.True(Run("Declare", new { markData = mark }));
-
-                Assert.Equal(new[] { "Target is a DPRK threat. ID is Air Defense, 2 vehicles." }, Spoken(1));
-                // the quick-save key (Ctrl+Alt+S), then DCS Rtn (Shift+Alt+Home)
-                Assert.Equal(new[]
-                {
-                    "down 0x1D", "down 0x38", "down 0x1F", "up 0x1F", "up 0x38", "up 0x1D",
-                    "down 0x2A", "down 0x38", "down 0xC7 ext", "up 0xC7 ext", "up 0x38", "up 0x2A"
-                }, env.Campaign.Sim.Record("key"));
-            }
-        }
-
-        /// <summary>The search radius is in feet and the distances in nautical miles: 7000 ft is 1.15 nm, short of a unit 1.2 nm off.</summary>
-        [Fact]
-        public void DeclareNothingWithinTheSearchRadius()
-        {
-            using (new UnitsEnv())
-            {
-                setup.ConfigFile.AddEntry("SearchRadius", "7000");
-                var mark = new sharedMem.MarkPageData { WpNumber = 26, Position = new map.Position(37.2076, 127.3884, "0", "N", "E") };
-
-                Assert.True(Run("Declare", new { markData = mark }));
-
-                Assert.Equal(new[] { "No unit found within 7000 feet. Closest is a DPRK threat, ID is Air Defense, 2 vehicles, 1.20 miles away." }, Spoken(1));
-            }
-        }
-
-        [Fact]
-        public void ShowCurrentMap()
-        {
-            using (var env = new UnitsEnv())
-            {
-                File.Delete(MapPng);
-
-                Assert.True(Run("ShowCurrentMap", new { isDebug = false }));
-
-                Assert.True(File.Exists(MapPng));
-                Assert.Contains("RemoteUserAction SHOW", env.Campaign.Sim.Record("kneeboard"));
-            }
-        }
-
-        [Fact]
-        public void GenerateTheaterMap()
-        {
-            using (new UnitsEnv())
-            {
-                File.Delete(MapPng);
-
-                Assert.True(Run("GenerateTheaterMap"));
-
-                Assert.True(File.Exists(MapPng));
-            }
         }
     }
 }

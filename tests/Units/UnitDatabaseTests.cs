@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using BridaVex.BmsUnits;
 using BridaVex.Tests.Campaign;
@@ -8,8 +7,8 @@ namespace BridaVex.Tests.Units
 {
     /// <summary>
     /// The unit database as RunBmsOperation builds it after the licence check: BmsDbGen reads the
-    /// stand-in quick-save (a US squadron, flight and package at Osan, a DPRK SA-2 battalion about
-    /// 18 nm north-east of Osan), then UpdateOwnPosition.
+    /// simulator stand-in's quick-save (its campaign: a DPRK SA-2 battalion about 18 nm north-east of
+    /// Osan, DPRK boats, an airborne DPRK flight, a USA tanker), then UpdateOwnPosition.
     /// </summary>
     public class UnitDatabaseTests
     {
@@ -18,21 +17,6 @@ namespace BridaVex.Tests.Units
             var bmsDbGen = new BmsDbGen("Hold on", false, true, true, true);
             bmsDbGen.UpdateOwnPosition();
             return bmsDbGen;
-        }
-
-        /// <summary>While the simulator runs, its quick-save key is pressed, and the fresh save is read and then deleted.</summary>
-        [Fact]
-        public void ReadsAndDeletesQuickSave()
-        {
-            using (var env = new UnitsEnv())
-            {
-                var bmsDbGen = Read();
-
-                Assert.Equal(new[] { "10/1", "20/1", "30/1", "40/2" }, bmsDbGen.AllUnits.Select(u => u.ID).ToArray());
-                Assert.False(File.Exists(env.SaveFile));
-                // the quick-save key, Ctrl+Alt+S
-                Assert.Equal(new[] { "down 0x1D", "down 0x38", "down 0x1F", "up 0x1F", "up 0x38", "up 0x1D" }, env.Campaign.Sim.Record("key"));
-            }
         }
 
         /// <summary>Nearest ground threat by spoken name: the name table gives "SA-2" and its range.</summary>
@@ -71,31 +55,35 @@ namespace BridaVex.Tests.Units
         }
 
         /// <summary>
-        /// Sides: by country names the red colours are the named teams' colours; by threat colours
-        /// the ticked colours (by default red only, so the blue-coloured DPRK team is not red).
+        /// Sides: by threat colours the ticked colours (by default red only, the DPRK's); by country
+        /// names the red colours are the named teams' colours.
         /// </summary>
         [Fact]
         public void SideColoursFromSettings()
         {
-            using (new UnitsEnv(redIsDprk: false))
+            using (new UnitsEnv())
             {
                 var db = Read().Units;
 
                 Assert.Equal(new[] { 6 }, db.GetSelectedColors("red"));
                 Assert.DoesNotContain(6, db.GetSelectedColors("blue"));
-                Assert.Empty(db.GetGroundThreats("SA-2", "red", 50, 100));
+                Assert.Single(db.GetGroundThreats("SA-2", "red", 50, 100));
 
                 setup.ConfigFile.AddEntry("useRedBlueCountryNames", true);
-                setup.ConfigFile.AddEntry("redCountry2", "dprk");
+                setup.ConfigFile.AddEntry("redCountry1", "usa");
                 Assert.Equal(new[] { 2 }, db.GetSelectedColors("red"));
+                Assert.Empty(db.GetGroundThreats("SA-2", "red", 50, 100));
             }
         }
 
-        /// <summary>The airborne flight departs after the save's game time, so no air search lists it.</summary>
+        /// <summary>
+        /// The test's save (the simulator's program not running: it is read as it is) with an
+        /// airborne flight that departs after the save's game time: no air search lists it.
+        /// </summary>
         [Fact]
         public void FlightNotYetDepartedIsLeftOut()
         {
-            using (new UnitsEnv())
+            using (new CampaignEnv())
             {
                 var bmsDbGen = Read();
 

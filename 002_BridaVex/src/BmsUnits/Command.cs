@@ -680,7 +680,7 @@ namespace BridaVex.BmsUnits
                             {
                                 var curPos = unit.Position;
                                 var d2a = CommandAttr.SplitBearing((int)unit.BearingToOwn);
-                                var batInfo = Filters.Battalions(unit.Name);
+                                var batInfo = Filters.TaskForce(unit.Name);
                                 var outText = $"{batInfo},  bearing {d2a}, {(int)unit.DistanceToOwn} miles";
                                 Config.SaySomethingN(outText, true);
                                 if (cmdName == "SetNearestNavalThreat")
