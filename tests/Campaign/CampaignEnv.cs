@@ -18,11 +18,11 @@ namespace BridaVex.Tests.Campaign
         public readonly SimEnv Sim;
         private readonly string _theaterDataFolder = Globals.TheaterDataFolder;
 
-        public CampaignEnv(string theaterName = "Korea", bool redFlight = false)
+        public CampaignEnv(string theaterName = "Korea")
         {
             Proxy = PluginEnv.Start();
             Sim = new SimEnv();
-            File.WriteAllBytes(Path.Combine(Sim.FalconDir, "Data", "Campaign", QuickSave.FileName), QuickSave.Build(theaterName, redFlight));
+            File.WriteAllBytes(Path.Combine(Sim.FalconDir, "Data", "Campaign", QuickSave.FileName), QuickSave.Build(theaterName));
             ConfigFile.AddEntry("checkForUpdates", false);
             ConfigFile.AddEntry("KeyFile", Sim.KeyFile);
             ConfigFile.AddEntry("BmsVersion", Sim.Version);

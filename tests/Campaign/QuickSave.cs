@@ -20,8 +20,7 @@ namespace BridaVex.Tests.Campaign
         /// <summary>Team stances (RelType: 1 allied, 3 neutral, 5 war): each team allied with itself, USA and DPRK at war.</summary>
         private static readonly short[,] StandInStances = { { 1, 3, 3 }, { 3, 1, 5 }, { 3, 5, 1 } };
 
-        /// <param name="redFlight">adds an airborne DPRK flight 21/2 at grid (290, 400), departed at 08:20</param>
-        public static byte[] Build(string theaterName, bool redFlight = false)
+        public static byte[] Build(string theaterName)
         {
             var block = Block(theaterName, "Test War", 120, 220, new byte[] { 0, 1, 2 });
             block.Squadrons.Add(new SquadInfo { IdNum = 10, IdCreator = 1, NameId = 36, Country = 1, Airbase = "Osan", Flags = 0, CampId = 7, Name = SquadronName });
@@ -30,7 +29,7 @@ namespace BridaVex.Tests.Campaign
                 .Add("save.ver", Encoding.ASCII.GetBytes("106\0\0\0\0\0"))
                 .Add("save.cmp", CampaignSave.Compressed(block.Build()))
                 .Add("save.obj", Objectives())
-                .Add("save.uni", Units(redFlight))
+                .Add("save.uni", Units())
                 .Add("save.tea", TeamsSection(new byte[] { 0, 1, 2 }, null))
                 // .plt: no pilots, one callsign (string 2000, "Cowboy"), so flight 20/1 is Cowboy 1.
                 .Add("save.plt", new byte[] { 0, 0, 1, 0, 0 })
@@ -135,16 +134,9 @@ namespace BridaVex.Tests.Campaign
         }
 
         /// <summary>.uni: i32 packed size, i16 count, i32 expanded size, LZSS records.</summary>
-        private static byte[] Units(bool redFlight)
+        private static byte[] Units()
         {
             var r = new Rec();
-            if (redFlight)
-            {
-                // Before flight 20/1, so that the player's flight (found by callsign) stays 20/1.
-                Unit(r, 103, 21, 2, 290, 400, -20000f, 2, 0, 0, 1);
-                Waypoint(r, 290, 400, 0, CurrentTime - 600000, CurrentTime - 600000);
-                FlightTail(r, 17, 0, 0, 0, 1, 2);
-            }
             // Squadron 10/1 at Osan.
             Unit(r, 102, 10, 1, 100, 200, 0f, 1, 0, 36, 0);
             SquadronTail(r, 1000);
