@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using BridaVex.setup;
 using VoiceAttackHost;
 
@@ -62,6 +63,18 @@ namespace BridaVex.Tests.Common
             Globals.vaProxy = proxy;
             Globals.SessionState.Clear();
             return proxy;
+        }
+
+        /// <summary>
+        /// One command as the host gives it: the Context, the spoken segments, and the phrase they
+        /// make (the non-empty segments joined), then VA_Invoke1.
+        /// </summary>
+        public static void Invoke(VaProxy proxy, string context, params string[] segments)
+        {
+            proxy.Context = context;
+            proxy.Command.Segments = segments.ToList();
+            proxy.Command.Phrase = string.Join(" ", segments.Where(s => s != ""));
+            VoiceAttackPlugin.VA_Invoke1(proxy);
         }
 
         /// <summary>

@@ -32,13 +32,7 @@ namespace BridaVex.Tests.Start
             Globals.IsDraroNoBmsRegistered = false;
         }
 
-        private void Invoke(string context, params string[] segments)
-        {
-            _proxy.Context = context;
-            _proxy.Command.Segments = segments.ToList();
-            _proxy.Command.Phrase = string.Join(" ", segments.Where(s => s != ""));
-            VoiceAttackPlugin.VA_Invoke1(_proxy);
-        }
+        private void Invoke(string context, params string[] segments) => PluginEnv.Invoke(_proxy, context, segments);
 
         private List<string> Log => _proxy.LogLines.Select(line => line.Message).ToList();
 

@@ -187,13 +187,7 @@ namespace BridaVex.Tests.Units
             _sim.EditFlightData(j => j["DEDLines"] = new JArray("   MARK   HUD", "   MARK 26", $"  LAT N {latitude}", "  LNG E 127^ 23.304'", "  ELEV 0FT"));
         }
 
-        private void Invoke(string context, params string[] segments)
-        {
-            _proxy.Context = context;
-            _proxy.Command.Segments = segments.ToList();
-            _proxy.Command.Phrase = string.Join(" ", segments.Where(s => s != ""));
-            VoiceAttackPlugin.VA_Invoke1(_proxy);
-        }
+        private void Invoke(string context, params string[] segments) => PluginEnv.Invoke(_proxy, context, segments);
 
         /// <summary>Speaks a sim command and gives what was spoken for it, once count lines are there.</summary>
         private string[] Say(int count, params string[] segments)
