@@ -3,7 +3,9 @@
 // log line with its colour and each variable the plug-in sets.
 // Usage: VoiceAttackHost <AppsDir> [Context[=spoken phrase, segments split by '|']]...
 // "VA_StopCommand[=ms]" calls VA_StopCommand that many milliseconds (default 1000) into the next
-// command, as the host does when the user stops commands while one runs.
+// command, as the host does when the user stops commands while one runs. A phrase that fits a
+// wildcard entry ('*') of the phrases the plug-in set under the Context's name runs that entry
+// (VaProxy.cs, CommandProxy.Set).
 using System;
 using System.IO;
 using System.Linq;
@@ -49,9 +51,7 @@ namespace VoiceAttackHost
                     });
                     continue;
                 }
-                proxy.Context = parts[0];
-                proxy.Command.Segments = parts.Length > 1 ? parts[1].Split('|').ToList() : new System.Collections.Generic.List<string>();
-                proxy.Command.Phrase = string.Join(" ", proxy.Command.Segments.Where(s => s != ""));
+                proxy.SetCommand(parts[0], parts.Length > 1 ? parts[1].Split('|').ToList() : new System.Collections.Generic.List<string>());
                 Console.WriteLine($"> {proxy.Context} {proxy.Command.Phrase}");
                 plugin.GetMethod("VA_Invoke1").Invoke(null, new object[] { proxy });
             }

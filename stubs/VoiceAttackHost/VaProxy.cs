@@ -3,6 +3,8 @@
 // each line to Output when the host program sets it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace VoiceAttackHost
 {
@@ -70,6 +72,16 @@ namespace VoiceAttackHost
         {
             return Booleans.TryGetValue(name, out bool? value) ? value : null;
         }
+
+        /// <summary>
+        /// The command the host runs next: the Context and the spoken segments, matched against the
+        /// phrases the plug-in set in the text variable of the Context's name.
+        /// </summary>
+        public void SetCommand(string context, List<string> segments)
+        {
+            Context = context;
+            Command.Set(segments, Texts.TryGetValue(context, out string phrases) ? phrases : null);
+        }
     }
 
     /// <summary>
@@ -79,11 +91,65 @@ namespace VoiceAttackHost
     {
         public string Phrase { get; set; } = "";
         public List<string> Segments { get; set; } = new List<string>();
-        public string WildcardKeyText { get; set; } = "";
-        public string AfterText { get; set; } = "";
-        public string BeforeText { get; set; } = "";
+        public string CommandName { get; private set; }
+        public string WildcardKeyText { get; private set; } = "";
+        public string AfterText { get; private set; } = "";
+        public string BeforeText { get; private set; } = "";
 
-        public string Name() => Phrase;
+        /// <summary>
+        /// The spoken segments and the phrase they make. A phrase that fits a wildcard entry of the
+        /// phrases (';' between entries, '[a;b]' a section, '*' any words) runs that entry, the one
+        /// with the most words where several fit: Name() is the entry, WildcardKey() its words,
+        /// Before() the words spoken before the '*', After() the words the '*' took, and Segment(n)
+        /// the entry's n-th section as spoken.
+        /// </summary>
+        public void Set(List<string> segments, string phrases)
+        {
+            Segments = segments;
+            Phrase = string.Join(" ", segments.Where(s => s != ""));
+            CommandName = Phrase;
+            WildcardKeyText = AfterText = BeforeText = "";
+            string spoken = Pad(Words(Phrase));
+            var entries = Regex.Matches(phrases ?? "", @"(?:\[[^\]]*\]|[^;\[])+").Cast<Match>().Where(m => m.Value.Contains("*"));
+            foreach (var (name, sections) in entries.SelectMany(m => Expand(m.Value)))
+            {
+                string before = Words(name.Substring(0, name.IndexOf('*'))), after = Words(name.Substring(name.IndexOf('*') + 1));
+                string key = Words(before + " " + after);
+                int taken = spoken.Length - Pad(before).Length - Pad(after).Length + 2;
+                if (!spoken.StartsWith(Pad(before)) || !spoken.EndsWith(Pad(after)) || taken < 1 || key.Length <= WildcardKeyText.Length)
+                {
+                    continue;
+                }
+                string words = spoken.Substring(Pad(before).Length - 1, taken).Trim();
+                CommandName = name;
+                WildcardKeyText = key;
+                BeforeText = before;
+                AfterText = words;
+                Segments = sections.Select(s => Words(s.Replace("*", words))).ToList();
+            }
+        }
+
+        private static string Words(string text) => Regex.Replace(text.ToLower(), @"\s+", " ").Trim();
+
+        private static string Pad(string words) => words == "" ? " " : " " + words + " ";
+
+        /// <summary>
+        /// Each phrase an entry stands for, with its sections as spoken in it.
+        /// </summary>
+        private static IEnumerable<(string Name, List<string> Sections)> Expand(string entry)
+        {
+            var phrases = new List<(string Name, List<string> Sections)> { ("", new List<string>()) };
+            foreach (Match part in Regex.Matches(entry, @"\[([^\]]*)\]|[^\[]+"))
+            {
+                bool isSection = part.Groups[1].Success;
+                string[] options = isSection ? part.Groups[1].Value.Split(';') : new[] { part.Value };
+                phrases = phrases.SelectMany(p => options.Select(o =>
+                    (p.Name + " " + o, isSection ? p.Sections.Concat(new[] { o }).ToList() : p.Sections))).ToList();
+            }
+            return phrases.Select(p => (Words(p.Name), p.Sections)).Where(p => p.Item1.Contains("*"));
+        }
+
+        public string Name() => CommandName ?? Phrase;
 
         public string Segment(int index)
         {

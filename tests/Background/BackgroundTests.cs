@@ -246,6 +246,29 @@ namespace BridaVex.Tests.Background
         }
 
         [Fact]
+        public void PlaySongByNamePlaysOnlyTheSongsThatHoldTheWordsSpoken()
+        {
+            string music = Path.Combine(_sim.FalconDir, "Music");
+            Directory.CreateDirectory(music);
+            foreach (var song in new[] { "alpha", "bravo" })
+            {
+                WriteSilence(Path.Combine(music, song + ".wav"), 20);
+            }
+            ConfigFile.AddEntryString("MusicFolderPreset", "1");
+            ConfigFile.AddEntryArray("MusicFolder", music, 1);
+            PluginEnv.Invoke(_proxy, "InitProfile");
+
+            PluginEnv.Invoke(_proxy, "SimComm", "play song by name zulu");
+            Assert.Equal(new[] { "No music found" }, PluginEnv.Spoken());
+            PluginEnv.Invoke(_proxy, "SimComm", "play song by name bravo");
+            // bravo alone: once it is deleted nothing is left to play
+            PluginEnv.Invoke(_proxy, "SimComm", "delete song");
+            PluginEnv.Invoke(_proxy, "SimComm", "next song");
+
+            Assert.Equal(new[] { "No music found", "Music is not playing" }, PluginEnv.Spoken());
+        }
+
+        [Fact]
         public void TheVolumeCommandSetsTheSpokenValue()
         {
             string volumeFile = Path.Combine(_sim.FalconDir, "volume.txt");

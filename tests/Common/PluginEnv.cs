@@ -66,14 +66,12 @@ namespace BridaVex.Tests.Common
         }
 
         /// <summary>
-        /// One command as the host gives it: the Context, the spoken segments, and the phrase they
-        /// make (the non-empty segments joined), then VA_Invoke1.
+        /// One command as the host gives it (VaProxy.SetCommand): the Context and the spoken
+        /// segments, then VA_Invoke1.
         /// </summary>
         public static void Invoke(VaProxy proxy, string context, params string[] segments)
         {
-            proxy.Context = context;
-            proxy.Command.Segments = segments.ToList();
-            proxy.Command.Phrase = string.Join(" ", segments.Where(s => s != ""));
+            proxy.SetCommand(context, segments.ToList());
             VoiceAttackPlugin.VA_Invoke1(proxy);
         }
 

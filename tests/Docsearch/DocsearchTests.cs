@@ -136,11 +136,9 @@ namespace BridaVex.Tests.Docsearch
         public void WildcardSearchTakesTwoWordsAfterTheCommand()
         {
             ConfigFile.AddEntry("UseSearchWildCard", true);
-            Say("search document for fuel and pump and taxi");
-            _proxy.Command.BeforeText = "search document for";
-            _proxy.Command.AfterText = "fuel and pump and taxi";
+            PluginEnv.Invoke(_proxy, "InitProfile");
 
-            SearchDocs.SearchDoc();
+            PluginEnv.Invoke(_proxy, "SimSearch", "search document for fuel and pump and taxi");
 
             // "fuel pump" as a phrase: the pumps of Mission 1 are not it
             Assert.Equal("Search Results for: fuel pump No. Manual Section Page " +

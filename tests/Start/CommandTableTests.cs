@@ -90,9 +90,8 @@ namespace BridaVex.Tests.Start
         public void AnIcpPhraseWithoutSegmentsFallsBackToTheWildcard()
         {
             Invoke("InitProfile");
-            _proxy.Command.WildcardKeyText = "select steerpoint";
 
-            Invoke("IcpComm");
+            Invoke("IcpComm", "north 37 12 345");
 
             Assert.DoesNotContain(Log, l => l.EndsWith(" not found"));
             Assert.Equal("Please register the plugin to use these commands", Log.Last());

@@ -241,6 +241,30 @@ namespace BridaVex.Tests.Start
         }
 
         [Fact]
+        public void IcpCommEntersASpokenCoordinateIntoTheDed()
+        {
+            InCockpitRegistered();
+
+            Invoke("IcpComm", "north 37 12 345");
+
+            // N (2), 3 7 1 2 3 4 5 on the ICP keypad, then ENTR
+            Assert.Equal(new[] { "0x50", "0x51", "0x47", "0x4F", "0x50", "0x51", "0x4B", "0x4C", "0x9C ext" }, KeysDown().Skip(KeysDown().Count - 9));
+            Assert.Contains("Enter: north, 37 degrees, 12 point 345", Log);
+        }
+
+        [Fact]
+        public void IcpCommTakesAMisheardDirectionAndRefusesWordsForDigits()
+        {
+            InCockpitRegistered();
+
+            Invoke("IcpComm", "eats 35 12 345");
+            Invoke("IcpComm", "north bravo");
+
+            Assert.Contains("Enter: east, 035 degrees, 12 point 345", Log);
+            Assert.Equal(new[] { "Unable" }, SpokenAsync());
+        }
+
+        [Fact]
         public void IcpCommOfAnUnknownPhraseIsNotFound()
         {
             Invoke("InitProfile");
