@@ -114,13 +114,13 @@ namespace VoiceAttackHost
             foreach (var (name, sections) in entries.SelectMany(m => Expand(m.Value)))
             {
                 string before = Words(name.Substring(0, name.IndexOf('*'))), after = Words(name.Substring(name.IndexOf('*') + 1));
-                string key = Words(before + " " + after);
-                int taken = spoken.Length - Pad(before).Length - Pad(after).Length + 2;
-                if (!spoken.StartsWith(Pad(before)) || !spoken.EndsWith(Pad(after)) || taken < 1 || key.Length <= WildcardKeyText.Length)
+                string key = Words(before + " " + after), start = Pad(before), end = Pad(after);
+                int taken = spoken.Length - start.Length - end.Length + 2;
+                if (!spoken.StartsWith(start) || !spoken.EndsWith(end) || taken < 1 || key.Length <= WildcardKeyText.Length)
                 {
                     continue;
                 }
-                string words = spoken.Substring(Pad(before).Length - 1, taken).Trim();
+                string words = spoken.Substring(start.Length - 1, taken).Trim();
                 CommandName = name;
                 WildcardKeyText = key;
                 BeforeText = before;
