@@ -250,6 +250,38 @@ namespace BridaVex.Tests.Start
             // N (2), 3 7 1 2 3 4 5 on the ICP keypad, then ENTR
             Assert.Equal(new[] { "0x50", "0x51", "0x47", "0x4F", "0x50", "0x51", "0x4B", "0x4C", "0x9C ext" }, KeysDown().Skip(KeysDown().Count - 9));
             Assert.Contains("Enter: north, 37 degrees, 12 point 345", Log);
+
+            // a longitude of three-digit degrees keeps its eight digits: E (6), 1 2 7 0 5 1 0 0, then ENTR
+            Invoke("IcpComm", "east 127 05 100");
+
+            Assert.Equal(new[] { "0x4D", "0x4F", "0x50", "0x47", "0x52", "0x4C", "0x4F", "0x52", "0x52", "0x9C ext" }, KeysDown().Skip(KeysDown().Count - 10));
+            Assert.Contains("Enter: east, 127 degrees, 05 point 100", Log);
+        }
+
+        [Fact]
+        public void SimCommEntersTheJtacCoordinatesFromTheNewestXlog()
+        {
+            // the install folder is read for the version the settings name
+            ConfigFile.AddEntry("BmsVersion", "4.38");
+            InCockpitRegistered();
+            // the simulator writes the JTAC's subtitles into User/Logs; a Korea coordinate
+            string logs = Path.Combine(_sim.FalconDir, "User", "Logs");
+            Directory.CreateDirectory(logs);
+            File.WriteAllLines(Path.Combine(logs, "2026_xlog.txt"), new[]
+            {
+                "12:00:01: Subtitle: North 37 05.123", "12:00:02: Subtitle: East 127 02.456", "12:00:03: Subtitle: Elevation 120 feet"
+            });
+
+            Invoke("SimComm", "enter jtac coordinates");
+
+            Assert.Contains("JTAC coords → north:3705123 east:12702456 elev:120", Log);
+            // N 3 7 0 5 1 2 3 ENTR, E 1 2 7 0 2 4 5 6 ENTR, 1 2 0 ENTR
+            Assert.Equal(new[]
+            {
+                "0x50", "0x51", "0x47", "0x52", "0x4C", "0x4F", "0x50", "0x51", "0x9C ext",
+                "0x4D", "0x4F", "0x50", "0x47", "0x52", "0x50", "0x4B", "0x4C", "0x4D", "0x9C ext",
+                "0x4F", "0x50", "0x52", "0x9C ext"
+            }, KeysDown().Skip(KeysDown().Count - 23));
         }
 
         [Fact]

@@ -314,12 +314,12 @@ public class Icp
         // deal with minutes
         var minsInt = 0;
 
-        // Longitude degrees take three digits, so a leading zero is added unless one was spoken.
-        // For example "3512345" becomes "03512345".
+        // Longitude degrees take three digits, so a leading zero is added unless one was spoken or
+        // the degrees already have three (eight digits). For example "3512345" becomes "03512345".
         if (range == "long")
         {
             // check if we need to add the zero at the start
-            if (spokenphraseRaw[0] != '0')
+            if (spokenphraseRaw[0] != '0' && spokenphraseRaw.Length < 8)
             {
                 spokenphraseRaw = "0" + spokenphraseRaw;
             }
