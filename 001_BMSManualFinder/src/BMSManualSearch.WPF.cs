@@ -122,8 +122,8 @@ namespace BMSManualFinder
             // The stored index must be read only after the dataTable schema and primary key are
             // set up. The loaded rows are checked against that key.
             var (dataTableflag, dataTableMsg) = StoredDataRead(logger);
-            // Writes the terms from whatever was loaded. If the Files folder does not exist yet,
-            // the StreamWriter throws.
+            // Writes the terms from whatever was loaded. The Files folder is created if it does
+            // not exist yet.
             WriteUniqueTermsCSV();
             indexPopulatedFromCSV = dataTableflag;
             indexPopulatedFromCSVMsg = dataTableMsg;
@@ -158,6 +158,7 @@ namespace BMSManualFinder
         {
             var terms = GetAllUniqueSearchTerms();
             var filePath = Path.Combine(MExePath, "Files", "uniqueTerms.csv");
+            Directory.CreateDirectory(Path.Combine(MExePath, "Files"));
             using var writer = new StreamWriter(filePath, false);
             foreach (var term in terms)
             {
@@ -348,16 +349,15 @@ namespace BMSManualFinder
 
                 // The command usually ends with arguments, for example "...\reader.exe %1".
                 // Everything after the last ".exe" is cut off, and the file name gives the display
-                // name. A command that already ends in exe leaves browserName empty, so no reader
-                // is recognised.
+                // name. A command that already ends in exe is used as it is.
                 if (!browserExecutable.EndsWith("exe"))
                 {
                     browserExecutable = browserExecutable.Substring(0, browserExecutable.LastIndexOf(".exe") + 4);
-
-                    var lbracknd = browserExecutable.Substring(browserExecutable.LastIndexOf("\\"));
-                    var fullbrowsername = lbracknd.Substring(1, lbracknd.LastIndexOf(".exe") - 1).ToLower();
-                    browserName = char.ToUpper(fullbrowsername[0]) + fullbrowsername.Substring(1);
                 }
+
+                var lbracknd = browserExecutable.Substring(browserExecutable.LastIndexOf("\\"));
+                var fullbrowsername = lbracknd.Substring(1, lbracknd.LastIndexOf(".exe") - 1).ToLower();
+                browserName = char.ToUpper(fullbrowsername[0]) + fullbrowsername.Substring(1);
 
 
 
@@ -501,13 +501,13 @@ namespace BMSManualFinder
 
             try
             {
-                var systemDefaultBrowser = Registry.CurrentUser.OpenSubKey(
+                using var systemDefaultBrowser = Registry.CurrentUser.OpenSubKey(
                     @"Software\Microsoft\Windows\CurrentVersion\Explorer\FileExts\.htm\UserChoice", false);
 
                 //Get the ProgID value for the registry path
-                var progId = Registry.CurrentUser.OpenSubKey(
-                    @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice", false).
-                    GetValue("ProgId");
+                using var httpsUserChoice = Registry.CurrentUser.OpenSubKey(
+                    @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice", false);
+                var progId = httpsUserChoice.GetValue("ProgId");
 
                 //using the ProgId value form the above registry path, set the path for the actual application executable
                 regKey = Registry.ClassesRoot.OpenSubKey(progId + @"\shell\open\command", false);
@@ -813,7 +813,7 @@ namespace BMSManualFinder
                     line = sw.ReadLine();
                     while (line != null && line != string.Empty)
                     {
-                        if (!line.StartsWith("#"))
+                        if (!line.StartsWith("#") && line.Contains('='))
                         {
 
                             var browserInfo = line.Split('=');
@@ -984,8 +984,9 @@ namespace BMSManualFinder
                             try
                             {
                                 // Rows that do not parse, or that break the primary key, are
-                                // skipped without a message. A title containing ';' is written
-                                // quoted and is then split wrongly, so its row is lost.
+                                // skipped without a message. A value containing ';' is written
+                                // quoted, and the quotes are removed again here.
+                                sline = SplitDataTableLine(line);
                                 dataTable.Rows.Add(int.Parse(sline[0]), sline[1], int.Parse(sline[2]), int.Parse(sline[3]), sline[4]);
                             }
                             catch (Exception)
@@ -1446,12 +1447,12 @@ namespace BMSManualFinder
             // Single-word search
             if (searchWords.Length == 1)
             {
-                // The search words go into the DataTable filter without escaping, so a quote left
+                // Wildcard characters are escaped for LIKE, but quotes are not, so a quote left
                 // in a word after cleanWord changes the expression. LIKE with a trailing % gives a
                 // prefix match.
                 string filter = wholeWordSearch
                     ? $"cleanWord = '{searchWords[0]}'"
-                    : $"cleanWord LIKE '{searchWords[0]}%'";
+                    : $"cleanWord LIKE '{EscapeLikeValue(searchWords[0])}%'";
 
                 foreach (DataRow indexRow in dataTable.Select(filter))
                 {
@@ -1505,7 +1506,7 @@ namespace BMSManualFinder
             //Find indices of each match and start mapping and counting words in proximity
             foreach (var w in searchWords)
             {
-                string filter = $"cleanWord LIKE '{w}%'";
+                string filter = $"cleanWord LIKE '{EscapeLikeValue(w)}%'";
                 var rows = dataTable.Select(filter);
 
                 foreach (var row in rows)
@@ -1558,9 +1559,13 @@ namespace BMSManualFinder
             resultsTable.Clear();
             RecordsFoundCount = 0;
 
-            // Split on single spaces without removing empty entries, so "a  b" gives three words
-            // and the middle one is empty. The search then never counts as single-word.
-            string[] searchWords = searchPhrase.Split(' ');
+            // Split on spaces and drop empty entries, so "a  b" gives two words.
+            string[] searchWords = searchPhrase.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+
+            if (searchWords.Length == 0)
+            {
+                return;
+            }
 
 
             for (int i = 0; i < searchWords.Length; i++)
@@ -1574,7 +1579,7 @@ namespace BMSManualFinder
                 var filter = "";
                 if (!wholeWordSearch)
                 {
-                    filter = "cleanWord like '" + searchWords[0] + "%'";
+                    filter = "cleanWord like '" + EscapeLikeValue(searchWords[0]) + "%'";
                 }
                 else
                 {
@@ -1633,7 +1638,7 @@ namespace BMSManualFinder
                 foreach (var w in searchWords)
                 {
                     //Find rows that match
-                    var filter = "cleanWord like '" + w + "%'";
+                    var filter = "cleanWord like '" + EscapeLikeValue(w) + "%'";
                     var rows = dataTable.Select(filter);
 
                     
@@ -1812,7 +1817,7 @@ namespace BMSManualFinder
                         string value = dr[i].ToString();
 
                         // Values with ';' are wrapped in quotes. Embedded quotes are not escaped,
-                        // and the reader does not remove the quotes.
+                        // and SplitDataTableLine removes them again.
                         if (value.Contains(';'))
                         {
                             value = String.Format("\"{0}\"", value);
@@ -1833,6 +1838,30 @@ namespace BMSManualFinder
             sw.Close();
         }
 
+
+        internal static string[] SplitDataTableLine(string line)
+        {
+            var m = Regex.Match(line, @"^(-?\d+);(""[^""]*""|[^;]*);(-?\d+);(-?\d+);(.*)$");
+            if (!m.Success)
+            {
+                return line.Split(';');
+            }
+            string Unquote(string v) => v.Contains(';') && v.Length >= 2 && v.StartsWith("\"") && v.EndsWith("\"") ? v.Substring(1, v.Length - 2) : v;
+            return new[] { m.Groups[1].Value, Unquote(m.Groups[2].Value), m.Groups[3].Value, m.Groups[4].Value, Unquote(m.Groups[5].Value) };
+        }
+
+        private static string EscapeLikeValue(string value)
+        {
+            var sb = new StringBuilder();
+            foreach (char c in value)
+            {
+                if (c == '*' || c == '%' || c == '[' || c == ']')
+                    sb.Append('[').Append(c).Append(']');
+                else
+                    sb.Append(c);
+            }
+            return sb.ToString();
+        }
 
         private static void StringListToCSV(List<String> list, Boolean listIndex, string strFilePath, bool embeddedResource)
         {

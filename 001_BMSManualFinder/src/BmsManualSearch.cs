@@ -398,15 +398,15 @@ namespace BMSManualFinder
                 readerFound = true;
 
                 // The command line has its quotes removed and is cut just after ".exe". The reader
-                // name is only set when the command has arguments after the executable.
+                // name is taken from the exe's file name.
                 pdfReader = pdfReader.ToLower().Replace("\"", "");
                 if (!pdfReader.EndsWith("exe"))
                 {
                     pdfReader = pdfReader.Substring(0, pdfReader.LastIndexOf(".exe", StringComparison.Ordinal) + 4);
-                    string tmpName = pdfReader.Substring(pdfReader.LastIndexOf(@"\", StringComparison.Ordinal));
-                    string tmpName1 = tmpName.Substring(1, tmpName.LastIndexOf(".exe", StringComparison.Ordinal) - 1).ToLower();
-                    defaultPdfReaderName = tmpName1[0].ToString().ToUpper() + tmpName1.Substring(1);
                 }
+                string tmpName = pdfReader.Substring(pdfReader.LastIndexOf(@"\", StringComparison.Ordinal));
+                string tmpName1 = tmpName.Substring(1, tmpName.LastIndexOf(".exe", StringComparison.Ordinal) - 1).ToLower();
+                defaultPdfReaderName = tmpName1[0].ToString().ToUpper() + tmpName1.Substring(1);
 
                 
             }
@@ -537,8 +537,9 @@ namespace BMSManualFinder
 
             try
             {
-                object registryValueAsObject = Microsoft.Win32.Registry.CurrentUser
-                                                      .OpenSubKey(@"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice", false).GetValue("ProgId");
+                using RegistryKey userChoice = Microsoft.Win32.Registry.CurrentUser
+                                                      .OpenSubKey(@"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice", false);
+                object registryValueAsObject = userChoice.GetValue("ProgId");
 
                 regKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(registryValueAsObject?.ToString() + "\\shell\\open\\command", false);
                 browser = regKey.GetValue(null).ToString();
@@ -828,7 +829,7 @@ namespace BMSManualFinder
                     while (line != null && line != string.Empty)
                     {
                         //Skip commented entries
-                        if (!line.StartsWith("#"))
+                        if (!line.StartsWith("#") && line.Contains('='))
                         {
                             string[] browserInfo = line.Split('=');
                             string[] browserName = browserInfo[0].Split(' ');
@@ -988,9 +989,9 @@ namespace BMSManualFinder
                         {
                             try
                             {
-                                // A field holding ';' was written in quotes, so splitting it here
-                                // shifts the columns. Such rows, like any row that fails to parse
-                                // or collides on the key, are skipped silently.
+                                // A field holding ';' was written in quotes, which SplitDataTableLine
+                                // removes. Rows that fail to parse or collide on the key are skipped.
+                                values = BmsManualSearchWpf.SplitDataTableLine(line);
                                 dataTable.Rows.Add(int.Parse(values[0]), values[1], int.Parse(values[2]), int.Parse(values[3]), values[4]);
                             }
                             catch(Exception)
