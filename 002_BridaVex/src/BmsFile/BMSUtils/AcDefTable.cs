@@ -180,9 +180,11 @@ namespace BridaVex.BmsFile.BMSUtils
             {
                 F4Structs.SimACDefType current = default(F4Structs.SimACDefType);
                 bool inAcd = false;
+                bool advanced = false;
 
-                while (reader.Read())
+                while (advanced || reader.Read())
                 {
+                    advanced = false;
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         // Each ACD start begins a fresh record with five-slot sensor arrays, and
@@ -202,6 +204,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             // This read moves the reader past the child's end tag, so the end-tag
                             // branch below only sees the ACD end.
                             string valueStr = reader.ReadElementContentAsString();
+                            advanced = true;
 
                             // A value that is not an integer leaves that field at zero.
                             if (!int.TryParse(valueStr, out int value))
