@@ -931,8 +931,10 @@ namespace BridaVex.BmsFile.BMSUtils
                 // The table is written to a sibling "_Temp" file first and then copied over the
                 // target. This way a failure while writing leaves the existing file in place.
                 string path = Path.GetDirectoryName(fName) + "\\" + Path.GetFileNameWithoutExtension(fName) + "_Temp.xml";
-                // If a temp file is left over from an earlier run, nothing new is written and that
-                // stale file is copied over the target instead.
+                // If a temp file is left over from an earlier run, it is removed first so that the
+                // current table is always written.
+                if (File.Exists(path))
+                    File.Delete(path);
                 if (!File.Exists(path))
                 {
                     XmlWriter xmlWriter = XmlWriter.Create(path, new XmlWriterSettings()
