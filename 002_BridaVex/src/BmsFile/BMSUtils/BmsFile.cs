@@ -66,9 +66,7 @@ namespace BridaVex.BmsFile.BMSUtils
             _fileTypeToRead = fileTypeToRead;
             _startWp = int.Parse(ConfigFile.GetEntry("threatsGroundWp"));
             string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\WOW6432Node\Benchmark Sims\Falcon BMS " + Globals.BmsVersion;
-            // Registry.GetValue returns null, not this default, when the key itself is missing;
-            // the default applies only when the key exists without baseDir.
-            var falconDir = (string)Registry.GetValue(key, "baseDir", @"c:\Program Files\Falcon BMS " + Globals.BmsVersion); 
+            var falconDir = (string)Registry.GetValue(key, "baseDir", null) ?? @"c:\Program Files\Falcon BMS " + Globals.BmsVersion;
             Dictionary<string, string> confFile = ConfigFile.ReadConfFile();
             _theater = Globals.DraroNoTheater;
             _redCountries = new List<string> { confFile["redCountry1"], confFile["redCountry2"] };
@@ -166,11 +164,12 @@ namespace BridaVex.BmsFile.BMSUtils
             switch (_fileTypeToRead)
             {
                 case "cam":
-                    // First throws InvalidOperationException when no SAVE0 file with this
-                    // extension exists, whereas the other branches yield null. Here name and
+                case "camp":
+                    // Yields null when no SAVE0 file with this
+                    // extension exists, like the other branches. Here name and
                     // extension match ignoring case; the quick-save branch matches
                     // case-sensitively.
-                    newestFile = baseDirec.GetFiles().Where(fileName => fileName.Name.ToUpperInvariant().Contains("SAVE0") && fileName.Extension.ToUpper() == "." + _ext.ToUpperInvariant()).OrderByDescending(f => f.LastWriteTime).First();
+                    newestFile = baseDirec.GetFiles().Where(fileName => fileName.Name.ToUpperInvariant().Contains("SAVE0") && fileName.Extension.ToUpper() == "." + _ext.ToUpperInvariant()).OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
                     break;
                 case "tac":
                     var te_name = Globals.BmsVersion == "4.38" ? "TE_NEW_NT.TAC" : "TE_NEW.TAC";
