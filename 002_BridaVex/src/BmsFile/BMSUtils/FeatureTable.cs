@@ -145,9 +145,9 @@ namespace BridaVex.BmsFile.BMSUtils
                     FCD[n].Flags = BitConverter.ToUInt16(FCD_Bytes, ByteIndex);
                     ByteIndex += 2;
                     Array.Resize(ref FCD[n].Name, 20);
-                    // The 20 name bytes are decoded with the system ANSI code page, so the result
-                    // depends on the machine's locale. Trailing NULs stay in the array.
-                    FCD[n].Name = Conversions.ToCharArrayRankOne(Encoding.Default.GetString(FCD_Bytes, ByteIndex, 20));
+                    // The 20 name bytes are decoded as Latin-1 (code page 28591), so each byte maps
+                    // to exactly one char below U+0100. Trailing NULs stay in the array.
+                    FCD[n].Name = Conversions.ToCharArrayRankOne(Encoding.GetEncoding(28591).GetString(FCD_Bytes, ByteIndex, 20));
                     ByteIndex += 20;
                     FCD[n].HitPoints = BitConverter.ToInt16(FCD_Bytes, ByteIndex);
                     ByteIndex += 2;
@@ -427,7 +427,7 @@ namespace BridaVex.BmsFile.BMSUtils
 
                 while (reader.Read())
                 {
-                    // Unlike ReadXmlFCD, this version never adds the final record after the loop.
+                    // Like ReadXmlFCD, this version adds the final record after the loop.
                     if (reader.IsStartElement())
                     {
                         string name = reader.Name;
@@ -449,9 +449,9 @@ namespace BridaVex.BmsFile.BMSUtils
                             reader.Read(); // content node
                             string value = reader.Value.Trim();
 
-                            // Every field, Name included, is assigned only when its trimmed text
+                            // Every field except Name is assigned only when its trimmed text
                             // is numeric.
-                            if (Versioned.IsNumeric(value))
+                            if (Versioned.IsNumeric(value) || name == "Name")
                             {
                                 if (name == "CtIdx")
                                     currentFCD.Index = Conversions.ToShort(value);
@@ -485,6 +485,9 @@ namespace BridaVex.BmsFile.BMSUtils
                         }
                     }
                 }
+
+                if (isInFCDRecord)
+                    featureDataEntries.Add(currentFCD);
             }
 
             return featureDataEntries.ToArray();
@@ -525,13 +528,13 @@ namespace BridaVex.BmsFile.BMSUtils
 
                 var FCDx = new F4Structs.FeatureClassDataType[0];
                 var start = DateTime.Now;
+                var Levelnum = 0;
                 using (XmlReader reader = XmlReader.Create(FeatureDataFilePath))
                 {
                     while (reader.Read())
                     {
-                        // Levelnum is reset to 1 on every Read. Each new <FCD> therefore resizes
-                        // FCDx to 2 and writes to index 1 only.
-                        var Levelnum = 1;
+                        // Levelnum counts the <FCD> records read so far. Each new <FCD> grows
+                        // FCDx by one and fills its last slot.
                         if (reader.IsStartElement())
                         {
                             if (Operators.CompareString(reader.Name, "FCDRecords", false) != 0)
@@ -669,10 +672,13 @@ namespace BridaVex.BmsFile.BMSUtils
             else
             {
                 string tempFeatureFilePath;
-                // The XML is built in a sibling "_Temp.xml" file and then copied over fName. If
-                // that temp file already exists, nothing is written and the old temp file is
-                // copied as is.
+                // The XML is built in a sibling "_Temp.xml" file and then copied over fName. A
+                // leftover temp file from an earlier run is deleted first.
                 tempFeatureFilePath = Path.GetDirectoryName(fName) + @"\" + Path.GetFileNameWithoutExtension(fName) + "_Temp.xml";
+                if (File.Exists(tempFeatureFilePath))
+                {
+                    File.Delete(tempFeatureFilePath);
+                }
                 if (!File.Exists(tempFeatureFilePath))
                 {
                     XmlWriter XmlWtr = XmlWriter.Create(tempFeatureFilePath, new XmlWriterSettings
