@@ -100,7 +100,7 @@ public class IRSTTable
             contents = WriteFalconICD(IRSTDataTable);
             try
             {
-                using (var output = new FileStream(fName, FileMode.OpenOrCreate))
+                using (var output = new FileStream(fName, FileMode.Create))
                 {
                     output.Write(contents, 0, contents.Length);
                     output.Close();
@@ -273,7 +273,7 @@ public class IRSTTable
                     // indented output of WriteXmlICD is. A value containing a newline (the
                     // whitespace inside <ICD>) is treated as empty and ignored.
                     reader.Read();
-                    var currvalue = !string.IsNullOrEmpty(reader.Value) && !reader.Value.Contains(Environment.NewLine) ? reader.Value : "";
+                    var currvalue = !string.IsNullOrEmpty(reader.Value) && !reader.Value.Contains("\n") ? reader.Value : "";
                     if (Operators.CompareString(currname, "Name", false) == 0)
                     {
                         IRShortDown[checked(TableIndex - 1)].Name = currvalue;
@@ -323,9 +323,14 @@ public class IRSTTable
             return false;
         }
 
-        var tempSaveFilePath = Path.GetDirectoryName(fName) + "\\" + Path.GetFileNameWithoutExtension(fName) + "_Temp.xml";
+        var tempSaveFilePath = Path.Combine(Path.GetDirectoryName(fName), Path.GetFileNameWithoutExtension(fName) + "_Temp.xml");
         float RAD2DEG = 57.29578F;
         var FT2KM = 0.0001646F;
+        if (File.Exists(tempSaveFilePath))
+        {
+            File.Delete(tempSaveFilePath);
+        }
+
         if (!File.Exists(tempSaveFilePath))
         {
             var x = XmlWriter.Create(tempSaveFilePath, new XmlWriterSettings

@@ -604,7 +604,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         // Steps onto the element's text node. Values containing a newline are
                         // whitespace between child elements, so they are treated as empty.
                         r.Read();
-                        string val = !string.IsNullOrEmpty(r.Value) && !r.Value.Contains(Environment.NewLine) ? r.Value : "";
+                        string val = !string.IsNullOrEmpty(r.Value) && !r.Value.Contains("\n") ? r.Value : "";
 
                         bool inRange = targetIdx >= 0 & targetIdx < this.ObjData.Length;
 
@@ -684,7 +684,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             string name = r.Name;
 
                             r.Read(); // move to text
-                            string val = !string.IsNullOrEmpty(r.Value) && !r.Value.Contains(Environment.NewLine) ? r.Value : "";
+                            string val = !string.IsNullOrEmpty(r.Value) && !r.Value.Contains("\n") ? r.Value : "";
 
                             bool inRange = targetIdx >= 0 & targetIdx < this.ObjData.Length;
 
