@@ -7,9 +7,23 @@ namespace BridaVex.BmsFile.BMSUtils
     {
         public void SAMsNew()
         {
-            // With no battalions this returns before anything is reset, so the tables and counts
-            // from the previous call stay as they were.
-            if (BattalionNR == 0) return;
+            // With no battalions the tables and counts are cleared before returning.
+            if (BattalionNR == 0)
+            {
+                tblAF_PPT = new Camp_PPT[0];
+                tblCheat_PptNoSpot = new Camp_PPT[0];
+                tblCheat_PptOnMove = new Camp_PPT[0];
+                tblCheat_PptInActive = new Camp_PPT[0];
+                tblSamNoRadar = new Camp_PPT[0];
+                tblSamOwnSide = new Camp_PPT[0];
+                nmbOfPPT = 0;
+                nmbOfCheatPPTNoSpot = 0;
+                nmbOfCheatPPTOnMove = 0;
+                nmbOfCheatPPTInActive = 0;
+                nmbOfSamNoRadar = 0;
+                nmbOfSamOwnSide = 0;
+                return;
+            }
             var actives = new List<Camp_PPT>();
             var cheatsNoSpot = new List<Camp_PPT>();
             var moving = new List<Camp_PPT>();
@@ -51,8 +65,8 @@ namespace BridaVex.BmsFile.BMSUtils
                 bool isSideOwn = CheckOwnSide(sam.Owner);
                 string samType = sam.Type;
 
-                // Own-side sites skip the inactive, moving, radar and no-radar lists, and ownSide
-                // is passed as both target lists, so they can never reach actives.
+                // Own-side sites skip the inactive, moving, not-spotted and no-radar lists, and
+                // ownSide is passed as both target lists, so they can never reach actives.
                 if (!isSideOwn)
                 {
                     // These checks are independent, so one enemy site can appear in several lists;
@@ -60,7 +74,7 @@ namespace BridaVex.BmsFile.BMSUtils
                     if (sam.Active == false)
                         inactive.Add(CreateBasicPPT(sam));
 
-                    if (sam.RadarAlive == true)
+                    if (sam.Spotted == false)
                         cheatsNoSpot.Add(CreateBasicPPT(sam));
 
                     if (sam.Moving == true)
