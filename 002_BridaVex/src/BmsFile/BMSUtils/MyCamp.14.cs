@@ -285,7 +285,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 // Class table indices are entity types offset by 100. For example, entity type 150
                 // uses classTableEntries[50].
                 int CT = checked(UnitTable[index2].entityType - 100);
-                if (CT < 0 | CT > classTableEntries.Length)
+                if (CT < 0 | CT >= classTableEntries.Length)
                     str = str + Conversions.ToString(CT) + ", ";
                 else
                 {
@@ -649,11 +649,11 @@ namespace BridaVex.BmsFile.BMSUtils
 
                 int classIndex = checked(ObjectiveTable[i].entityType - 100);
                 // OcdIndex is only seeded when the class index is above 0 and inside the class
-                // table, and its data type is no greater than the ObjectDataEntries length.
+                // table, and its data type is less than the ObjectDataEntries length.
                 if (classIndex > 0 & classIndex < classTableEntries.Length)
                 {
                     int dtype = classTableEntries[classIndex].dataType;
-                    if (dtype <= ObjectDataEntries.Length)
+                    if (dtype < ObjectDataEntries.Length)
                         this.ObjData[i].OcdIndex = dtype;
                 }
             }
