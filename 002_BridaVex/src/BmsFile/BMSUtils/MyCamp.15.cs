@@ -29,9 +29,10 @@ namespace BridaVex.BmsFile.BMSUtils
                 bool flag = File.Exists(fName);
                 if (flag)
                 {
+                    FileStream fileStream = null;
                     try
                     {
-                        FileStream fileStream = new FileStream(fName, FileMode.Open);
+                        fileStream = new FileStream(fName, FileMode.Open);
                         StreamReader streamReader = new StreamReader(fileStream);
                         char c = '\t';
                         char c2 = ' ';
@@ -123,6 +124,10 @@ namespace BridaVex.BmsFile.BMSUtils
                     }
                     catch (Exception ex)
                     {
+                        if (fileStream != null)
+                        {
+                            fileStream.Dispose();
+                        }
                         WpfMessageBox.Show("Error loading file: " + fName, "Warning", WpfMessageBox.MessageBoxButtons.OK,
                                                    WpfMessageBox.MessageBoxIcon.Information);
                     }
@@ -158,6 +163,9 @@ namespace BridaVex.BmsFile.BMSUtils
                     StreamReader streamReader = new StreamReader(fileStream);
                     char c = '\t';
                     char c2 = ' ';
+                    Array.Resize(ref this.TextIds, 0);
+                    try
+                    {
                     while (!streamReader.EndOfStream)
                     {
                         string text = streamReader.ReadLine();
@@ -168,6 +176,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         if (flag2)
                         {
                             int num = text.IndexOf(" ");
+                            Array.Resize(ref this.TextIds, this.TextIds.Length + 1);
                             this.TextIds[this.TextIds.Length - 1].Name = Strings.Mid(text, 1, num);
                             // Strings.Mid is 1-based, so num + 2 starts just after the space found
                             // at zero-based index num.
@@ -180,8 +189,12 @@ namespace BridaVex.BmsFile.BMSUtils
                             }
                         }
                     }
-                    streamReader.Close();
-                    fileStream.Close();
+                    }
+                    finally
+                    {
+                        streamReader.Close();
+                        fileStream.Close();
+                    }
                 }
             }
         }
@@ -208,6 +221,9 @@ namespace BridaVex.BmsFile.BMSUtils
                     StreamReader streamReader = new StreamReader(fileStream);
                     char c = '\t';
                     char c2 = ' ';
+                    Array.Resize(ref this.UnitsIrc, 0);
+                    try
+                    {
                     while (!streamReader.EndOfStream)
                     {
                         string text = streamReader.ReadLine();
@@ -220,13 +236,18 @@ namespace BridaVex.BmsFile.BMSUtils
                             int num = text.IndexOf(" ");
                             text = Strings.Mid(text, num + 2, text.Length);
                             num = text.IndexOf(" ");
+                            Array.Resize(ref this.UnitsIrc, this.UnitsIrc.Length + 1);
                             this.UnitsIrc[this.UnitsIrc.Length - 1].Name = Strings.Mid(text, 1, num);
                             text = Strings.Mid(text, num + 2, text.Length);
                             this.UnitsIrc[this.UnitsIrc.Length - 1].Text = Strings.Trim(text);
                         }
                     }
-                    streamReader.Close();
-                    fileStream.Close();
+                    }
+                    finally
+                    {
+                        streamReader.Close();
+                        fileStream.Close();
+                    }
                 }
             }
         }
@@ -251,11 +272,11 @@ namespace BridaVex.BmsFile.BMSUtils
                 {
                     using (XmlReader myReader = XmlReader.Create(fName))
                     {
+                        // num keeps the number of the last Sqd entry added, so the child values
+                        // that follow are written to that entry.
+                        int num = 0;
                         while (myReader.Read())
                         {
-                            // num is reset on every read, so it stays nonzero only in the same
-                            // pass that matched a Sqd element.
-                            int num = 0;
                             bool flag2 = myReader.IsStartElement() && Operators.CompareString(myReader.Name, "Sqd", false) == 0;
                             if (flag2)
                             {
