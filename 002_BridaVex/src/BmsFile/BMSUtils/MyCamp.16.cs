@@ -67,9 +67,8 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 // Entity types are offset by 100 from the class table index.
                                 CampType = UnitTable[UnitNr].entityType - 100;
-                                // The upper test uses ">" rather than ">=", so a CampType equal to
-                                // the table length passes this check.
-                                if (CampType < 0 | CampType > classTableEntries.Length)
+                                // The check keeps CampType within the class table.
+                                if (CampType < 0 | CampType >= classTableEntries.Length)
                                 {
                                     return "Nowhere";
                                 }
@@ -124,9 +123,9 @@ namespace BridaVex.BmsFile.BMSUtils
                             int oNr = GetObjNr(ObjectiveTable[ObjNr].parent);
                             if (oNr != -1)
                             {
-                                // A nameId equal to the text table length passes this check, and
-                                // the message is shown for each such lookup.
-                                if (ObjectiveTable[oNr].nameId > ObjectsText.Length)
+                                // A nameId at or past the text table length shows the message for
+                                // each such lookup.
+                                if (ObjectiveTable[oNr].nameId >= ObjectsText.Length)
                                 {
                                     WpfMessageBox.Show("Could not find Objective name." + '\r' + '\n' + "Objective nr: " + Convert.ToString(ObjNr) + '\r' + '\n' + "NameId is larger than text table." + '\r' + '\n' + "NameId: " + Convert.ToString(ObjectiveTable[oNr].nameId), "Caution", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Asterisk);
                                 }
@@ -159,13 +158,12 @@ namespace BridaVex.BmsFile.BMSUtils
                 }
 
                 string oType;
-                // The last class table index is treated as out of range, like CampType 0 or below,
-                // giving an empty type.
+                // CampType 0 or below, or past the class table, gives an empty type.
                 if (CampType <= 0)
                 {
                     oType = "0";
                 }
-                else if (CampType > 0 & CampType < classTableEntries.Length - 1)
+                else if (CampType > 0 & CampType < classTableEntries.Length)
                 {
                     oType = L.TypeToString(classTableEntries[CampType].vuClassData.classInfo_[0], classTableEntries[CampType].vuClassData.classInfo_[1], classTableEntries[CampType].vuClassData.classInfo_[2]);
                 }
@@ -363,6 +361,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 }
                 catch (Exception ex)
                 {
+                    FileIR.Close();
                     WpfMessageBox.Show("An error has occurred with reading file:" + Constants.vbCrLf + fName + Constants.vbCrLf + "Error: " + ex.Message, "Open File", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Hand);
                     return;
                 }
@@ -582,9 +581,12 @@ namespace BridaVex.BmsFile.BMSUtils
                         {
                             dataLine = dataLine.Replace(cTab.ToString(), " ");
                             // Tabs are turned into spaces first so one IndexOf splits the name
-                            // from the id. With no space, n is -1, the name is empty, and the line
-                            // is skipped.
+                            // from the id. A line with no space is skipped.
                             int n = dataLine.IndexOf(" ");
+                            if (n < 0)
+                            {
+                                continue;
+                            }
                             string pName = Strings.Mid(dataLine, 1, n);
                             string pID = Strings.Trim(Strings.Mid(dataLine, checked(n + 1), dataLine.Length));
                             if (!string.IsNullOrEmpty(pName) & Versioned.IsNumeric(pID) == true)
@@ -658,6 +660,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 char cTab = (char)9;
                 char cSpace = (char)32;
                 string[] fileLines = new string[0];
+                try
                 {
                     string dataLine;
                     string[] words;
@@ -702,8 +705,11 @@ namespace BridaVex.BmsFile.BMSUtils
                     }
                 }
 
-                FileI.Close();
-                FileI.Dispose();
+                finally
+                {
+                    FileI.Close();
+                    FileI.Dispose();
+                }
 
             }
             else
