@@ -35,6 +35,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 StreamReader SR = new StreamReader(FS);
                 try
                 {
+                    arrTdf.Clear();
                     int i = 0;
                     while (SR.EndOfStream == false)
                     {
@@ -58,8 +59,7 @@ namespace BridaVex.BmsFile.BMSUtils
             TheaterIndex = -1;
             Source = "";
             strTemp = @"\data\";
-            // arrTheaters is rebuilt on each call. arrTdf is never cleared, so repeated calls add
-            // the same lines again and produce duplicate theater entries.
+            // arrTheaters is rebuilt on each call from the lines currently held in arrTdf.
             Array.Resize(ref this.arrTheaters, 0);
 
             // Each entry in theater.lst is a TDF path relative to \data\. Entries whose file is
@@ -189,7 +189,7 @@ namespace BridaVex.BmsFile.BMSUtils
                                 string ArtEnd = "";
                                 if (this.arrTheaters[TheaterIndex].artdir.Length > 4)
                                 {
-                                    ArtEnd = Strings.Mid(this.arrTheaters[TheaterIndex].artdir, this.arrTheaters[TheaterIndex].artdir.Length - 4, 4);
+                                    ArtEnd = Strings.Mid(this.arrTheaters[TheaterIndex].artdir, this.arrTheaters[TheaterIndex].artdir.Length - 3, 4);
                                 }
                                 else if (this.arrTheaters[TheaterIndex].artdir.Length <= 4)
                                 {
@@ -253,7 +253,7 @@ namespace BridaVex.BmsFile.BMSUtils
             else if (Operators.CompareString(this.CurTheater, "", false) == 0)
             {
                 // CampaignTable must hold at least one entry here, otherwise indexing it throws.
-                if (Operators.CompareString(this.CampaignTable[0].TheaterName, null, false) == 0)
+                if (this.CampaignTable[0].TheaterName == null)
                 {
                     this.objectdir = this.strFalconDir + @"\data\terrdata\objects\";
                     this.Theater = "korea";
@@ -291,8 +291,9 @@ namespace BridaVex.BmsFile.BMSUtils
             }
             else if (Operators.CompareString(this.CurTheater, "Korea KTO", false) == 0)
             {
-                // Only CurTheater is normalized in this case. Theater keeps its earlier value.
+                // CurTheater is normalized in this case and Theater follows it.
                 this.CurTheater = "Korea";
+                this.Theater = "Korea";
             }
             else
             {
@@ -452,6 +453,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 }
                 catch (Exception ex)
                 {
+                    FS.Close();
                     WpfMessageBox.Show("An error has occurred with reading file:\r\n" + FileN + "\r\nError: " + ex.Message, "Open File", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Hand);
                     return;
                 }
