@@ -32,7 +32,7 @@ namespace BridaVex.BmsFile.BMSUtils
                     FileStream fileStream = null;
                     try
                     {
-                        fileStream = new FileStream(fName, FileMode.Open);
+                        fileStream = new FileStream(fName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         StreamReader streamReader = new StreamReader(fileStream);
                         char c = '\t';
                         char c2 = ' ';

@@ -346,7 +346,7 @@ namespace BridaVex.BmsFile.BMSUtils
 
             if (File.Exists(fName))
             {
-                FileStream FileI = new FileStream(fName, FileMode.Open);
+                FileStream FileI = new FileStream(fName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 var FileIR = new StreamReader(FileI);
                 string dataLine;
                 try
@@ -655,7 +655,7 @@ namespace BridaVex.BmsFile.BMSUtils
             if (File.Exists(fName))
             {
 
-                FileStream FileI = new FileStream(fName, FileMode.Open);
+                FileStream FileI = new FileStream(fName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 var FileIR = new StreamReader(FileI);
                 char cTab = (char)9;
                 char cSpace = (char)32;

@@ -438,7 +438,7 @@ namespace BridaVex.BmsFile.BMSUtils
 
             else
             {
-                var FS = new FileStream(FileN, FileMode.Open);
+                var FS = new FileStream(FileN, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 StreamReader SR = new StreamReader(FS);
                 try
                 {
@@ -818,7 +818,7 @@ namespace BridaVex.BmsFile.BMSUtils
             string FileName = this.ProgramPath + @"\ObjectsCountry.txt";
             if (File.Exists(FileName))
             {
-                var FS = new FileStream(FileName, FileMode.Open);
+                var FS = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 StreamReader SR = new StreamReader(FS);
                 Array.Resize(ref this.ObjectCountry, 0);
                 try

@@ -54,7 +54,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 // branch.
                 if (ObjectsIndex[i] == 0 | ObjectsIndex[i - 1] == 0)
                 {
-                    if (i == 1 & StringIndex[i] > 0)
+                    if (i == 1 & ObjectsIndex[i] > 0)
                     {
                         num4 = ObjectsIndex[i] - ObjectsIndex[i - 1];
                     }
@@ -354,7 +354,7 @@ namespace BridaVex.BmsFile.BMSUtils
             int num = 0;
             if (File.Exists(fName))
             {
-                FileStream fileStream = new(fName, FileMode.Open);
+                using FileStream fileStream = new(fName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 StreamReader streamReader = new(fileStream);
                 char OldChar = '\t';
                 char NewChar = ' ';
