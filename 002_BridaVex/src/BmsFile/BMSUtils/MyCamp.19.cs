@@ -315,7 +315,7 @@ public partial class MyCamp
                 try
                 {
                     // Only level of detail 2 is loaded; the other entries stay null, and a failed
-                    // load is ignored so the result is still true.
+                    // load makes the result false.
                     if (i == 2)
                     {
                         terrainDB.TheaterDotLxFiles[i] = myReaderL.LoadTheaterDotLxFile((uint)i, PathName, this.tileSet);
@@ -325,6 +325,7 @@ public partial class MyCamp
                 {
                     // Currenlty only max res is used (starting with 2).
                     // Lower res would improve framerate, but decrease elevation accuracy, even in the 10 mile ring.
+                    return false;
                 }
             }
 
@@ -515,6 +516,7 @@ public partial class MyCamp
         // StringIndex always ends up one entry longer than StringText, with entry 0 fixed at 0.
         Array.Resize(ref StringIndex, 1);
         StringIndex[0] = 0;
+        var num3 = 0;
         var num = checked(unchecked(StringText.Length) - 1);
         for (int i = 0; i <= num; i = checked(i + 1))
         {
@@ -529,13 +531,11 @@ public partial class MyCamp
                 num2 = text.Length;
             }
 
-            // num3 is reset on every pass, so each StringIndex entry holds only the length of its
-            // own string, not a running offset. Example: texts "ab" and "cde" give the index 0, 2,
-            // 3.
-            var num3 = 0;
+            // num3 is a running offset, so each StringIndex entry holds the end of its own string.
+            // Example: texts "ab" and "cde" give the index 0, 2, 5.
             num3 = checked(num3 + num2);
             Array.Resize(ref StringIndex, checked(unchecked(StringIndex.Length) + 1));
-            // The checked ushort cast throws for a string longer than 65535 characters.
+            // The checked ushort cast throws once the running offset passes 65535.
             StringIndex[i + 1] = checked((ushort)num3);
         }
     }
