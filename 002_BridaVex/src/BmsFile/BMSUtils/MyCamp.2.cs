@@ -21,7 +21,7 @@ namespace BridaVex.BmsFile.BMSUtils
             try
             {
 
-                FileStream fs = new FileStream(SaveFile, FileMode.Open, FileAccess.Read);
+                FileStream fs = new FileStream(WeatherFile, FileMode.Open, FileAccess.Read);
                 // The buffer is one byte longer than the file, and only fs.Length bytes are read
                 // into it. Every field below is read at a running offset, so any change to a
                 // field's presence or width shifts every later read.
@@ -415,7 +415,7 @@ namespace BridaVex.BmsFile.BMSUtils
             return retval;
         }
         /// <summary>
-        /// Picks the weather type from entry 0's CloudType, clamped to the range 0 to 4.
+        /// Picks the weather type from entry 0's CloudType, clamped to the range 0 to 3.
         /// </summary>
         private int CurrentWthType()
         {
@@ -423,8 +423,8 @@ namespace BridaVex.BmsFile.BMSUtils
             CurrentWthType = tblWeather[0].CloudType;
             if (CurrentWthType < 0)
                 CurrentWthType = 0;
-            if (CurrentWthType > 4)
-                CurrentWthType = 4;
+            if (CurrentWthType > 3)
+                CurrentWthType = 3;
             return CurrentWthType;
         }
 
@@ -526,8 +526,9 @@ namespace BridaVex.BmsFile.BMSUtils
 
             else
             {
-                int retval = 0;
-                return retval;
+                // Exact range bounds land here and take the step of the range they start.
+                int retval = DisplayInM >= 11000 ? DisplayInM / 1000 - 5 : (DisplayInM / 1000 + 1) / 2;
+                return Temp - retval;
             }
         }
 
@@ -675,14 +676,14 @@ namespace BridaVex.BmsFile.BMSUtils
                 if (R1 < 90)
                     a = (float)(360.0 - WindDir + R1);
                 else if (R1 > 270)
-                    a = (float)(360 - R1);
+                    a = Math.Abs(R1 - WindDir);
                 else
                     a = Math.Abs(R1 - WindDir);
 
                 if (R2 < 90)
                     b = (float)(360.0 - WindDir + R2);
                 else if (R2 > 270)
-                    b = (float)(360 - R2);
+                    b = Math.Abs(R2 - WindDir);
                 else
                     b = Math.Abs(R2 - WindDir);
 
@@ -691,7 +692,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 else if (R3 > 0 && R3 < 90)
                     c = (float)(360.0 - WindDir + R3);
                 else if (R3 > 270)
-                    c = (float)(360 - R3);
+                    c = Math.Abs(R3 - WindDir);
                 else
                     c = Math.Abs(R3 - WindDir);
 
@@ -700,7 +701,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 else if (R4 > 0 && R4 < 90)
                     d = (float)(360.0 - WindDir + R4);
                 else if (R4 > 270)
-                    d = (float)(360 - R4);
+                    d = Math.Abs(R4 - WindDir);
                 else
                     d = Math.Abs(R4 - WindDir);
             }
@@ -730,9 +731,9 @@ namespace BridaVex.BmsFile.BMSUtils
                 if (R4 == 0)
                     d = 180f;
                 else if (R4 > 0 && R4 < 90)
-                    d = (float)(360.0 - WindDir + R4);
+                    d = Math.Abs(R4 - WindDir);
                 else if (R4 > 270)
-                    d = (float)(360 - R4);
+                    d = (float)(360 - R4) + checked(WindDir);
                 else
                     d = Math.Abs(R4 - WindDir);
             }
@@ -803,6 +804,12 @@ namespace BridaVex.BmsFile.BMSUtils
             {
                 Minutes = "55";
                 Hours = Conversions.ToString(Conversions.ToDouble(Hours) - 1d);
+                if (Conversions.ToDouble(Hours) < 0)
+                {
+                    Hours = "23";
+                    iCategory = iCategory - 1;
+                    Category = iCategory < 10 ? "0" + Conversions.ToString(iCategory) : Conversions.ToString(iCategory);
+                }
                 if (Conversions.ToDouble(Hours) < 10)
                 {
                     Hours = "0" + Hours;
@@ -1075,6 +1082,12 @@ namespace BridaVex.BmsFile.BMSUtils
             if (Conversions.ToDouble(Minutes) < 25.0)
             {
                 Hours = Conversions.ToString(Conversions.ToDouble(Hours) - 1.0);
+                if (Conversions.ToDouble(Hours) < 0.0)
+                {
+                    Hours = "23";
+                    iCategory = iCategory - 1;
+                    Category = iCategory < 10 ? "0" + Conversions.ToString(iCategory) : Conversions.ToString(iCategory);
+                }
                 if (Conversions.ToDouble(Hours) < 10.0)
                 {
                     Hours = "0" + Hours;
@@ -1281,13 +1294,13 @@ namespace BridaVex.BmsFile.BMSUtils
                     {
                         return Conversions.ToString(VisMiles) + " HZ ";
                     }
-                    return MeterToSm(VisMiles) + " HZ ";
+                    return MeterToSm(VisMiles) + "SM HZ ";
                 }
                 else if (metres)
                 {
                     return Conversions.ToString(VisMiles) + " BR ";
                 }
-                return MeterToSm(VisMiles) + " BR ";
+                return MeterToSm(VisMiles) + "SM BR ";
             }
             if (metres)
             {
