@@ -717,7 +717,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         if (Information.IsNumeric(fileName))
                         {
                             int slotnumber = Conversions.ToInteger(fileName);
-                            if (slotnumber >= 0 & slotnumber < WeaponDataEntries.Length)
+                            if (slotnumber >= 0 & slotnumber < SimWeaponDataEntries.Length)
                             {
                                 var SWD = new SimWeaponTable();
                                 // An empty result (no mnemonic read) leaves the existing entry unchanged.
