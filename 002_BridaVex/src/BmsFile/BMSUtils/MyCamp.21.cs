@@ -921,7 +921,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 byte[] fileBytes = new byte[lastByte + 1];
                 try
                 {
-                    using (FileStream fileStream = new FileStream(FileName, FileMode.Open))
+                    using (FileStream fileStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                         fileStream.Seek(0L, SeekOrigin.Begin);
                         fileStream.Read(fileBytes, 0, fileBytes.Length);
@@ -934,7 +934,7 @@ namespace BridaVex.BmsFile.BMSUtils
                     WpfMessageBox.Show("Unable to open file: " + FileName, "Error", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Information);
                     return;
                 }
-                string text = Encoding.Default.GetString(fileBytes, fileOffset, fileSizeBytes + 100);
+                string text = Encoding.Default.GetString(fileBytes, fileOffset, Math.Min(fileSizeBytes + 100, fileBytes.Length - fileOffset));
                 char lineFeed = '\n';
                 char verticalTab = '\v';
                 char questionMark = '?';
