@@ -229,14 +229,14 @@ namespace BridaVex.BmsFile.BMSUtils
                 parent = GetUnitNrinUnitTable(BattalionTable[i].id);
                 if ((BattalionTable[i].division == div) & isParent(parent))
                 {
-                    // The slot is added before the range check. When the entity type is out of
-                    // range it stays 0, and 0 then wins the minimum.
-                    Array.Resize(ref divisionUnitTypeArray, checked(divisionUnitTypeArray.Length + 1));
+                    // A slot is added only when the entity type is within the class table.
                     int entryNo;
                     entryNo = checked(BattalionTable[i].entityType - 100);
-                    // The bound is Length - 1, so the last class table entry is never used here.
-                    if (entryNo >= 0 & entryNo < checked(classTableEntries.Length - 1))
+                    if (entryNo >= 0 & entryNo < classTableEntries.Length)
+                    {
+                        Array.Resize(ref divisionUnitTypeArray, checked(divisionUnitTypeArray.Length + 1));
                         divisionUnitTypeArray[checked(divisionUnitTypeArray.Length - 1)] = classTableEntries[entryNo].vuClassData.classInfo_[(int)F4Enums.VuClassTable.Stype];
+                    }
                 }
             }
 
@@ -247,11 +247,13 @@ namespace BridaVex.BmsFile.BMSUtils
                 parent2 = GetUnitNrinUnitTable(BrigadeTable[j].id);
                 if ((BrigadeTable[j].division == div) & isParent(parent2))
                 {
-                    Array.Resize(ref divisionUnitTypeArray, checked(divisionUnitTypeArray.Length + 1));
                     int entryNo2;
                     entryNo2 = checked(BrigadeTable[j].entityType - 100);
-                    if (entryNo2 >= 0 & entryNo2 < checked(classTableEntries.Length - 1))
+                    if (entryNo2 >= 0 & entryNo2 < classTableEntries.Length)
+                    {
+                        Array.Resize(ref divisionUnitTypeArray, checked(divisionUnitTypeArray.Length + 1));
                         divisionUnitTypeArray[checked(divisionUnitTypeArray.Length - 1)] = classTableEntries[entryNo2].vuClassData.classInfo_[(int)F4Enums.VuClassTable.Stype];
+                    }
                 }
             }
 
@@ -454,8 +456,8 @@ namespace BridaVex.BmsFile.BMSUtils
                         {
                             string[] str1 = Strings.Split(bf, " ");
                             // At least 12 fields are needed. The extra fields are read only at 15
-                            // or more (the 16th too), 17 or more, 20 or more and 21 or more. A
-                            // line with exactly 15 fields reads str1[15] and throws.
+                            // or more (the 16th at 16 or more), 17 or more, 20 or more and 21 or
+                            // more.
                             if (!(str1.Count() < 12))
                             {
                                 Array.Resize(ref StationIls, checked(StationIls.Length + 1));
@@ -482,7 +484,8 @@ namespace BridaVex.BmsFile.BMSUtils
                                     StationIls[checked(StationIls.Length - 1)].OpsUHF = Conversions.ToInteger(str1[12]);
                                     StationIls[checked(StationIls.Length - 1)].GroundUHF = Conversions.ToInteger(str1[13]);
                                     StationIls[checked(StationIls.Length - 1)].ApproachUHF = Conversions.ToInteger(str1[14]);
-                                    StationIls[checked(StationIls.Length - 1)].LsoUHF = Conversions.ToInteger(str1[15]);
+                                    if (size > 15)
+                                        StationIls[checked(StationIls.Length - 1)].LsoUHF = Conversions.ToInteger(str1[15]);
                                 }
 
                                 int size2 = 0;
@@ -775,10 +778,9 @@ namespace BridaVex.BmsFile.BMSUtils
                                             int CornerStart;
                                             int Max4;
                                             CornerStart = CornerFirst;
-                                            Max4 = checked(CornerFirst + CornerCount);
-                                            // The loop runs to first + count inclusive, so it
-                                            // reads one point past the header's range. Only the
-                                            // first four type 8 points are used.
+                                            Max4 = checked(CornerFirst + CornerCount - 1);
+                                            // The loop runs over the header's point range. Only
+                                            // the first four type 8 points are used.
                                             for (int ck = CornerStart; ck <= Max4; ck = checked(ck + 1))
                                             {
                                                 if ((int)PtDataEntriesExtended[ck].type == 8 & RwyCorners < 4)
