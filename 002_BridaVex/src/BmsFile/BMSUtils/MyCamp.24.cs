@@ -779,7 +779,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 case 0: // white
                     checked
                     {
-                        var num5 = IconsLiteWhite.Length - 1;
+                        var num5 = (IconsLiteWhite?.Length ?? 0) - 1;
                         for (var k = 0; k <= num5; k++)
                         {
                             // A binary (case-sensitive) compare. The first match wins.
@@ -795,7 +795,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 case 1: // green
                     checked
                     {
-                        var num11 = IconsLiteGreen.Length - 1;
+                        var num11 = (IconsLiteGreen?.Length ?? 0) - 1;
                         for (var j = 0; j <= num11; j++)
                         {
                             if (Operators.CompareString(IconsLiteGreen[j].Name, text, false) == 0)
@@ -810,7 +810,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 case 2: // blue
                     checked
                     {
-                        var num16 = IconsLiteBlue.Length - 1;
+                        var num16 = (IconsLiteBlue?.Length ?? 0) - 1;
                         for (var l = 0; l <= num16; l++)
                         {
                             if (Operators.CompareString(IconsLiteBlue[l].Name, text, false) == 0)
@@ -825,7 +825,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 case 3: // brown
                     checked
                     {
-                        var num22 = IconsLiteBrown.Length - 1;
+                        var num22 = (IconsLiteBrown?.Length ?? 0) - 1;
                         for (var n = 0; n <= num22; n++)
                         {
                             if (Operators.CompareString(IconsLiteBrown[n].Name, text, false) == 0)
@@ -840,7 +840,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 case 4: // orange
                     checked
                     {
-                        var num27 = IconsLiteOrange.Length - 1;
+                        var num27 = (IconsLiteOrange?.Length ?? 0) - 1;
                         for (var num4 = 0; num4 <= num27; num4++)
                         {
                             if (Operators.CompareString(IconsLiteOrange[num4].Name, text, false) == 0)
@@ -855,7 +855,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 case 5: // yellow
                     checked
                     {
-                        var num33 = IconsLiteYellow.Length - 1;
+                        var num33 = (IconsLiteYellow?.Length ?? 0) - 1;
                         for (var num3 = 0; num3 <= num33; num3++)
                         {
                             if (Operators.CompareString(IconsLiteYellow[num3].Name, text, false) == 0)
@@ -870,7 +870,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 case 6: // red
                     checked
                     {
-                        var num38 = IconsLiteRed.Length - 1;
+                        var num38 = (IconsLiteRed?.Length ?? 0) - 1;
                         for (var m = 0; m <= num38; m++)
                         {
                             if (Operators.CompareString(IconsLiteRed[m].Name, text, false) == 0)
@@ -885,7 +885,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 case 7: // gray
                     checked
                     {
-                        var num44 = IconsLiteGray.Length - 1;
+                        var num44 = (IconsLiteGray?.Length ?? 0) - 1;
                         for (var num5 = 0; num5 <= num44; num5++)
                         {
                             if (Operators.CompareString(IconsLiteGray[num5].Name, text, false) == 0)
