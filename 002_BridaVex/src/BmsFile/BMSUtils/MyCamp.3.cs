@@ -178,11 +178,11 @@ namespace BridaVex.BmsFile.BMSUtils
             // m becomes 1200 m, because Math.Round rounds halves to even.
             VisMeter = (int)Math.Round(VisMeter / 100d);
             VisMeter = VisMeter * 100;
-            // Only values above 10000 are clamped to 9999. Exactly 10000 passes through unchanged
-            // and is the only value that reaches the CAVOK branch. Anything larger prints SKC.
+            // Values above 10000 are clamped to 10000, so every visibility of 10000 or more
+            // reaches the CAVOK branch.
             if (VisMeter > 10000)
             {
-                VisMeter = 9999;
+                VisMeter = 10000;
             }
             {
                 var withBlock = tblWeather[0];
@@ -853,14 +853,14 @@ namespace BridaVex.BmsFile.BMSUtils
                 // For example, with 8 names, Nnh is round(8/2 - 1) = 3, so the first line takes
                 // indexes 0 to 3 and the second line starts at round(8/2) = 4. Each name,
                 // including the last, is followed by ", ".
-                int Nnh = (int)Math.Round(Convert.ToDouble(II1.Length) / 2d - 1d);
+                int Nnh = (int)Math.Round(Convert.ToDouble(II1.Length) / 2d - 1d, MidpointRounding.AwayFromZero);
                 int Inh;
                 // calculate the first line
                 var loopTo = Nnh;
                 for (Inh = 0; Inh <= loopTo; Inh++)
                     IT2 = IT2 + II1[Inh] + ", ";
                 // second line
-                Nnh = (int)Math.Round(Convert.ToDouble(II1.Length) / 2d);
+                Nnh = (int)Math.Round(Convert.ToDouble(II1.Length) / 2d, MidpointRounding.AwayFromZero);
                 var loopTo1 = checked(II1.Length - 1);
                 for (Inh = Nnh; Inh <= loopTo1; Inh++)
                     IT3 = IT3 + II1[Inh] + ", ";
@@ -883,7 +883,7 @@ namespace BridaVex.BmsFile.BMSUtils
             else
             {
                 // short assessment
-                if (Operators.CompareString(IT2, "", false) != 0)
+                if (Operators.CompareString(I1, "", false) != 0)
                 {
                     if (Operators.CompareString(GndType2, "", false) == 0)
                     {
