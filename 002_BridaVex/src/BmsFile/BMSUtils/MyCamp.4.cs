@@ -470,9 +470,9 @@ namespace BridaVex.BmsFile.BMSUtils
                 // tnk grows by one entry for each accepted flight. When no flight qualifies,
                 // tblTankerTrack stays at the zero length set above and TankerNR stays 0.
                 Array.Resize(ref tnk, numTankers + 1);
-                // Rendezvous is declared outside the flight loop and is not reset, so a flight
-                // with no waypoint of action 24 keeps the index found for the previous tanker, or
-                // 0 for the first one. Waypoint Rendezvous + 1 must exist.
+                // Rendezvous is reset for each flight, so a flight with no waypoint of action 24
+                // uses index 0. Waypoint Rendezvous + 1 must exist.
+                Rendezvous = 0;
                 int endIndex1 = FlightTable[Flights].numWaypoints - 1;
                 for (int c = 0, loopTo1 = endIndex1; c <= loopTo1; c++)
                 {
