@@ -34,6 +34,7 @@ namespace BridaVex.BmsFile.BMSUtils
                     continue;
                 }
 
+                stationIndex = 0;
                 int lastWaypoint = (int)FlightTable[i].numWaypoints - 1;
                 for (int j = 0; j <= lastWaypoint; j++)
                 {
@@ -101,7 +102,7 @@ namespace BridaVex.BmsFile.BMSUtils
         /// </summary>
         public void JSTAR()
         {
-            Tanker[] tracks = new Tanker[1];
+            Tanker[] tracks = new Tanker[0];
             bool onStation = false;
             int count = 0;
             JstarNR = 0;
@@ -118,6 +119,7 @@ namespace BridaVex.BmsFile.BMSUtils
                     continue;
                 }
 
+                stationIndex = 0;
                 int lastWaypoint = (int)FlightTable[i].numWaypoints - 1;
                 for (int j = 0; j <= lastWaypoint; j++)
                 {
