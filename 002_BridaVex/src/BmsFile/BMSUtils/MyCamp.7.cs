@@ -241,6 +241,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 point.Y = BattalionTable[j].y + 0.5f;
                 Pos3D.x = (BattalionTable[j].x + 0.5f) * (float)L.FEET_PER_KM;
                 Pos3D.y = (BattalionTable[j].y + 0.5f) * (float)L.FEET_PER_KM;
+                Pos3D.z = 0.0;
                 int num6 = ObjectiveTable.Length - 1;
                 for (int i = 0; i <= num6; i = checked(i + 1))
                 {
@@ -481,8 +482,9 @@ namespace BridaVex.BmsFile.BMSUtils
             point.Y = BattalionTable[Battalion].y * (float)P.FEET_PER_KM;
             int num2 = checked(tblJSTARTrack.Length - 1);
             PointF point2 = default(PointF);
-            // Each pass overwrites num, so the result comes from the last track only. It is -1
-            // when that track is within range but not on station.
+            // The first track that is within range and on station gives the result. Otherwise num
+            // comes from the last track, and it is -1 when that track is within range but not on
+            // station.
             for (int i = 0; i <= num2; i = checked(i + 1))
             {
                 point2.X = Convert.ToSingle(tblJSTARTrack[i].CenterX);
@@ -494,6 +496,10 @@ namespace BridaVex.BmsFile.BMSUtils
                     if (!onStation)
                     {
                         num = -1;
+                    }
+                    else
+                    {
+                        return num;
                     }
                 }
             }
