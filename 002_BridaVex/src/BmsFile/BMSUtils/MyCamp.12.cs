@@ -43,10 +43,8 @@ namespace BridaVex.BmsFile.BMSUtils
 						return "Nowhere";
 					}
 					int dataType = classTableEntries[entryTyp].dataType;
-					int VtType = 0;
-					// A dataType of 0 is treated as having no unit data, so VtType stays 0 and the
-					// carrier test runs against class entry 0.
-					if (dataType > 0 & dataType < UnitDataEntries.Length) {
+					int VtType = -1;
+					if (dataType >= 0 & dataType < UnitDataEntries.Length) {
 						VtType = UnitDataEntries[dataType].VehicleType[0];
 					}
 					
@@ -54,10 +52,10 @@ namespace BridaVex.BmsFile.BMSUtils
 						int cDataType = classTableEntries[VtType].dataType;
 						if (cDataType >= 0 & cDataType < VehicleDataEntries.Length) {
 							int highAltId = VehicleDataEntries[cDataType].HighAlt;
-							// HighAlt is used as a class table index without a bounds check. A
-							// value of 7 in classInfo_[4] marks the unit as a carrier, and its
-							// name then comes from GetCarrierType.
-							if (classTableEntries[highAltId].vuClassData.classInfo_[4] == 7) {
+							// HighAlt is used as a class table index. A value of 7 in
+							// classInfo_[4] marks the unit as a carrier, and its name then comes
+							// from GetCarrierType.
+							if (highAltId >= 0 & highAltId < classTableEntries.Length && classTableEntries[highAltId].vuClassData.classInfo_[4] == 7) {
 								return GetCarrierType(UnitNr);
 							}
 						}
@@ -300,9 +298,7 @@ namespace BridaVex.BmsFile.BMSUtils
 			int tskNr = GetTaskForceNr(ID);
 			if (tskNr >= 0 & tskNr < TaskForceTable.Length) {
 				int entryTyp = TaskForceTable[tskNr].entityType - 100;
-				// As in the suffix lookup, the last class entry is excluded by the Length - 1
-				// bound.
-				if (entryTyp >= 0 & entryTyp < classTableEntries.Length-1) {
+				if (entryTyp >= 0 & entryTyp < classTableEntries.Length) {
 					int VehType = classTableEntries[entryTyp].vuClassData.classInfo_[3];
 					// classInfo_[3] values 2, 4, 5 and 6 count as helicopter types; any other
 					// value, or any index out of range, returns false.

@@ -373,7 +373,7 @@ namespace BridaVex.BmsFile.BMSUtils
             _ownY = double.Parse((string)SharedMem.GetReadings("y"));
 
             // Get the directory of Falcon BMS from registry
-            strFalconDir = (string)Registry.GetValue(bmsOptionsKey, "baseDir", @"c:\Program Files\Falcon BMS " + setup.Globals.BmsVersion);
+            strFalconDir = (string)Registry.GetValue(bmsOptionsKey, "baseDir", null) ?? @"c:\Program Files\Falcon BMS " + setup.Globals.BmsVersion;
 
             // area of the Falcon map
             falconMapArea = new FalconArea(FALCON_ORIGIN_LAT, FALCON_ORIGIN_LONG, CampW, CampH);
@@ -597,16 +597,16 @@ namespace BridaVex.BmsFile.BMSUtils
                 // Walks unit → class → unit data → first vehicle type → class → vehicle data. Any
                 // index out of range leaves the result empty.
                 int classIdx = checked(UnitTable[Nr].entityType - 100);
-                if (classIdx >= 0 & classIdx < checked(classTableEntries.Length - 1))
+                if (classIdx >= 0 & classIdx < classTableEntries.Length)
                 {
                     int vuClassDataIdx = classTableEntries[classIdx].dataType;
-                    if (vuClassDataIdx >= 0 & vuClassDataIdx < checked(UnitDataEntries.Length - 1))
+                    if (vuClassDataIdx >= 0 & vuClassDataIdx < UnitDataEntries.Length)
                     {
                         int vehClassIdx = UnitDataEntries[vuClassDataIdx].VehicleType[0];
-                        if (vehClassIdx >= 0 & vehClassIdx < checked(classTableEntries.Length - 1))
+                        if (vehClassIdx >= 0 & vehClassIdx < classTableEntries.Length)
                         {
                             int vehIdx = classTableEntries[vehClassIdx].dataType;
-                            if (vehIdx >= 0 & vehIdx < checked(VehicleDataEntries.Length - 1))
+                            if (vehIdx >= 0 & vehIdx < VehicleDataEntries.Length)
                             {
                                 text = L.FixName(new string(VehicleDataEntries[vehIdx].Name));
                             }
@@ -641,8 +641,8 @@ namespace BridaVex.BmsFile.BMSUtils
                 {
                     int classIdx = checked(UnitTable[unitNr].entityType - 100);
                     int vuClassIdx = classTableEntries[classIdx].dataType;
-                    int vehIdx = 0;
-                    if (vuClassIdx > 0 & vuClassIdx < UnitDataEntries.Length)
+                    int vehIdx = -1;
+                    if (vuClassIdx >= 0 & vuClassIdx < UnitDataEntries.Length)
                     {
                         vehIdx = UnitDataEntries[vuClassIdx].VehicleType[0];
                     }
@@ -654,7 +654,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             int highAlt = VehicleDataEntries[vehClassIdx].HighAlt;
                             // HighAlt is used as a class table index here. classInfo_[4] == 7 is
                             // the same test as IsCarrierObjective.
-                            if (classTableEntries[highAlt].vuClassData.classInfo_[4] == 7)
+                            if (highAlt >= 0 & highAlt < classTableEntries.Length && classTableEntries[highAlt].vuClassData.classInfo_[4] == 7)
                             {
                                 result = GetCarrierType(unitNr);
                             }
@@ -664,9 +664,7 @@ namespace BridaVex.BmsFile.BMSUtils
             }
             else if (ObjectiveTable[objNr].nameId == -1)
             {
-                // Writes 0 back into the shared table, so the next lookup of the same objective
-                // skips this branch and returns ObjectsText[0] rather than "Nowhere".
-                ObjectiveTable[objNr].nameId = 0;
+                // An objective without a name id reads as "Nowhere" on every lookup.
                 result = "Nowhere";
             }
             else
