@@ -117,7 +117,7 @@ namespace BridaVex.BmsFile.BMSUtils
 				pt = WriteFalconPD(PtDataEntries);
 				try
 				{
-					using (var stream = new FileStream(fName, FileMode.OpenOrCreate))
+					using (var stream = new FileStream(fName, FileMode.Create))
 					{
 						stream.Write(pt, 0, pt.Length);
 						stream.Close();
@@ -517,7 +517,7 @@ namespace BridaVex.BmsFile.BMSUtils
 				pt = WriteFalconPDX(PtDataEntriesNew);
 				try
 				{
-					using (var stream = new FileStream(fName, FileMode.OpenOrCreate))
+					using (var stream = new FileStream(fName, FileMode.Create))
 					{
 						stream.Write(pt, 0, pt.Length);
 						stream.Close();
@@ -900,6 +900,18 @@ namespace BridaVex.BmsFile.BMSUtils
 							PtDataEntries[Conversions.ToInteger(tmpNum)].parkingPointGroup = Conversions.ToInteger(tmpPG);
 						}
 					}
+					if (Operators.CompareString(thisPD.ChildNodes[j].Name, "CrossingPoint", false) == 0)
+					{
+						string tmpCP = thisPD.ChildNodes.Item(j).InnerText;
+						if (Versioned.IsNumeric(tmpCP) && (Conversions.ToDouble(tmpCP) > 0.0))
+						{
+							PtDataEntries[Conversions.ToInteger(tmpNum)].isCrossingPoint = true;
+						}
+						else if (Operators.CompareString(Strings.LCase(tmpCP), "true", false) == 0)
+						{
+							PtDataEntries[Conversions.ToInteger(tmpNum)].isCrossingPoint = true;
+						}
+					}
 				}
 			}
 			return PtDataEntries;
@@ -908,7 +920,7 @@ namespace BridaVex.BmsFile.BMSUtils
 		/// <summary>
 		/// This is the streaming counterpart of ReadXmlPDX_DOM. Slots come from document order
 		/// rather than Num, and entries start at struct defaults instead of the PT_DEFAULT_SIZE and
-		/// 360 defaults. It also reads CrossingPoint, which the DOM version does not.
+		/// 360 defaults. Like the DOM version, it also reads CrossingPoint.
 		/// </summary>
 		public F4Structs.PtDataTypeExtended[] ReadXmlPDX(string fName)
 		{
@@ -1082,6 +1094,10 @@ namespace BridaVex.BmsFile.BMSUtils
 
 			// 数値フォーマットを丸め無しでXmlに書き込む
 			var NFCulVB = new CultureInfo("en-US", false).NumberFormat;
+			if (File.Exists(tempFName))
+			{
+				File.Delete(tempFName);
+			}
 			if (!File.Exists(tempFName))
 			{
 				// XmlWritterSettingsで、フォーマットや文字コードを指定できる
@@ -1286,8 +1302,10 @@ namespace BridaVex.BmsFile.BMSUtils
 						}
 
 						// PDブロック内の要素を読み込む
-						while (xmlReader.Read())
+						bool contentRead = false;
+						while (contentRead || xmlReader.Read())
 						{
+							contentRead = false;
 							// PDタグの閉じタグに達したらブロック終了
 							if (xmlReader.NodeType == XmlNodeType.EndElement && xmlReader.Name == "PD")
 							{
@@ -1299,10 +1317,11 @@ namespace BridaVex.BmsFile.BMSUtils
 								continue;
 
 							string tag = xmlReader.Name;
-							// ReadElementContentAsString moves past the element's end tag, so the
-							// loop's next Read starts after it. Nested elements inside a field
-							// would throw here.
+							// ReadElementContentAsString moves past the element's end tag onto the
+							// next node, so the next pass starts there without another Read. Nested
+							// elements inside a field would throw here.
 							string value = xmlReader.ReadElementContentAsString();
+							contentRead = true;
 
 							// List方式のため、要素ごとにコピー→更新→戻しの流れで直接更新
 							var element = PtDataEntriesList[currentIndex];
