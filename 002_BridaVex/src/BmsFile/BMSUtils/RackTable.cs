@@ -47,10 +47,13 @@ namespace BridaVex.BmsFile.BMSUtils
             var racks = new Rack[0];
             var sr = new StreamReader(fName);
             var errMessage = "An error occured reading the Racks.";
+            var lineNo = 0;
+            var loadOrderCount = 0;
 
             while (!sr.EndOfStream)
             {
                 var LineItems = sr.ReadLine();
+                lineNo = lineNo + 1;
                 // Commas and tabs become spaces, so "addwid,12,\t34" splits into the tokens
                 // addwid, 12 and 34.
                 LineItems = LineItems.Replace(",", " ");
@@ -81,16 +84,20 @@ namespace BridaVex.BmsFile.BMSUtils
                         if (string.Compare(cCommand, "definerack", true) == 0)
                         {
                             int rackNo = 0;
-                            int loadOrder = 0;
+                            int loadOrder = loadOrderCount;
                             int loadNo = 0;
                             int WClass = 0;
 
                             if (racks.Length > 0)
                             {
+                                rackNo = racks.Length - 1;
+                                WClass = racks[rackNo].wClass.Length;
+                                loadNo = racks[rackNo].wId.Length;
                                 Array.Resize(ref racks[rackNo].wClass, WClass);
                                 Array.Resize(ref racks[rackNo].wId, loadNo);
                                 Array.Resize(ref racks[rackNo].loadOrder, loadOrder);
                             }
+                            loadOrderCount = 0;
 
                             // The array grows by one per definerack, so the new rack is always the
                             // last element.
@@ -123,7 +130,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         else
                         {
                             ///Set error value to pass to rackName
-                            int rackName = 0;
+                            int rackName = lineNo;
                             int rackNo;
                             int rackStations;
                             int wCount;
@@ -153,7 +160,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    rackStations = 0;
+                                    rackStations = racks.Length - 1;
                                     if (Information.IsNumeric(Items[1]))
                                     {
                                         racks[rackStations].stations = Conversions.ToInteger(Items[1]);
@@ -170,7 +177,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    rackNo = 0;
+                                    rackNo = racks.Length - 1;
                                     wCount = 0;
                                     Items = LineItems.Split(' ');
                                     wCount = Items.Length - 1;
@@ -197,7 +204,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    rackNo = 0;
+                                    rackNo = racks.Length - 1;
                                     wCount = 0;
                                     Items = LineItems.Split(' ');
                                     wCount = Items.Length - 1;
@@ -223,7 +230,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    rackNo = 0;
+                                    rackNo = racks.Length - 1;
                                     wCount = 0;
                                     Items = LineItems.Split(' ');
                                     wCount = Items.Length - 1;
@@ -257,7 +264,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    rackNo = 0;
+                                    rackNo = racks.Length - 1;
                                     wCount = 0;
                                     Items = LineItems.Split(' ');
                                     wCount = Items.Length - 1;
@@ -287,7 +294,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    rackNo = 0;
+                                    rackNo = racks.Length - 1;
                                     racks[rackNo].mnemonic = gCommand;
                                 }
                                 catch (Exception ex)
@@ -301,26 +308,27 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    rackNo = 0;
+                                    rackNo = racks.Length - 1;
                                     aLoadorder = 0;
                                     Items = LineItems.Split(' ');
                                     wCount = Items.Length - 1;
-                                    loadNo = 0;
+                                    loadNo = loadOrderCount;
 
                                     // Here values are stored at their token position, not packed.
                                     // For example, "addloadorder 1 x 3" writes slots 0 and 2, and
-                                    // the count becomes 2.
+                                    // the list is trimmed to length 3.
                                     for (int H = 1; H <= wCount; H++)
                                     {
                                         if (Information.IsNumeric(Items[H]))
                                         {
                                             racks[rackNo].loadOrder[loadNo].loadOrder[H - 1] = Conversions.ToInteger(Items[H]);
-                                            aLoadorder = aLoadorder + 1;
+                                            aLoadorder = H;
                                         }
                                     }
 
                                     loadNo = loadNo + 1;
                                     Array.Resize(ref racks[rackNo].loadOrder[loadNo - 1].loadOrder, aLoadorder);
+                                    loadOrderCount = loadNo;
                                 }
                                 catch (Exception ex)
                                 {
@@ -333,7 +341,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    rackNo = 0;
+                                    rackNo = racks.Length - 1;
                                     Items = LineItems.Split(' ');
                                     wCount = Items.Length - 1;
                                     int ctr = 0;
@@ -357,7 +365,7 @@ namespace BridaVex.BmsFile.BMSUtils
                             {
                                 try
                                 {
-                                    anyNo = 0;
+                                    anyNo = racks.Length - 1;
                                     if (Information.IsNumeric(Items[1]))
                                     {
                                         racks[anyNo].any = Conversions.ToInteger(Items[1]);
@@ -393,7 +401,11 @@ namespace BridaVex.BmsFile.BMSUtils
             var sr = new StreamReader(fName);
             var errMessage = "An error occured reading the Rack Groups.";
             var rackGrpIndex = 0;
+            var pylonCount = 0;
+            var rackNameCount = 0;
 
+            try
+            {
             while (!sr.EndOfStream)
             {
                 // Only tabs are normalized here, not commas or repeated spaces. A double space
@@ -437,17 +449,19 @@ namespace BridaVex.BmsFile.BMSUtils
                             rackGroups[groupIndex].pylonList[0].mnemonic = "";
                             rackGroups[groupIndex].pylonList[0].pylonCT = 0;
                             rackGroups[groupIndex].pylonList[0].pylonjettmodes = "NONE";
+                            pylonCount = 0;
+                            rackNameCount = 0;
                         }
                         else
                         {
-                            var groupIndex = 0;
-                            var pylonIndex = 0;
+                            var groupIndex = rackGroups.Length - 1;
+                            var pylonIndex = Math.Max(pylonCount - 1, 0);
                             if (string.Compare(cCommand, "addpylon", true) == 0)
                             {
                                 ///Increase total number of pylons within each rack group
                                 try
                                 {
-                                    var iCount = 0;
+                                    var iCount = pylonCount;
                                     if (iCount >= 1)
                                     {
                                         Array.Resize(ref rackGroups[groupIndex].pylonList,
@@ -458,6 +472,8 @@ namespace BridaVex.BmsFile.BMSUtils
                                     iCount = iCount + 1;
                                     rackGroups[groupIndex].pylonList[pylonIndex].rackNameList = new string[0 + 1];
                                     rackGroups[groupIndex].pylonList[pylonIndex].rackNameList[0] = "";
+                                    pylonCount = iCount;
+                                    rackNameCount = 0;
                                 }
                                 catch (Exception ex)
                                 {
@@ -472,7 +488,7 @@ namespace BridaVex.BmsFile.BMSUtils
                                 try
                                 {
                                     var anyNo = 0;
-                                    var rackCount = 0;
+                                    var rackCount = rackNameCount;
                                     if (rackCount >= 1)
                                     {
                                         Array.Resize(ref rackGroups[groupIndex].pylonList[pylonIndex].rackNameList,
@@ -482,6 +498,7 @@ namespace BridaVex.BmsFile.BMSUtils
 
                                     rackCount = rackCount + 1;
                                     rackGroups[groupIndex].pylonList[pylonIndex].rackNameList[anyNo] = xCommand;
+                                    rackNameCount = rackCount;
                                 }
                                 catch (Exception ex)
                                 {
@@ -532,9 +549,13 @@ namespace BridaVex.BmsFile.BMSUtils
                 }
             }
 
-            // As in ReadRack, the reader is released only on normal completion.
-            sr.Close();
-            sr.Dispose();
+            }
+            finally
+            {
+                // Unlike ReadRack, the reader is released on every exit.
+                sr.Close();
+                sr.Dispose();
+            }
 
             return rackGroups;
         }
