@@ -358,11 +358,13 @@ namespace BridaVex.BmsFile.BMSUtils
             var temp = new List<SimWeaponDataType>();
             var cur  = new SimWeaponDataType();
             bool started = false;
+            bool advanced = false;
 
             using (var reader = XmlReader.Create(SimWpnTableFilePath))
             {
-                while (reader.Read())
+                while (advanced || reader.Read())
                 {
+                    advanced = false;
                     if (reader.NodeType != XmlNodeType.Element)
                         continue;
 
@@ -387,6 +389,7 @@ namespace BridaVex.BmsFile.BMSUtils
 
                     // pull element text with one call:
                     string val = reader.ReadElementContentAsString().Trim();
+                    advanced = true;
 
                     // Unknown element names are ignored, and a repeated element overwrites the
                     // earlier value.
@@ -574,11 +577,11 @@ namespace BridaVex.BmsFile.BMSUtils
                 return null;
 
             F4Structs.SimWeaponDataType[] Entries = Array.Empty<F4Structs.SimWeaponDataType>();
+            int EntryCnt = 0;
             using (XmlReader reader = XmlReader.Create(SimWpnTableFilePath))
             {
                 while (reader.Read())
                 {
-                    int EntryCnt = 1;
 
                     // grow the array for each SWD record
                     if (reader.IsStartElement()
@@ -594,7 +597,7 @@ namespace BridaVex.BmsFile.BMSUtils
 
                     var nodename = reader.Name;
                     reader.Read();
-                    var nodevalue = string.IsNullOrEmpty(reader.Value) || reader.Value.Contains(Environment.NewLine) ? "" : reader.Value;
+                    var nodevalue = string.IsNullOrEmpty(reader.Value) || reader.Value.Contains("\n") ? "" : reader.Value;
                     int idx = EntryCnt - 1;
 
                     switch (nodename)
@@ -667,17 +670,20 @@ namespace BridaVex.BmsFile.BMSUtils
             // with Reader
             // Create an XML reader for this file.
             F4Structs.SimWeaponDataType NewEntry = new F4Structs.SimWeaponDataType();
+            bool advanced = false;
             using (XmlReader reader = XmlReader.Create(SimWpnFilePath))
             {
-                while (reader.Read())
+                while (advanced || reader.Read())
                 {
+                    advanced = false;
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         var nodename = reader.Name;
                         reader.Read();
+                        advanced = reader.NodeType == XmlNodeType.Element;
                         // A text value containing a line break is treated as empty, which skips
                         // whitespace between nested elements.
-                        var nodevalue = string.IsNullOrEmpty(reader.Value) || reader.Value.Contains(Environment.NewLine) ? "" : reader.Value;
+                        var nodevalue = string.IsNullOrEmpty(reader.Value) || reader.Value.Contains("\n") ? "" : reader.Value;
 
                         if (Operators.CompareString(nodename, "Flags", false) == 0)
                         {
@@ -778,8 +784,9 @@ namespace BridaVex.BmsFile.BMSUtils
             // write the file to be saved as "_tmp" and fixp with stream writer 
             // Create a new XmlWriterSettings object
             string tmpFile = Path.GetDirectoryName(fName) + @"\" + Path.GetFileNameWithoutExtension(fName) + "_Temp.xml";
-            // When the temp file already exists it is not rewritten, and that existing file is
-            // copied over fName.
+            // An existing temp file is removed first, so the data is always written afresh.
+            if (File.Exists(tmpFile))
+                File.Delete(tmpFile);
             if (!File.Exists(tmpFile))
             {
                 XmlWriterSettings settings = new XmlWriterSettings();
@@ -792,6 +799,7 @@ namespace BridaVex.BmsFile.BMSUtils
                 NumberFormatInfo SwdNumFmt = new CultureInfo("en-US", false).NumberFormat;
 
                 // output data structure for each weapon entry
+                using (writer)
                 {
                     var withBlock = writer;
                     withBlock.WriteStartDocument();
