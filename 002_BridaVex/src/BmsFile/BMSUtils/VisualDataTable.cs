@@ -101,7 +101,7 @@ namespace BridaVex.BmsFile.BMSUtils
 					buffer = @this.WriteFalconVSD(VisualDataTable);
 					try
 					{
-						using (FileStream fileStream = new FileStream(fName, FileMode.OpenOrCreate))
+						using (FileStream fileStream = new FileStream(fName, FileMode.Create))
 						{
 							fileStream.Write(buffer, 0, buffer.Length);
 							fileStream.Close();
@@ -387,11 +387,11 @@ namespace BridaVex.BmsFile.BMSUtils
 				{
 					File.Delete(fName);
 				}
-				// These are the inverse factors of the reader's. For example, 60762.11 * 0.0001646
-				// = 10.0014, which is written as "10.0". The round trip is therefore only exact to
+				// These are the inverse factors of the reader's. For example, 60762.11 / 6076.211
+				// = 10.0, which is written as "10.0". The round trip is therefore only exact to
 				// one decimal.
 				float num = 57.29578f;
-				float num2 = 0.0001646f;
+				float num2 = 1f / 6076.211f;
 				checked
 				{
 					if (!File.Exists(fName))
