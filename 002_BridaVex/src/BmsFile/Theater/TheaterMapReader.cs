@@ -35,6 +35,7 @@ namespace BridaVex.BmsFile.Theater
                 Bitmap image = bmsFile.MyCamp.LoadTheaterMap(MapToLoad);
 
                 bmsFile.MyCamp.SaveTheaterMapPng($"f:\\Downloads\\New\\temp\\BMS\\{theaterName}_Map_{MapToLoad}.png", image);
+                image.Dispose();
             }
         }
 
@@ -45,6 +46,8 @@ namespace BridaVex.BmsFile.Theater
             string orgTheater = Globals.DraroNoTheater;
             TheaterReader reader = new TheaterReader();
             TheaterCollection collection = reader.ReadTheaterList();
+            try
+            {
             foreach (var kvp in collection.Theaters)
             {
                 string key = kvp.Key;
@@ -56,8 +59,12 @@ namespace BridaVex.BmsFile.Theater
                 TheaterMapReader.GetMap(value.Name);
 
             }
+            }
+            finally
+            {
             Globals.DraroNoTheater = orgTheater;
             map.AirportsData.DefineTheater(orgTheater);
+            }
         }
     }
 }
