@@ -71,9 +71,9 @@ namespace BridaVex.BmsUnits
             var type = BmsFile.MyCamp.GetSAMCodeForVehicle(threatName);
             var rng = BmsFile.MyCamp.GetSAMRng(type); // this one is in feet
 
-            // Feet to nautical-style miles via 5280, e.g. 52800 ft gives 10; integer rng would
-            // truncate.
-            double rngNm = rng / 5280;
+            // Feet to nautical miles via 6076.12, e.g. 60761.2 ft gives 10; the double divisor
+            // avoids truncation.
+            double rngNm = rng / 6076.12;
 
             return rngNm;
         }
