@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
@@ -139,6 +140,8 @@ namespace BridaVex.Forms.WPF
                 owner.BI.Background = enabled ? ValidBrush : DisabledBrush;
                 owner.SQ.Background = enabled ? ValidBrush : DisabledBrush;
                 owner.SI.Background = enabled ? ValidBrush : DisabledBrush;
+                if (enabled)
+                    owner.ValidateAll();
             }
         }
 
@@ -162,18 +165,18 @@ namespace BridaVex.Forms.WPF
         {
             string text = SI.Text;
             // A trailing point such as "12." gets a zero appended before parsing, giving "012.00".
-            if (text.EndsWith(".") && decimal.TryParse(text + "0", out decimal decVal))
+            if (text.EndsWith(".") && decimal.TryParse(text + "0", NumberStyles.Number, CultureInfo.InvariantCulture, out decimal decVal))
             {
-                SI.Text = decVal.ToString("000.00");
+                SI.Text = decVal.ToString("000.00", CultureInfo.InvariantCulture);
                 ValidateSI();
             }
             else
             {
-                if (decimal.TryParse(text, out decimal parsedVal))
+                if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedVal))
                 {
                     // Text is only reassigned when it differs from the formatted form, which
                     // avoids a redundant TextChanged. For example, "3.5" becomes "003.50".
-                    string formatted = parsedVal.ToString("000.00");
+                    string formatted = parsedVal.ToString("000.00", CultureInfo.InvariantCulture);
                     if (text != formatted)
                         SI.Text = formatted;
                     ValidateSI();
@@ -188,22 +191,22 @@ namespace BridaVex.Forms.WPF
         private void BI_LostFocus(object sender, RoutedEventArgs e)
         {
             string text = BI.Text;
-            if (text.EndsWith(".") && decimal.TryParse(text + "0", out decimal decVal))
+            if (text.EndsWith(".") && decimal.TryParse(text + "0", NumberStyles.Number, CultureInfo.InvariantCulture, out decimal decVal))
             {
                 // A trailing point is completed the same way here, so "1." becomes "01.000".
-                BI.Text = decVal.ToString("00.000");
-                SetValid(BI);
+                BI.Text = decVal.ToString("00.000", CultureInfo.InvariantCulture);
+                ValidateBI();
             }
             else
             {
-                if (decimal.TryParse(text, out decimal parsedVal))
+                if (decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedVal))
                 {
                     // The three-decimal format matches the three places allowed by the BI pattern.
                     // For example, "0.5" becomes "00.500".
-                    string formatted = parsedVal.ToString("00.000");
+                    string formatted = parsedVal.ToString("00.000", CultureInfo.InvariantCulture);
                     if (text != formatted)
                         BI.Text = formatted;
-                    SetValid(BI);
+                    ValidateBI();
                 }
                 else
                 {
@@ -263,10 +266,10 @@ namespace BridaVex.Forms.WPF
         /// </summary>
         private bool ValidateBI() => ValidateDoubleField(BI, @"^([0-1]?[0-9])(\.\d{1,3})?$", 0.02, "00.000");
         /// <summary>
-        /// SI allows up to two decimals and has a minimum of 0.5. Its integer part is limited by
-        /// the optional leading 0-1 and 0-5 digits.
+        /// SI allows up to two decimals and has a minimum of 0.5. Its integer part runs from 0
+        /// to 159.
         /// </summary>
-        private bool ValidateSI() => ValidateDoubleField(SI, @"^([0-1]?[0-5]?[0-9])(\.\d{1,2})?$", 0.5, "000.00");
+        private bool ValidateSI() => ValidateDoubleField(SI, @"^((0?[0-9]|1[0-5])?[0-9])(\.\d{1,2})?$", 0.5, "000.00");
 
         // Generic validation for integer fields.
         private bool ValidateIntField(TextBox box, string pattern, string format)
@@ -292,7 +295,7 @@ namespace BridaVex.Forms.WPF
             // The pattern runs first, so TryParse only sees digits with an optional point. The
             // minimum is then checked against the parsed value.
             if (Regex.IsMatch(box.Text, pattern) &&
-                double.TryParse(box.Text, out double val) &&
+                double.TryParse(box.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double val) &&
                 val >= minValue)
             {
                 box.Background = ValidBrush;
@@ -315,10 +318,10 @@ namespace BridaVex.Forms.WPF
             IsValid = Regex.IsMatch(BQ.Text, @"^\d{1,2}$")
                       && Regex.IsMatch(SQ.Text, @"^\d{1,2}$")
                       && Regex.IsMatch(BI.Text, @"^([0-1]?[0-9])(\.\d{1,3})?$")
-                      && double.TryParse(BI.Text, out double bival)
+                      && double.TryParse(BI.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double bival)
                       && bival >= 0.02
-                      && Regex.IsMatch(SI.Text, @"^([0-1]?[0-5]?[0-9])(\.\d{1,2})?$")
-                      && double.TryParse(SI.Text, out double sival)
+                      && Regex.IsMatch(SI.Text, @"^((0?[0-9]|1[0-5])?[0-9])(\.\d{1,2})?$")
+                      && double.TryParse(SI.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double sival)
                       && sival >= 0.5;
         }
 

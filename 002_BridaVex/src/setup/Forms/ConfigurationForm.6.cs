@@ -1,5 +1,6 @@
 using Microsoft.VisualBasic.Devices;
 using System;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
@@ -52,10 +53,10 @@ namespace BridaVex.setup.Forms
                             }
                             else
                             {
-                                // double.Parse uses the current culture and throws on non-numeric
-                                // text, which aborts the remaining saves.
-                                var f = double.Parse(burstText);
-                                var v = $"{f:F3}";
+                                // double.Parse throws on non-numeric text, which aborts the
+                                // remaining saves.
+                                var f = double.Parse(burstText, CultureInfo.InvariantCulture);
+                                var v = f.ToString("F3", CultureInfo.InvariantCulture);
                                 // F3 turns 0.5 into "0.500" (five characters), which is stored as
                                 // "00.500". Any other length keeps the trimmed text as typed, so
                                 // 12.5 stays "12.5".
@@ -78,8 +79,8 @@ namespace BridaVex.setup.Forms
                             }
                             else
                             {
-                                var f = double.Parse(salvoText);
-                                var v = $"{f:F2}";
+                                var f = double.Parse(salvoText, CultureInfo.InvariantCulture);
+                                var v = f.ToString("F2", CultureInfo.InvariantCulture);
                                 // With F2, 0.5 becomes "0.50" and is stored as "000.50", and 12.5
                                 // becomes "12.50" and is stored as "012.50". Other lengths keep
                                 // the typed text.
