@@ -131,6 +131,8 @@ namespace BridaVex.Forms.WPF
         {
             // SelectedItem can be null when the list is cleared or refilled, and ToString would
             // then throw.
+            if (keyFileList.SelectedItem == null)
+                return;
             _selectedKeyFile = keyFileList.SelectedItem.ToString();
             var keyFileFullPath = $"{Globals.FalconKeyDir}{_selectedKeyFile}.key";
             // The reload flag is only ever set here, never cleared, so picking a different file
