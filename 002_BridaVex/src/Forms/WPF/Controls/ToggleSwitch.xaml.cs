@@ -18,11 +18,11 @@ namespace BridaVex.Forms.WPF.Controls
 
         public static readonly DependencyProperty CheckedImageSourceProperty =
             DependencyProperty.Register("CheckedImageSource", typeof(ImageSource), typeof(ToggleSwitch),
-                new PropertyMetadata(new BitmapImage(new Uri($"{baseString}toggle-switch-on.png")), OnCheckedChanged));
+                new PropertyMetadata(new BitmapImage(new Uri($"{baseString}toggle-switch-on.png")), OnImageSourceChanged));
 
         public static readonly DependencyProperty UncheckedImageSourceProperty =
             DependencyProperty.Register("UncheckedImageSource", typeof(ImageSource), typeof(ToggleSwitch),
-                new PropertyMetadata(new BitmapImage(new Uri($"{baseString}toggle-switch-off.png")), OnCheckedChanged));
+                new PropertyMetadata(new BitmapImage(new Uri($"{baseString}toggle-switch-off.png")), OnImageSourceChanged));
 
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register(
             "Text", typeof(string), typeof(ToggleSwitch), new PropertyMetadata(string.Empty));
@@ -68,6 +68,11 @@ namespace BridaVex.Forms.WPF.Controls
             var toggleSwitch = (ToggleSwitch)d;
             toggleSwitch.UpdateImage();
             toggleSwitch.RaiseEvent(new RoutedEventArgs(CheckedChangedEvent)); // Raise the event
+        }
+
+        private static void OnImageSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((ToggleSwitch)d).UpdateImage();
         }
 
         private void UpdateImage()
