@@ -22,8 +22,8 @@ namespace BridaVex.Forms.WPF.Controls
                 new PropertyMetadata(0, OnValueChanged));
 
         /// <summary>
-        /// This default list instance is shared by every switch that never sets Images, so adding
-        /// to it changes all of them.
+        /// Each switch is given its own list in the constructor, so adding to Images changes only
+        /// that switch.
         /// </summary>
         public static readonly DependencyProperty ImagesProperty =
             DependencyProperty.Register(nameof(Images), typeof(List<ImageSource>), typeof(Switch3Pos),
@@ -54,6 +54,7 @@ namespace BridaVex.Forms.WPF.Controls
 
         public Switch3Pos()
         {
+            SetCurrentValue(ImagesProperty, new List<ImageSource>());
             InitializeComponent();
             // Images may be set after Value, so the image is applied again on load in case neither
             // change handler found both ready.
