@@ -33,6 +33,7 @@ public partial class PhraseForm : Window
     private readonly CollectionViewSource _collectionViewSource = new();
     private readonly CollectionViewSource _collectionViewSourceExpanded = new();
     private bool _isFormLoaded = false;
+    private int _filterRequest;
 
     public PhraseForm()
     {
@@ -114,9 +115,9 @@ public partial class PhraseForm : Window
             if (item is DataRowView rowView)
             {
                 var row = rowView.Row;
-                // The target table follows the expand checkbox as it is at sync time, so the sync
-                // must happen before that checkbox changes the shown data.
-                var table = expandPhraseCheckBox.IsChecked == true ? _phrasesDataExpanded.Phrases : _phrasesData.Phrases;
+                // The target table follows the view the grid currently shows, which is the view
+                // these rows were copied from.
+                var table = phrasesDataGridView.ItemsSource == _collectionViewSourceExpanded.View ? _phrasesDataExpanded.Phrases : _phrasesData.Phrases;
                 var rowNo = row["No"]?.ToString();
                 if (string.IsNullOrEmpty(rowNo))
                 {
@@ -152,6 +153,7 @@ public partial class PhraseForm : Window
 
         // Widths are captured before ItemsSource is swapped so they can be put back afterwards.
         var columnWidths = phrasesDataGridView.Columns.Select(c => new { c.Header, c.ActualWidth }).ToList();
+        int requestId = ++_filterRequest;
 
         var filteredTable = await Task.Run(() =>
         {
@@ -186,6 +188,8 @@ public partial class PhraseForm : Window
             // same columns, so the bindings still resolve and the count shows 0.
             return filtered.Count > 0 ? filtered.CopyToDataTable() : table.Clone();
         });
+
+        if (requestId != _filterRequest) return;
 
         Dispatcher.Invoke(() =>
         {
@@ -366,11 +370,11 @@ public partial class PhraseForm : Window
             // and rows.
             if (!Globals.isFoxVox)
             {
-                ExportToPdfSv(saveFileDialog.FileName, phrasesDataGridView, _collectionViewSource);
+                ExportToPdfSv(saveFileDialog.FileName, phrasesDataGridView, expandPhraseCheckBox.IsChecked == true ? _collectionViewSourceExpanded : _collectionViewSource);
             }
             else
             {
-                ExportToPdfSv_iText(saveFileDialog.FileName, phrasesDataGridView, _collectionViewSource);
+                ExportToPdfSv_iText(saveFileDialog.FileName, phrasesDataGridView, expandPhraseCheckBox.IsChecked == true ? _collectionViewSourceExpanded : _collectionViewSource);
             }
         }
     }
@@ -508,7 +512,7 @@ public partial class PhraseForm : Window
             document.Close(true);
             WpfMessageBox.Show("PDF file created successfully!", "Success", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Information);
         }
-        catch (IOException ex)
+        catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
         {
             WpfMessageBox.Show($"Error creating PDF: {ex.Message}.  Ensure the file is not open in another application.", "Error", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Error);
             document.Close();
@@ -625,7 +629,7 @@ public partial class PhraseForm : Window
 
             WpfMessageBox.Show("PDF file created successfully!", "Success", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Information);
         }
-        catch (IOException ex)
+        catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
         {
             WpfMessageBox.Show(
                 $@"Error creating PDF: {ex.Message}. Ensure the file is not open in another application.",
