@@ -112,6 +112,7 @@ namespace BridaVex.Forms.WPF
             // is 120 and the midpoint is 0.
             double middleAngle = (start + range / 2) % 360;
             RotateTransform rotate = new RotateTransform(middleAngle);
+            IndicatorImage.RenderTransform = rotate;
         }
 
         private static void OnIndicatorSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
