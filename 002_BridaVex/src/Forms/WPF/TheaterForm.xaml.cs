@@ -115,7 +115,7 @@ namespace BridaVex.Forms.WPF
                 filteredRows = filteredRows.Where(row =>
                 {
                     string rowCountry = row["Country"]?.ToString()?.ToLowerInvariant() ?? "";
-                    return rowCountry.Contains(filterCountry);
+                    return rowCountry == filterCountry;
                 });
             }
 
@@ -286,7 +286,7 @@ namespace BridaVex.Forms.WPF
                 WpfMessageBox.Show("PDF file created successfully!", "Success", 
                     WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Information);
             }
-            catch (IOException ioEx)
+            catch (Exception ioEx) when (ioEx is IOException or UnauthorizedAccessException)
             {
                 WpfMessageBox.Show("Error creating PDF: " + ioEx.Message + 
                                ". Ensure the file is not open in another application.", "Error", 
@@ -450,7 +450,7 @@ namespace BridaVex.Forms.WPF
                 pdfDoc.Close(true);
                 WpfMessageBox.Show("PDF file created successfully!", "Success", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Information);
             }
-            catch (IOException ioEx)
+            catch (Exception ioEx) when (ioEx is IOException or UnauthorizedAccessException)
             {
                 WpfMessageBox.Show("Error creating PDF: " + ioEx.Message + ".  Ensure the file is not open in another application.", "Error", WpfMessageBox.MessageBoxButtons.OK, WpfMessageBox.MessageBoxIcon.Error);
                 pdfDoc.Close();
