@@ -20,12 +20,11 @@ public partial class ConfigFormWpf
     private void restoreBtn_Click(object sender, RoutedEventArgs e)
     {
         var path = Path.Combine(Globals.FalconDir, "User", "Config");
-        // This throws if no key file is selected, because SelectedItem would be null.
-        var callsigConfig = $"{keyFileList.SelectedItem.ToString()}.key";
-
         // Restore order: the selected key file first, then the xml files if backupXml is set, then
-        // the configured cfg backups. All of them are restored from the same Config folder.
-        var backuplist = new List<string> {callsigConfig};
+        // the configured cfg backups. All of them are restored from the same Config folder. With no
+        // key file selected, only the xml and cfg backups are restored.
+        var backuplist = new List<string>();
+        if (keyFileList.SelectedItem != null) backuplist.Add($"{keyFileList.SelectedItem}.key");
 
         if (ConfigFile.IsTrue("backupXml"))
         {
