@@ -76,6 +76,10 @@ namespace BridaVex.Forms.WPF
                 {
                     dialogException = ex;
                 }
+                finally
+                {
+                    System.Windows.Threading.Dispatcher.CurrentDispatcher.InvokeShutdown();
+                }
             });
 
             thread.SetApartmentState(ApartmentState.STA);
@@ -270,7 +274,7 @@ namespace BridaVex.Forms.WPF
 
             var messagePanel = new StackPanel
             {
-                Orientation = Orientation.Horizontal,
+                Orientation = Orientation.Vertical,
                 Margin = new Thickness(0, 0, 0, 15)
             };
 
@@ -415,6 +419,7 @@ namespace BridaVex.Forms.WPF
             var bitmap = icon32.ToBitmap();
             var ms = new MemoryStream();
             bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+            bitmap.Dispose();
             ms.Seek(0, System.IO.SeekOrigin.Begin);
             var image = new BitmapImage();
             image.BeginInit();
