@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Windows;
+using System.Windows.Threading;
 
 namespace BridaVex.Forms.WPF
 {
@@ -8,6 +9,7 @@ namespace BridaVex.Forms.WPF
     {
        public static void ShowWindow<T>(bool modal, Action<T> initializer) where T : Window, new()
         {
+            var ownThread = false;
             // When already on the dispatcher thread of a running Application, the window opens
             // inline, because WPF objects can't be touched from another thread.
             if (Application.Current != null && Application.Current.Dispatcher != null && Application.Current.Dispatcher.CheckAccess())
@@ -20,6 +22,7 @@ namespace BridaVex.Forms.WPF
             // thread it won't keep the process alive.
             var thr = new Thread(Run) { IsBackground = true };
             thr.SetApartmentState(ApartmentState.STA);
+            ownThread = true;
             thr.Start();
             // Only modal calls block the caller until that thread ends.
             if (modal) thr.Join();
@@ -33,7 +36,12 @@ namespace BridaVex.Forms.WPF
                 // The initializer runs on the window's thread before it is shown.
                 initializer?.Invoke(win);
                 if (modal) win.ShowDialog(); else win.Show();
-                if (Application.Current == null) app.Run();
+                if (!modal && ownThread)
+                {
+                    // A non-modal window on its own thread needs a message loop until it closes.
+                    win.Closed += (s, e) => win.Dispatcher.InvokeShutdown();
+                    Dispatcher.Run();
+                }
             }
         }
 
