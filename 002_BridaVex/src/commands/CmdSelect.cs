@@ -939,147 +939,147 @@ namespace BridaVex.commands
                     break;
 
                 // The MFD commands use the helper instance that is only created when the sim
-                // process is detected at the start of Send.
+                // process is detected at the start of Send; without it (dummy mode) they do nothing.
                 case "MfdSaveState":
-                    Mfd.SaveState();
+                    Mfd?.SaveState();
                     break;
 
                 case "MfdRestoreState":
-                    Mfd.RestoreState();
+                    Mfd?.RestoreState();
                     break;
 
                 case "MfdTestClr":
-                    Mfd.TestClr();
+                    Mfd?.TestClr();
 
                     break;
                 case "MfdDteLoad":
-                    Mfd.DteLoad();
+                    Mfd?.DteLoad();
                     break;
 
                 case "RMfdSelectSmsPage":
                     // 14 is passed with every single-page selection, and both the left and right
                     // displays use the same value.
-                    Mfd.SelectPage("Right", 14, "SMS");
+                    Mfd?.SelectPage("Right", 14, "SMS");
                     break;
 
                 case "LMfdSelectSmsPage":
-                    Mfd.SelectPage("Left", 14, "SMS");
+                    Mfd?.SelectPage("Left", 14, "SMS");
                     break;
 
                 case "RMfdSelectHsdPage":
-                    Mfd.SelectPage("Right", 14, "HSD");
+                    Mfd?.SelectPage("Right", 14, "HSD");
                     break;
 
                 case "LMfdSelectHsdPage":
-                    Mfd.SelectPage("Left", 14, "HSD");
+                    Mfd?.SelectPage("Left", 14, "HSD");
                     break;
 
                 case "RMfdSelectSJPage":
-                    Mfd.SelectPage("Right", 14, "SMS", "S-J");
+                    Mfd?.SelectPage("Right", 14, "SMS", "S-J");
                     break;
 
                 case "LMfdSelectSJPage":
-                    Mfd.SelectPage("Left", 14, "SMS", "S-J");
+                    Mfd?.SelectPage("Left", 14, "SMS", "S-J");
                     break;
 
                 case "RMfdSelectFlirPage":
-                    Mfd.SelectPage("Right", 14, "FLIR");
+                    Mfd?.SelectPage("Right", 14, "FLIR");
                     break;
 
                 case "LMfdSelectFlirPage":
-                    Mfd.SelectPage("Left", 14, "FLIR");
+                    Mfd?.SelectPage("Left", 14, "FLIR");
                     break;
 
                 case "RMfdSelectTfrPage":
-                    Mfd.SelectPage("Right", 14, "TFR");
+                    Mfd?.SelectPage("Right", 14, "TFR");
                     break;
 
                 case "LMfdSelectTfrPage":
-                    Mfd.SelectPage("Left", 14, "TFR");
+                    Mfd?.SelectPage("Left", 14, "TFR");
                     break;
 
                 case "RMfdSelectWpnPage":
-                    Mfd.SelectPage("Right", 14, "WPN");
+                    Mfd?.SelectPage("Right", 14, "WPN");
                     break;
 
                 case "LMfdSelectWpnPage":
-                    Mfd.SelectPage("Left", 14, "WPN");
+                    Mfd?.SelectPage("Left", 14, "WPN");
                     break;
 
                 case "RMfdSelectTgpPage":
-                    Mfd.SelectPage("Right", 14, "TGP");
+                    Mfd?.SelectPage("Right", 14, "TGP");
                     break;
 
                 case "LMfdSelectTgpPage":
-                    Mfd.SelectPage("Left", 14, "TGP");
+                    Mfd?.SelectPage("Left", 14, "TGP");
                     break;
 
                 case "RMfdSelecFcrPage":
-                    Mfd.SelectPage("Right", 14, "FCR");
+                    Mfd?.SelectPage("Right", 14, "FCR");
                     break;
 
                 case "LMfdSelecFcrPage":
-                    Mfd.SelectPage("Left", 14, "FCR");
+                    Mfd?.SelectPage("Left", 14, "FCR");
                     break;
 
                 case "RMfdSelectHadPage":
-                    Mfd.SelectPage("Right", 14, "HAD");
+                    Mfd?.SelectPage("Right", 14, "HAD");
                     break;
 
                 case "LMfdSelectHadPage":
-                    Mfd.SelectPage("Left", 14, "HAD");
+                    Mfd?.SelectPage("Left", 14, "HAD");
                     break;
 
                 case "RMfdSelectTestPage":
-                    Mfd.SelectPage("Right", 14, "TEST");
+                    Mfd?.SelectPage("Right", 14, "TEST");
                     break;
 
                 case "LMfdSelectTestPage":
-                    Mfd.SelectPage("Left", 14, "TEST");
+                    Mfd?.SelectPage("Left", 14, "TEST");
                     break;
 
                 case "RMfdSelectTcnPage":
-                    Mfd.SelectPage("Right", 14, "TCN");
+                    Mfd?.SelectPage("Right", 14, "TCN");
                     break;
 
                 case "LMfdSelectTcnPage":
-                    Mfd.SelectPage("Left", 14, "TCN");
+                    Mfd?.SelectPage("Left", 14, "TCN");
                     break;
 
                 case "MfdSelectPage":
-                    Mfd.SelectByName("Right");
+                    Mfd?.SelectByName("Right");
                     break;
 
                 case "LeftMfdSelectPage":
-                    Mfd.SelectByName("Left");
+                    Mfd?.SelectByName("Left");
                     break;
 
                 case "LoadMfdDefaults":
-                    Mfd.LoadDefaults("lr");
+                    Mfd?.LoadDefaults("lr");
                     break;
 
                 case "SelectRightTgpAg":
-                    Mfd.SelectTgpAg("Right");
+                    Mfd?.SelectTgpAg("Right");
                     break;
 
                 case "SelectLeftTgpAg":
-                    Mfd.SelectTgpAg("Left");
+                    Mfd?.SelectTgpAg("Left");
                     break;
 
                 case "SelectRightTgpAa":
-                    Mfd.SelectTgpAa("Right");
+                    Mfd?.SelectTgpAa("Right");
                     break;
 
                 case "SelectLeftTgpAa":
-                    Mfd.SelectTgpAa("Left");
+                    Mfd?.SelectTgpAa("Left");
                     break;
 
                 case "SetRipple":
-                    Mfd.SetRipple();
+                    Mfd?.SetRipple();
                     break;
 
                 case "SetIntervalDistance":
-                    Mfd.SetIntervalDistance();
+                    Mfd?.SetIntervalDistance();
                     break;
 
                 case "SetHdrToneMap":
