@@ -132,9 +132,8 @@ namespace BridaVex.commands
             cd.SimExpHash.Remove(cd.SimExpHash.Length - 1, 1);
             cd.SearchExpHash.Remove(cd.SearchExpHash.Length - 1, 1);
 
-            // This sums string lengths, not command counts, and is measured after the trailing
-            // separators are stripped.
-            var totalCommandsRead = cd.SimExpHash.Length + cd.IcpExpHash.Length + cd.RadioExpHash.Length + cd.SearchExpHash.Length;
+            // This is the number of non-remark rows read from the command table.
+            var totalCommandsRead = cmdCounter;
             Globals.vaProxy.SessionState["totalCommandsRead"] = totalCommandsRead;
 
             Globals.vaProxy.SetText("RadioComm", cd.RadioExpHash.ToString());
