@@ -91,9 +91,12 @@ namespace BridaVex.commands.MFD
                 // Matching uses Contains, so a short page name can hit a longer label; the first
                 // match wins unless the forceChange rule below picks the second.
                 var index = LrMfd[leftRight].FindIndex(osb => osb.line1.Contains(page));
-                // On no match, index stays -1 and is still pressed below, which produces the
-                // callback name for button -1.
-                if (index == -1) WellaVo.WriteToVaLog("Unable to select " + page + " page", "orange");
+                // On no match, index stays -1 and the selection stops here.
+                if (index == -1)
+                {
+                    WellaVo.WriteToVaLog("Unable to select " + page + " page", "orange");
+                    return;
+                }
 
                 var indexes = LrMfd[leftRight].Select((osb, i) => new { Item = osb, Index = i }).Where(o => o.Item.line1.Contains(page))
                     .Select(o => o.Index)
@@ -143,8 +146,12 @@ namespace BridaVex.commands.MFD
                 WellaVo.WriteToVaLog(leftRight + " MFD has multiple entries for " + phrase, "orange");
             }
 
-            // If no state contains the phrase, page is empty and page[0] throws
-            // IndexOutOfRangeException.
+            // If no state contains the phrase, page is empty and nothing is pressed.
+            if (page.Length == 0)
+            {
+                WellaVo.WriteToVaLog("Unable to find " + leftRight + " MFD page for " + phrase, "orange");
+                return;
+            }
             var jj = page[0];
             PressOsbByLabel(leftRight, jj);
         }
