@@ -147,7 +147,7 @@ public class Icp
                 freq = ilsSegment1 + ilsSegment3 + ilsSegment4 + ilsSegment5;
             }
 
-            spokenFreq = ilsSegment1 + " point " + freq;
+            spokenFreq = ilsSegment1 + " point " + freq.Substring(ilsSegment1.Length);
         }
 
         SelectAndResetTilsPage();
@@ -338,8 +338,7 @@ public class Icp
         if (range == "lat")
         {
             // Short latitudes are right-padded with zeros to 7 digits, so "4512" reads as
-            // 45°12.000'. Lengths under 4 are not padded, and the Substring calls below then
-            // throw.
+            // 45°12.000'. Lengths under 4 are not padded and are answered with "Unable".
             if (spokenRawLen < 7)
             {
                 switch (spokenRawLen)
@@ -353,6 +352,9 @@ public class Icp
                     case 6:
                         spokenphraseRaw += "0";
                         break;
+                    default:
+                        Config.SaySomething("Unable");
+                        return;
                 }
             }
 
@@ -381,6 +383,9 @@ public class Icp
                     case 7:
                         spokenphraseRaw += "0";
                         break;
+                    default:
+                        Config.SaySomething("Unable");
+                        return;
                 }
             }
 
@@ -619,11 +624,12 @@ public class Icp
         var airport = Globals.DraroNoRunway;
         var sim = new Sim();
 
-        // This check does not return, so CheckIfILS below still runs for an unnamed airport.
+        // An unnamed airport ends the command here, before CheckIfILS runs.
         if (airport.Name == "")
         {
             WellaVo.WriteToVaLog("No airport is selected", "Orange");
             Config.SaySomething("Unable. No Airport is selected");
+            return;
         }
 
         if (!airport.CheckIfILS())
