@@ -39,6 +39,7 @@ namespace BridaVex.Forms.WPF
 
             webClient.DownloadFileCompleted += (s, args) =>
             {
+                webClient.Dispose();
                 if (args.Error != null)
                 {
                     WpfMessageBox.Show("Download failed: " + args.Error.Message,

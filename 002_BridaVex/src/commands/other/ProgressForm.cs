@@ -66,6 +66,7 @@ namespace BridaVex.commands.other
 
         void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            webClient.Dispose();
             if (e.Error != null)
             {
                 MessageBox.Show("Download failed: " + e.Error.Message, "Error", MessageBox.MessageBoxButtons.OK, MessageBox.MessageBoxIcon.Error, 400, 170);
