@@ -98,9 +98,6 @@ namespace BridaVex.commands.sim
             else
                 {
                 tName = tower;
-                // When a tower name is passed in, the approach channel is always used, whatever
-                // position the caller gave.
-                position = "approach";
                 spoken = $"Tuning for {tower}";
                 }
 
