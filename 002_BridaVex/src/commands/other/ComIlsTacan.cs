@@ -152,7 +152,7 @@ namespace BridaVex.commands.other
             SetComKnownFreq(airport, "approach");
             // isQuite is true here so only the airport name is spoken at the end of the sequence.
             TuneAirportTacan(airport, true);
-            sim.AllLightsFlash(false);
+            sim.AllLightsFlash(true);
             Config.SaySomething(airport); // Just the airport name confirms PrepForLanding engaged
         }
 

@@ -476,8 +476,8 @@ namespace BridaVex.commands.sim
         /// </summary>
         internal void AllLightsFlash(bool isQuite = false)
         {
-            // The announcement is played only when isQuite is true.
-            string playAnnounce = isQuite ? "Lights Flash" : "";
+            // The announcement is played only when isQuite is false.
+            string playAnnounce = isQuite ? "" : "Lights Flash";
             Globals.Callbacks.Press("SimExtlMasterNorm", "", 100, 1, "Falcon BMS"); // switch to BRIT (up)
             Globals.Callbacks.Press("SimWingLightBrt", "", 100, 1, "Falcon BMS"); // switch to BRIT
             Globals.Callbacks.Press("SimAntiCollOn", "", 100, 1, "Falcon BMS"); // to enable collision lights
@@ -638,10 +638,9 @@ namespace BridaVex.commands.sim
 
                 int indicatedAirSpeed = SharedMem.GetReadings("IndicatedAirspeed");
 
-                // Fires when the speed is more than the delta away from the limit in either
-                // direction, below the limit too. Example: limit 300, delta 20 fires at 330 and at
-                // 270.
-                if (Math.Abs(indicatedAirSpeed - speedLimit) > speedLimitDelta)
+                // Fires when the speed is more than the delta above the limit. Example: limit 300,
+                // delta 20 fires at 330 but not at 270.
+                if (indicatedAirSpeed - speedLimit > speedLimitDelta)
                 {
                     Config.SaySomething($"{sb}, Speed above {speedLimit} knots");
                 }
