@@ -42,9 +42,9 @@ namespace BridaVex.keyStrokes
             Key = key; Modifier = modifier; //user has described key and modifier
             KeyFileKey = ScanCodes[key];
             KeyFileMod = XTcodeFromStr(modifier);
-            // This constructor builds FilterXt with the key code first, the reverse of the other
-            // constructor, so the two strings do not compare equal for the same key.
-            FilterXt = KeyFileKey + " " + KeyFileMod;
+            // This constructor builds FilterXt with the modifier code first, the same order as the other
+            // constructor, so the two strings compare equal for the same key.
+            FilterXt = KeyFileMod + " " + KeyFileKey;
             UseCombo = useComboMod;
         }
     }
