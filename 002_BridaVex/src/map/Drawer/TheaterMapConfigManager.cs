@@ -141,7 +141,7 @@ namespace BridaVex.map.Drawer
             // Reads the 32-bit registry view of the install key; when the key or the baseDir value
             // is absent, the default Program Files path for that version is used.
             string key = $@"HKEY_LOCAL_MACHINE\SOFTWARE\WOW6432Node\Benchmark Sims\Falcon BMS {bmsVersion}";
-            return (string)Registry.GetValue(key, "baseDir", $@"C:\Program Files\Falcon BMS {bmsVersion}");
+            return (string)Registry.GetValue(key, "baseDir", null) ?? $@"C:\Program Files\Falcon BMS {bmsVersion}";
         }
     }
 }
