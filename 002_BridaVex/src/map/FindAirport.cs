@@ -90,6 +90,11 @@ namespace BridaVex.map
                 .Take(3).ToList();
 
             // Alert output + logger
+            if (closestAirports.Count == 0)
+            {
+                WellaVo.WriteToVaLog("Could not find any airfield", "Orange");
+                return "Not supported";
+            }
             var nearestAirportItem = closestAirports[0];
             // The bearing and distance are cut to whole numbers, so 12.9 miles is spoken as 12.
             var talk = $"Nearest Airfield is {nearestAirportItem.Name},  Bearing {nearestAirportItem.SayBearing()} at {(int)nearestAirportItem.Distance} miles";
