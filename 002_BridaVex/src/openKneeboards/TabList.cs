@@ -56,7 +56,7 @@ namespace BridaVex.openKneeboards
             }
             string jsonString = File.ReadAllText(tabPath);
             // Parse the JSON
-            JsonDocument jsonDoc = JsonDocument.Parse(jsonString);
+            using JsonDocument jsonDoc = JsonDocument.Parse(jsonString);
             JsonElement.ArrayEnumerator jsonElements = jsonDoc.RootElement.EnumerateArray();
 
             Dictionary<string,string> tabNames = new Dictionary<string, string>();
