@@ -48,7 +48,7 @@ namespace BridaVex.setup
 
                     // Add-On names are like:
                     // Add-On Korea → Korea
-                    string theater = name.Substring("Add-On ".Length).Trim();
+                    string theater = name.Substring("Add-On".Length).Trim();
 
                     string acdata = Path.Combine(dir, "Sim", "Acdata");
                     if (!Directory.Exists(acdata))
