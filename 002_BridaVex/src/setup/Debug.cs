@@ -103,6 +103,13 @@ namespace BridaVex.setup
                 i++;
             }
 
+            if (keysToSend.Count > 0)
+            {
+                Globals.Callbacks.Press("SimOpenChatBox", "", 100, 1, "Falcon BMS", 100, 250);
+                CallBacks.SendString(keysToSend, 1);
+                CallBacks.SendString((short)TextConversion.ScanCodesTxt["ENTER"], 1);
+            }
+
         }
     }
 }
