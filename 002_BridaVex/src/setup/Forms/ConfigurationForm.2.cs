@@ -104,10 +104,10 @@ namespace BridaVex.setup.Forms
             FormHelper.ApplyUIScaling(this);
             var baseSimKey = "SOFTWARE\\WOW6432Node\\Benchmark Sims";
             // OpenSubKey returns null when the key is missing, so the GetSubKeyNames call below
-            // needs this key to exist. The names it reads are never used.
+            // is skipped then. The names it reads are never used.
             using (var regKey = Registry.LocalMachine.OpenSubKey(baseSimKey))
             {
-                var keys = regKey.GetSubKeyNames();
+                var keys = regKey?.GetSubKeyNames();
             }
 
             Debug.Print("GenKeyFileList...");
