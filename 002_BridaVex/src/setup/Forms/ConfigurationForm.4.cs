@@ -113,8 +113,17 @@ namespace BridaVex.setup.Forms
 
         private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            ProcessStartInfo sInfo = new ProcessStartInfo("mailto:support@mail.example") { UseShellExecute = true };
-            System.Diagnostics.Process.Start(sInfo);
+            try
+            {
+                ProcessStartInfo sInfo = new ProcessStartInfo("mailto:support@mail.example") { UseShellExecute = true };
+                System.Diagnostics.Process.Start(sInfo);
+            }
+            catch (Exception exception)
+            {
+                ErrorLogger.LogError(exception);
+                vaProxy.WriteToLog("Unable to open email link", Globals.LogError);
+                vaProxy.WriteToLog(exception.Message, Globals.LogError);
+            }
         }
 
         private void linkLabel4_LinkClicked_1(object sender, LinkLabelLinkClickedEventArgs e)
@@ -232,6 +241,7 @@ namespace BridaVex.setup.Forms
 
         private void redCountry2_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (redCountry1.SelectedItem == null) return;
             string c1 = redCountry1.SelectedItem.ToString();
             string c2 = redCountry2.SelectedItem.ToString();
             if (c1 == c2)
