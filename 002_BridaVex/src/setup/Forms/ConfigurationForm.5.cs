@@ -3,6 +3,7 @@ using Microsoft.Win32;
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -104,6 +105,8 @@ namespace BridaVex.setup.Forms
             staThread.SetApartmentState(System.Threading.ApartmentState.STA);
             staThread.Start();
             staThread.Join();
+            if (selectedFile == thisFile)
+                return;
             var fileName = System.IO.Path.GetFileName(selectedFile);
             // The box shows only the file name, such as "notepad.exe". The full path is what gets
             // saved under "SelectedEditor".
@@ -152,16 +155,16 @@ namespace BridaVex.setup.Forms
 
         private void PhraseState()
         {
-            // Kneeboard options follow OK_UseIn3D only. OK_Path is always read-only and is filled
-            // through OK_Browse.
+            // Kneeboard options follow OK_UseIn3D; the profile boxes also need OK_ChangeProfile.
+            // OK_Path is always read-only and is filled through OK_Browse.
             bool enable = OK_UseIn3D.Checked;
             OK_Path.Enabled = false;
             OK_Browse.Enabled = enable;
             OK_AutoHide.Enabled = enable;
-            OK_ProfileNameDay.Enabled = enable;
-            OK_ProfileNameNight.Enabled = enable;
+            OK_ProfileNameDay.Enabled = enable && OK_ChangeProfile.Checked;
+            OK_ProfileNameNight.Enabled = enable && OK_ChangeProfile.Checked && OK_UseNightProfile.Checked;
             OK_ChangeProfile.Enabled = enable;
-            OK_UseNightProfile.Enabled = enable;
+            OK_UseNightProfile.Enabled = enable && OK_ChangeProfile.Checked;
             // The repeat filter applies to both display modes, so it stays enabled if either one
             // is on.
             repeatPhraseFilter.Enabled = ShowPhrasesIn3D.Checked || OK_UseIn3D.Checked;
@@ -489,6 +492,7 @@ namespace BridaVex.setup.Forms
 
         private void blueCountry2_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (blueCountry1.SelectedItem == null) return;
             var selectedValue = blueCountry1.SelectedItem.ToString();
             var selected2ndValue = blueCountry2.SelectedItem.ToString();
             if (selectedValue == selected2ndValue)
@@ -637,7 +641,7 @@ namespace BridaVex.setup.Forms
 
             //Code to ensure that user cannot enter text that is not a valid Double.
             string text = txtBoxSender.Text.Insert(txtBoxSender.SelectionStart, e.KeyChar.ToString());
-            if(!double.TryParse(text, out double value))
+            if(!char.IsControl(e.KeyChar) && !double.TryParse(text, out double value))
                 e.Handled = true;
         }
 
@@ -711,7 +715,7 @@ namespace BridaVex.setup.Forms
             {
                 // The format alone would allow 0 and "0.01", so a minimum of 0.02 is also
                 // required. Text that does not parse counts as failing.
-                isNoLarger = double.TryParse(txtBoxSender.Text, out double interval) && interval >= 0.02;
+                isNoLarger = double.TryParse(txtBoxSender.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double interval) && interval >= 0.02;
             }
 
             if ( txtBoxSender != null )
@@ -721,8 +725,8 @@ namespace BridaVex.setup.Forms
                 {
                     // empty OK
                     txtBoxSender.BackColor = WpColorBlank;
-                    // An empty field is valid and clears the error state.
-                    _isCmdsDataLegit = true;
+                    // An empty field is valid, and the error state is recomputed over all fields.
+                    _isCmdsDataLegit = IsCmdsDataValid();
                 }
                 // Check Format
                 else if (!(System.Text.RegularExpressions.Regex.IsMatch(txtBoxSender.Text, pattern1, System.Text.RegularExpressions.RegexOptions.CultureInvariant)
@@ -735,7 +739,7 @@ namespace BridaVex.setup.Forms
                 else
                 {
                     txtBoxSender.BackColor = WpColorChk;
-                    _isCmdsDataLegit = true;
+                    _isCmdsDataLegit = IsCmdsDataValid();
                 }
             }
         }
@@ -743,16 +747,16 @@ namespace BridaVex.setup.Forms
         private void cmdsSalvoInterval_TextChanged(object sender, EventArgs e)
         {
             var txtBoxSender = sender as WinForms.TextBox;
-            // These patterns allow up to three integer digits, the first in 0–1 and the second in
-            // 0–5, with up to two decimals. "159.99" passes and "160" fails.
-            string pattern1 =@"^([0-1])?([0-5])?([0-9])$";
-            string pattern2 =@"^([0-1])?([0-5])?([0-9])(\.)([0-9])([0-9])?$";
+            // These patterns allow up to three integer digits, from 0 to 159, with up to two
+            // decimals. "159.99" passes and "160" fails.
+            string pattern1 =@"^(0?[0-9]|1[0-5])?([0-9])$";
+            string pattern2 =@"^(0?[0-9]|1[0-5])?([0-9])(\.)([0-9])([0-9])?$";
             bool isNoLarger = true;
             if(txtBoxSender.Text != "")
             {
                 // The minimum salvo interval is 0.5, so "0.4" fails even though its format
                 // matches.
-                isNoLarger = double.TryParse(txtBoxSender.Text, out double interval) && interval >= 0.5;
+                isNoLarger = double.TryParse(txtBoxSender.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double interval) && interval >= 0.5;
             }
             
             if ( txtBoxSender != null )
@@ -762,7 +766,7 @@ namespace BridaVex.setup.Forms
                 {
                     // empty OK
                     txtBoxSender.BackColor = WpColorBlank;
-                    _isCmdsDataLegit = true;
+                    _isCmdsDataLegit = IsCmdsDataValid();
                 }
                 // Check Format
                 else if (!(System.Text.RegularExpressions.Regex.IsMatch(txtBoxSender.Text, pattern1, System.Text.RegularExpressions.RegexOptions.CultureInvariant)
@@ -775,7 +779,7 @@ namespace BridaVex.setup.Forms
                 else
                 {
                     txtBoxSender.BackColor = WpColorChk;
-                    _isCmdsDataLegit = true;
+                    _isCmdsDataLegit = IsCmdsDataValid();
                 }
             }
         }
@@ -792,7 +796,7 @@ namespace BridaVex.setup.Forms
                 {
                     // empty OK
                     txtBoxSender.BackColor = WpColorBlank;
-                    _isCmdsDataLegit = true;
+                    _isCmdsDataLegit = IsCmdsDataValid();
                 }
                 // Check Format
                 else if (!System.Text.RegularExpressions.Regex.IsMatch(txtBoxSender.Text, pattern, System.Text.RegularExpressions.RegexOptions.CultureInvariant))
@@ -805,9 +809,22 @@ namespace BridaVex.setup.Forms
                 {
                     // Passed Checks
                     txtBoxSender.BackColor = WpColorChk;
-                    _isCmdsDataLegit = true;
+                    _isCmdsDataLegit = IsCmdsDataValid();
                 }
             }
+        }
+
+        private bool IsCmdsDataValid()
+        {
+            for (int i = 1; i <= MaxProg; i++)
+            {
+                foreach (var tbName in CmdsTextBoxName)
+                {
+                    if (Controls.Find($"{tbName}{i}", true)[0].BackColor == WpColorErr)
+                        return false;
+                }
+            }
+            return true;
         }
     }
 }
