@@ -173,8 +173,8 @@ namespace BridaVex.setup
                         return subDirName.StartsWith("Nevatim ", StringComparison.OrdinalIgnoreCase);
                     }
                     
-                    // An exact first-token match keeps a short tower name from matching a longer
-                    // folder name that merely begins with it.
+                    // An exact match of whole leading tokens keeps a short tower name from matching a
+                    // longer folder name that merely begins with it.
                     return IsSafePrefixMatch(subDirName, tower);
                 }).ToList();
             
@@ -218,15 +218,29 @@ namespace BridaVex.setup
         
         private static bool IsSafePrefixMatch(string folderName, string tower)
         {
-            string normalizedFolder = NormalizeName(folderName);
+            string normalizedFolder = folderName?.ToLowerInvariant()
+                .Replace(" ab", "")
+                .Replace(" intl", "")
+                .Replace("-", "")
+                .Replace("_", "")
+                .Trim() ?? "";
             string normalizedTower = NormalizeName(tower);
         
             // Split by whitespace or common delimiters
             var tokens = System.Text.RegularExpressions.Regex.Split(normalizedFolder, @"[\s_\-()]+")
                               .Where(t => !string.IsNullOrWhiteSpace(t)).ToList();
         
-            // Check if first token matches tower (case-insensitive)
-            return tokens.Count > 0 && tokens[0] == normalizedTower;
+            // Check if the leading tokens, joined, match tower (case-insensitive)
+            string joined = "";
+            foreach (var t in tokens)
+            {
+                joined += t;
+                if (joined == normalizedTower)
+                    return true;
+                if (joined.Length >= normalizedTower.Length)
+                    break;
+            }
+            return false;
         }
 
         private static string NormalizeName(string name)
