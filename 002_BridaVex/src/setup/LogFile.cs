@@ -123,7 +123,7 @@ namespace BridaVex.setup
             {
                 // A new session only rewrites the file when it is missing or its first line names
                 // another version; otherwise the old log is kept and the entry is dropped.
-                if (isNew && (!File.Exists(logFileLocation) || !IsLogFromNewVersion()))
+                if (isNew && (!File.Exists(logFileLocation) || !IsLogFromNewVersion(logFileLocation)))
                 {
                     using var fileStream = File.Open(logFileLocation, FileMode.Create);
                     using var streamWriter = new StreamWriter(fileStream);
@@ -146,12 +146,10 @@ namespace BridaVex.setup
         }
 
         /// <summary>
-        /// Always reads the default log path, even when AddEntry was given a different fileName.
+        /// Reads the first line of the given log file.
         /// </summary>
-        private static bool IsLogFromNewVersion()
+        private static bool IsLogFromNewVersion(string logFileLocation)
         {
-            var logFileLocation =
-                string.Format("{0}\\{1}\\Data\\logFile.txt", Globals.vaProxy.AppsDir, Globals.PluginName);
             string? versionString = null;
 
             try
