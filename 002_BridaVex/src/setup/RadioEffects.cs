@@ -256,10 +256,9 @@ namespace BridaVex.setup
             int read = source.Read(buffer, offset, count);
             for (int i = offset; i < offset + read; i++)
             {
-                // samplePosition counts frames only when the stream is mono; for multi-channel
-                // input each channel sample advances it, so the fades and totalSamples fall out of
-                // step.
-                long sample = samplePosition++;
+                // samplePosition counts channel samples; dividing by the channel count gives the
+                // frame index, which matches the fades and totalSamples.
+                long sample = samplePosition++ / Math.Max(1, source.WaveFormat.Channels);
                 float noise = (float)random.NextDouble() * 2f - 1f;
                 noise = lowPass.Transform(highPass.Transform(noise));
 
