@@ -46,6 +46,37 @@ namespace BridaVex.Tests.Campaign
             }
         }
 
+        /// <summary>A campaign of the theater named "Korea KTO" reads as Korea.</summary>
+        [Fact]
+        public void ReadsQuickSaveOfKoreaKto()
+        {
+            using (var env = new CampaignEnv("Korea KTO"))
+            {
+                var bmsFile = new BmsFile.BMSUtils.BmsFile(false, "quickSave", isFolder: true, IsGenBriefing: false);
+                Assert.True(bmsFile.IsDataRead);
+                Assert.Equal("Korea", bmsFile.MyCamp.Theater);
+                Assert.Single(bmsFile.MyCamp.BattalionTable);
+            }
+        }
+
+        /// <summary>A blank line in imageids.id and station lines of fifteen fields lose no entry.</summary>
+        [Fact]
+        public void ReadsQuickSaveWithABlankPatchLineAndShortStationLines()
+        {
+            using (var env = new CampaignEnv())
+            {
+                string data = Path.Combine(env.Sim.FalconDir, "Data");
+                File.AppendAllText(Path.Combine(data, "art", "patches", "imageids.id"), "\r\n");
+                File.WriteAllText(Path.Combine(data, "Campaign", "Save", "stations+ils.dat"),
+                    "10 94 X 0 100 1 292300 126200 10990 0 11030 0 293500 275800 319100\r\n20 75 X 0 100 1 292500 126500 11050 0 0 0 293700 275900 319300\r\n");
+                var bmsFile = new BmsFile.BMSUtils.BmsFile(false, "quickSave", isFolder: true, IsGenBriefing: false);
+                Assert.True(bmsFile.IsDataRead);
+                Assert.Equal(new[] { "PATCH_36TFS", "PATCH_8TFW" }, bmsFile.MyCamp.PatchList.Where(p => p.pName != null).Select(p => p.pName).ToArray());
+                Assert.Equal(new short[] { 10, 20 }, bmsFile.MyCamp.StationIls.Select(st => st.CampId).ToArray());
+                Assert.Equal(319100, bmsFile.MyCamp.StationIls[0].ApproachUHF);
+            }
+        }
+
         /// <summary>LZSS: what the encoder packs, the plug-in's decoder gives back, past a full ring.</summary>
         [Fact]
         public void LzssRoundTrips()

@@ -48,7 +48,7 @@ namespace BridaVex.Tests.Campaign
         /// 11:00, at 25000 ft); an airborne DPRK F-16C flight 21/2 at (290, 400), 20000 ft,
         /// departed at 08:20.
         /// </summary>
-        public static byte[] StandIn()
+        public static byte[] StandIn(bool battalion = true)
         {
             byte[] colors = { 0, 2, 6 };
             var block = Block("Korea", "Stand-in War", 270, 400, colors);
@@ -69,8 +69,11 @@ namespace BridaVex.Tests.Campaign
             SquadronTail(units, 1000);
             Unit(units, 104, 30, 1, 269, 399, 0f, 1, 0, 0, 0);
             PackageTail(units, 20);
-            Unit(units, 105, 40, 2, 300, 410, 0f, 2, 0x5, 5, 0);
-            BattalionTail(units, 1001);
+            if (battalion)
+            {
+                Unit(units, 105, 40, 2, 300, 410, 0f, 2, 0x5, 5, 0);
+                BattalionTail(units, 1001);
+            }
             // Two Osa boats (roster slots 0 and 1).
             Unit(units, 115, 50, 2, 235, 385, 0f, 2, 0x5, 7, 0);
             units.U8(0).U8(100); // orders, supply

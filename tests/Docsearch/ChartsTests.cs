@@ -69,6 +69,18 @@ namespace BridaVex.Tests.Docsearch
         }
 
         [Fact]
+        public void CopiesTheChartOfAFolderNamedWithItsCodeAfterTheTower()
+        {
+            string folder = Path.Combine(_sim.FalconDir, "Data", "Terrdata", "Docs", "Korea Charts", "Suwon RKSW");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Suwon_airport.png"), "");
+
+            GameResources.CopyCharts("suwon");
+
+            Assert.Equal(new[] { "1_Suwon_airport.png" }, Copied());
+        }
+
+        [Fact]
         public void AirportWithoutChartsSaysUnable()
         {
             GameResources.CopyCharts("suwon");

@@ -134,6 +134,29 @@ namespace BridaVex.Tests.Finder
         }
 
         [Fact]
+        public void StoredRowsHoldingASemicolonAreReadBack()
+        {
+            WritePdf(Path.Combine(Docs, "Manuals", "BMS-Manual.pdf"), ("Fuel; Oil", "Check the valve;seal first"), ("Appendix", Filler));
+            BuildIndex();
+            int rows = BmsManualSearch.dataTable.Rows.Count;
+
+            BmsManualSearch.InitVars();
+
+            Assert.True(BmsManualSearch.indexPopulatedFromCSV);
+            Assert.Equal(rows, BmsManualSearch.dataTable.Rows.Count);
+            Assert.Equal(new[] { "BMS-Manual.pdf|Fuel; Oil|1" }, Search("valve;seal"));
+        }
+
+        [Fact]
+        public void WpfFinderStartsWithoutAStoredIndex()
+        {
+            BmsManualSearchWpf.InitVars(Docs);
+
+            Assert.False(BmsManualSearchWpf.indexPopulatedFromCSV);
+            Assert.True(File.Exists(Path.Combine(BmsManualSearchWpf.MExePath, "Files", "uniqueTerms.csv")));
+        }
+
+        [Fact]
         public void BuildIndexWritesFilesOfListedManuals()
         {
             BuildIndex();

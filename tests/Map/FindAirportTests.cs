@@ -62,6 +62,18 @@ namespace BridaVex.Tests.Map
             Assert.Equal("suwon", FindAirport.NearestOrDistance(true, isQuite: true));
         }
 
+        /// <summary>With no airfield left to choose, the search stops as for an unsupported theater and nothing is tuned.</summary>
+        [Fact]
+        public void NoAirfieldLeftStopsTheSearch()
+        {
+            SetPosition(37.09, 127.03);
+            Globals.DraroNoAirportsData.Clear();
+
+            Assert.Equal("Not supported", FindAirport.NearestOrDistance(true, isQuite: true));
+            BridaVex.commands.other.ComIlsTacan.TuneNearestRunway();
+            Assert.Empty(PluginEnv.Spoken());
+        }
+
         [Fact]
         public void UnknownNamedAirportClearsTheSelection()
         {

@@ -191,6 +191,16 @@ namespace BridaVex.Tests.Start
         }
 
         [Fact]
+        public void SimCommFlashesTheLightsAndSaysSo()
+        {
+            InCockpitRegistered();
+
+            Invoke("SimComm", "lights flash");
+
+            Assert.Contains("Lights Flash", SpokenAsync());
+        }
+
+        [Fact]
         public void SimCommOutsideTheCockpitIsHeldBack()
         {
             _sim = new SimEnv(inCockpit: false);
@@ -291,9 +301,10 @@ namespace BridaVex.Tests.Start
 
             Invoke("IcpComm", "eats 35 12 345");
             Invoke("IcpComm", "north bravo");
+            Invoke("IcpComm", "north 37 1");
 
             Assert.Contains("Enter: east, 035 degrees, 12 point 345", Log);
-            Assert.Equal(new[] { "Unable" }, SpokenAsync());
+            Assert.Equal(new[] { "Unable", "Unable" }, SpokenAsync());
         }
 
         [Fact]

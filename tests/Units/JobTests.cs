@@ -181,6 +181,28 @@ namespace BridaVex.Tests.Units
             }
         }
 
+        [Fact]
+        public void CreateDataCardWithoutBattalionsWritesTheBriefing()
+        {
+            foreach (string te in new[] { "TE_NEW.TAC", "TE_NEW_NT.TAC" })
+            {
+                File.WriteAllBytes(Path.Combine(_sim.FalconDir, "Data", "Campaign", te), BridaVex.Tests.Campaign.QuickSave.StandIn(battalion: false));
+            }
+            string briefing = Path.Combine(Globals.PluginMiscFolder, "Briefing", "DraroNo_Briefing_Briefing_1.html");
+            File.Delete(briefing);
+            try
+            {
+                Say(1, "create data card");
+
+                Assert.StartsWith("Viper 1 - ", BridaVex.Reports.HtmlTableParser.Parse(briefing).Rows[1].Cells[1].Text);
+            }
+            finally
+            {
+                Globals.DataCard = null;
+                Globals.Briefing = null;
+            }
+        }
+
         /// <summary>The MARK page of the cockpit display at the given latitude, longitude E 127 23.304.</summary>
         private void Mark(string latitude)
         {
