@@ -16,12 +16,12 @@ namespace BridaVex.Tests.Wpf
         public void EveryComboOfTheWpfWindowFindsItsValuesAndDefault()
         {
             string source = Path.Combine(Common.SimEnv.RepoDir, "002_BridaVex", "src", "Forms", "WPF");
-            string fill = File.ReadAllText(Path.Combine(source, "ConfigFormWpf.2.xaml.cs"));
+            string fill = File.ReadAllText(Path.Combine(source, "ConfigFormWpf.PopulateControls.xaml.cs"));
             // the excluded names of PopulateComboBox and the country boxes of the loader's switch
             string excluded = fill.Substring(fill.IndexOf("excludedNames = "), fill.IndexOf("};", fill.IndexOf("excludedNames = ")) - fill.IndexOf("excludedNames = "));
             string countries = fill.Substring(fill.IndexOf("switch (comboBox.Name)"), fill.IndexOf("default:", fill.IndexOf("switch (comboBox.Name)")) - fill.IndexOf("switch (comboBox.Name)"));
             var ownCode = Regex.Matches(excluded + countries, @"""(\w+)""").Cast<Match>().Select(m => m.Groups[1].Value);
-            var combos = Regex.Matches(File.ReadAllText(Path.Combine(source, "ConfigFormWpf.5.xaml.cs")), @"new ComboBox\(\), nameof\((\w+)\)")
+            var combos = Regex.Matches(File.ReadAllText(Path.Combine(source, "ConfigFormWpf.Layout.xaml.cs")), @"new ComboBox\(\), nameof\((\w+)\)")
                 .Cast<Match>().Select(m => m.Groups[1].Value).Except(ownCode).ToList();
             var values = new ConfigValues();
 

@@ -69,7 +69,7 @@ namespace BridaVex.map
         }
 
         /// <summary>
-        /// Generates the theater's data from the simulator's files (AirportsData.2.cs).
+        /// Generates the theater's data from the simulator's files (AirportsData.Generate.cs).
         /// </summary>
         static partial void Generate(string theater);
 

@@ -7,8 +7,8 @@ namespace BridaVex.setup
 {
     /// <summary>
     /// The plug-in's shared state. The members whose types live in other folders are in
-    /// Globals.2.cs (keys), Globals.3.cs (campaign, units), Globals.5.cs (airports) and Globals.4.cs
-    /// (command tables, MFDs, the WPF settings window).
+    /// Globals.Callbacks.cs (keys), Globals.BmsDb.cs (campaign, units), Globals.Airports.cs (airports)
+    /// and Globals.Commands.cs (command tables, MFDs, the WPF settings window).
     /// </summary>
     public static partial class Globals
     {
