@@ -560,10 +560,10 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
 
-            AddIntel("Ground threats: ", GndThreads());
+            AddIntel("Ground threats: ", GndThreats());
 
             // Air threats; if more than 7 names, split across two lines for neatness
-            string air = AirThreads() ?? string.Empty;
+            string air = AirThreats() ?? string.Empty;
             var parts = air.Split(',');
             if (parts.Length > 7)
             {
@@ -581,10 +581,10 @@ namespace BridaVex.BmsFile.BMSUtils
                 AddIntel("Air threats: ", air);
             }
 
-            AddIntel("Fighter Bomber: ", AirFighterBomberThreads());
-            AddIntel("Bombers: ", AirBomberThreads());
-            AddIntel("Support: ", AirSupportThreads());
-            AddIntel("Heli: ", AirHeloThreads());
+            AddIntel("Fighter Bomber: ", AirFighterBomberThreats());
+            AddIntel("Bombers: ", AirBomberThreats());
+            AddIntel("Support: ", AirSupportThreats());
+            AddIntel("Heli: ", AirHeloThreats());
 
             // Fuel readings come from shared memory at the moment of the call.
             brief.BingoFuel = Convert.ToString(SharedMem.GetReadings("bingoFuel"));
@@ -682,10 +682,10 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
             // 1) Ground threats
-            nx("Ground threats: ", GndThreads());
+            nx("Ground threats: ", GndThreats());
 
             // 2) Air threats (split into two lines if more than 7 entries)
-            string air = AirThreads() ?? string.Empty;
+            string air = AirThreats() ?? string.Empty;
             var parts = air.Split(',');
             if (parts.Length > 7)
             {
@@ -701,13 +701,13 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
             // 3) Fighter Bomber
-            nx("Fighter Bomber: ", AirFighterBomberThreads());
+            nx("Fighter Bomber: ", AirFighterBomberThreats());
             // 4) Bombers
-            nx("Bombers: ", AirBomberThreads());
+            nx("Bombers: ", AirBomberThreats());
             // 5) Support
-            nx("Support: ", AirSupportThreads());
+            nx("Support: ", AirSupportThreats());
             // 6) Heli
-            nx("Heli: ", AirHeloThreads());
+            nx("Heli: ", AirHeloThreats());
 
             // The slots are filled in the order the lines are added, not by category. For example,
             // when there are no ground threats, intel[0] holds the air threats line.
@@ -832,7 +832,7 @@ namespace BridaVex.BmsFile.BMSUtils
 
             // THREATS
             // GND
-            var GND = GndThreads();
+            var GND = GndThreats();
             if (Operators.CompareString(GND, "", false) != 0)
             {
                 GndType2 = "Ground threats: " + GND;
@@ -846,7 +846,7 @@ namespace BridaVex.BmsFile.BMSUtils
             string IT2 = "";
             string IT3 = "";
             // Air I1
-            string I1 = AirThreads();
+            string I1 = AirThreats();
             var II1 = Strings.Split(I1, ",");
             if (II1.Length > 7)
             {
@@ -897,7 +897,7 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
             // fighters, FighterBomber
-            var AirFighterBomber = AirFighterBomberThreads();
+            var AirFighterBomber = AirFighterBomberThreats();
             // Each category below checks slots in order and writes only into the first empty one.
             // Later categories can therefore reach deeper slots. Heli is the only category that
             // can reach Helis.
@@ -922,7 +922,7 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
             // bombers
-            var AirBomber = AirBomberThreads();
+            var AirBomber = AirBomberThreats();
             if (Operators.CompareString(AirBomber, "", false) != 0)
             {
                 if (Operators.CompareString(GndType2, "", false) == 0)
@@ -948,7 +948,7 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
             // support
-            var AirSupport = AirSupportThreads();
+            var AirSupport = AirSupportThreats();
             if (Operators.CompareString(AirSupport, "", false) != 0)
             {
                 if (Operators.CompareString(GndType2, "", false) == 0)
@@ -978,7 +978,7 @@ namespace BridaVex.BmsFile.BMSUtils
             }
 
             // heli
-            var AirHelo = AirHeloThreads();
+            var AirHelo = AirHeloThreats();
             if (Operators.CompareString(AirHelo, "", false) != 0)
             {
                 if (Operators.CompareString(GndType2, "", false) == 0)
@@ -1017,7 +1017,7 @@ namespace BridaVex.BmsFile.BMSUtils
         /// classInfo_[3] is 4, 12 or 14. Names are sorted and joined with ", " and there is no
         /// trailing separator. The result is "" when SquadronTable is null or nothing matches.
         /// </summary>
-        private string AirHeloThreads()
+        private string AirHeloThreats()
         {
             var retstr = "";
             var counter = Array.Empty<string>();
@@ -1095,9 +1095,9 @@ namespace BridaVex.BmsFile.BMSUtils
         }
 
         /// <summary>
-        /// Same as AirHeloThreads, but it selects class bytes 5, 7, 10, 11 and 13.
+        /// Same as AirHeloThreats, but it selects class bytes 5, 7, 10, 11 and 13.
         /// </summary>
-        private string AirSupportThreads()
+        private string AirSupportThreats()
         {
             var retstr = "";
             var counter = Array.Empty<string>();
@@ -1172,9 +1172,9 @@ namespace BridaVex.BmsFile.BMSUtils
         }
 
         /// <summary>
-        /// Same as AirHeloThreads, but it selects class bytes 3 and 6.
+        /// Same as AirHeloThreats, but it selects class bytes 3 and 6.
         /// </summary>
-        private string AirBomberThreads()
+        private string AirBomberThreats()
         {
             var retstr = "";
             var counter = Array.Empty<string>();

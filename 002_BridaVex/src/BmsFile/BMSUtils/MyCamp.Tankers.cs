@@ -13,13 +13,13 @@ namespace BridaVex.BmsFile.BMSUtils
         /// false and flag 0x20000 is clear. Names are sorted and joined with ", ". No matches, or a
         /// null table, gives "".
         /// </summary>
-        string AirFighterBomberThreads()
+        string AirFighterBomberThreats()
         {
-            string threads = "";
-            var AirF18Threads = Array.Empty<string>();
+            string threats = "";
+            var vehicleNames = Array.Empty<string>();
             if (Information.IsNothing(SquadronTable))
             {
-                return threads;
+                return threats;
             }
 
             int endIndex = SquadronTable.Length - 1;
@@ -38,9 +38,9 @@ namespace BridaVex.BmsFile.BMSUtils
 
                 // Duplicates are found by a linear, case-sensitive scan, so names differing only
                 // in case are both kept.
-                for (int f = 0; f <= AirF18Threads.Length - 1; f++)
+                for (int f = 0; f <= vehicleNames.Length - 1; f++)
                 {
-                    if (Operators.CompareString(AirF18Threads[f], vehName, false) == 0)
+                    if (Operators.CompareString(vehicleNames[f], vehName, false) == 0)
                     {
                         NotFound = false;
                     }
@@ -48,28 +48,28 @@ namespace BridaVex.BmsFile.BMSUtils
 
                 if (NotFound)
                 {
-                    if (AirF18Threads.Length == 0)
+                    if (vehicleNames.Length == 0)
                     {
-                        Array.Resize(ref AirF18Threads, 0 + 1);
+                        Array.Resize(ref vehicleNames, 0 + 1);
                     }
                     else
                     {
-                        Array.Resize(ref AirF18Threads, AirF18Threads.Length + 1);
+                        Array.Resize(ref vehicleNames, vehicleNames.Length + 1);
                     }
 
-                    AirF18Threads[AirF18Threads.Length - 1] = vehName;
+                    vehicleNames[vehicleNames.Length - 1] = vehName;
                 }
             }
 
-            Array.Sort(AirF18Threads);
-            threads = "";
-            int endIndex1 = AirF18Threads.Length - 1;
+            Array.Sort(vehicleNames);
+            threats = "";
+            int endIndex1 = vehicleNames.Length - 1;
             for (int i = 0, loopTo1 = endIndex1; i <= loopTo1; i++)
             {
-                threads = i != AirF18Threads.Length - 1 ? threads + AirF18Threads[i] + ", " : threads + AirF18Threads[i];
+                threats = i != vehicleNames.Length - 1 ? threats + vehicleNames[i] + ", " : threats + vehicleNames[i];
             }
 
-            return threads;
+            return threats;
         }
 
         /// <summary>
@@ -99,13 +99,13 @@ namespace BridaVex.BmsFile.BMSUtils
         /// <summary>
         /// Same as the fighter-bomber list, but for domain 8.
         /// </summary>
-        string AirThreads()
+        string AirThreats()
         {
-            string threads = "";
-            var AirF18Threads = Array.Empty<string>();
+            string threats = "";
+            var vehicleNames = Array.Empty<string>();
             if (Information.IsNothing(SquadronTable))
             {
-                return threads;
+                return threats;
             }
 
             int endIndex = SquadronTable.Length - 1;
@@ -125,10 +125,10 @@ namespace BridaVex.BmsFile.BMSUtils
                 }
 
                 bool NotFound = true;
-                int endIndex1 = AirF18Threads.Length - 1;
+                int endIndex1 = vehicleNames.Length - 1;
                 for (int f = 0, loopTo1 = endIndex1; f <= loopTo1; f++)
                 {
-                    if (Operators.CompareString(AirF18Threads[f], vehName, false) == 0)
+                    if (Operators.CompareString(vehicleNames[f], vehName, false) == 0)
                     {
                         NotFound = false;
                     }
@@ -136,28 +136,28 @@ namespace BridaVex.BmsFile.BMSUtils
 
                 if (NotFound)
                 {
-                    if (AirF18Threads.Length == 0)
+                    if (vehicleNames.Length == 0)
                     {
-                        Array.Resize(ref AirF18Threads, 0 + 1);
+                        Array.Resize(ref vehicleNames, 0 + 1);
                     }
                     else
                     {
-                        Array.Resize(ref AirF18Threads, AirF18Threads.Length + 1);
+                        Array.Resize(ref vehicleNames, vehicleNames.Length + 1);
                     }
 
-                    AirF18Threads[AirF18Threads.Length - 1] = vehName;
+                    vehicleNames[vehicleNames.Length - 1] = vehName;
                 }
             }
 
-            Array.Sort(AirF18Threads);
-            threads = "";
-            int endIndex2 = AirF18Threads.Length - 1;
+            Array.Sort(vehicleNames);
+            threats = "";
+            int endIndex2 = vehicleNames.Length - 1;
             for (int i = 0, loopTo2 = endIndex2; i <= loopTo2; i++)
             {
-                threads = i != AirF18Threads.Length - 1 ? threads + AirF18Threads[i] + ", " : threads + AirF18Threads[i];
+                threats = i != vehicleNames.Length - 1 ? threats + vehicleNames[i] + ", " : threats + vehicleNames[i];
             }
 
-            return threads;
+            return threats;
         }
 
         /// <summary>
@@ -214,13 +214,13 @@ namespace BridaVex.BmsFile.BMSUtils
         /// Same pattern for battalions in domain 1. Names come from GetBatVehName using the class
         /// table index.
         /// </summary>
-        string GndThreads()
+        string GndThreats()
         {
-            string threads = "";
-            var GroundBatThreads = Array.Empty<string>();
+            string threats = "";
+            var vehicleNames = Array.Empty<string>();
             if (Information.IsNothing(BattalionTable))
             {
-                return threads;
+                return threats;
             }
 
             int endIndex = BattalionTable.Length - 1;
@@ -245,10 +245,10 @@ namespace BridaVex.BmsFile.BMSUtils
                 string vehName = GetBatVehName(classTable);
 
                 bool NotFound = true;
-                int endIndex1 = GroundBatThreads.Length - 1;
+                int endIndex1 = vehicleNames.Length - 1;
                 for (int f = 0, loopTo1 = endIndex1; f <= loopTo1; f++)
                 {
-                    if (Operators.CompareString(GroundBatThreads[f], vehName, false) == 0)
+                    if (Operators.CompareString(vehicleNames[f], vehName, false) == 0)
                     {
                         NotFound = false;
                     }
@@ -256,28 +256,28 @@ namespace BridaVex.BmsFile.BMSUtils
 
                 if (NotFound)
                 {
-                    if (GroundBatThreads.Length == 0)
+                    if (vehicleNames.Length == 0)
                     {
-                        Array.Resize(ref GroundBatThreads, 0 + 1);
+                        Array.Resize(ref vehicleNames, 0 + 1);
                     }
                     else
                     {
-                        Array.Resize(ref GroundBatThreads, GroundBatThreads.Length + 1);
+                        Array.Resize(ref vehicleNames, vehicleNames.Length + 1);
                     }
 
-                    GroundBatThreads[GroundBatThreads.Length - 1] = vehName;
+                    vehicleNames[vehicleNames.Length - 1] = vehName;
                 }
             }
 
-            Array.Sort(GroundBatThreads);
-            threads = "";
-            int endIndex2 = GroundBatThreads.Length - 1;
+            Array.Sort(vehicleNames);
+            threats = "";
+            int endIndex2 = vehicleNames.Length - 1;
             for (int i = 0, loopTo2 = endIndex2; i <= loopTo2; i++)
             {
-                threads = i != GroundBatThreads.Length - 1 ? threads + GroundBatThreads[i] + ", " : threads + GroundBatThreads[i];
+                threats = i != vehicleNames.Length - 1 ? threats + vehicleNames[i] + ", " : threats + vehicleNames[i];
             }
 
-            return threads;
+            return threats;
         }
 
         /// <summary>
