@@ -248,8 +248,8 @@ public class IRSTTable
         }
 
         var IRShortDown = Array.Empty<F4Structs.IRDataType>();
-        float RAD2DEG = 0.01745329F;
-        float KM2FT = 6076.211F;
+        float DEG2RAD = 0.01745329F;
+        float NM2FT = 6076.211F;
         using (var reader = XmlReader.Create(IRSTTableFilePath))
         {
             var TableIndex = 0;
@@ -281,17 +281,17 @@ public class IRSTTable
 
                     if (Operators.CompareString(currname, "DetectionRange", false) == 0 && Versioned.IsNumeric(currvalue))
                     {
-                        IRShortDown[checked(TableIndex - 1)].NominalRange = (float)(Conversions.ToDouble(currvalue) * KM2FT);
+                        IRShortDown[checked(TableIndex - 1)].NominalRange = (float)(Conversions.ToDouble(currvalue) * NM2FT);
                     }
 
                     if (Operators.CompareString(currname, "FOV", false) == 0 && Versioned.IsNumeric(currvalue))
                     {
-                        IRShortDown[checked(TableIndex - 1)].FOVHalfAngle = (float)(Conversions.ToDouble(currvalue) / 2.0 * RAD2DEG);
+                        IRShortDown[checked(TableIndex - 1)].FOVHalfAngle = (float)(Conversions.ToDouble(currvalue) / 2.0 * DEG2RAD);
                     }
 
                     if (Operators.CompareString(currname, "GimbalLimit", false) == 0 && Versioned.IsNumeric(currvalue))
                     {
-                        IRShortDown[checked(TableIndex - 1)].GimbalLimitHalfAngle = (float)(Conversions.ToDouble(currvalue) / 2.0 * RAD2DEG);
+                        IRShortDown[checked(TableIndex - 1)].GimbalLimitHalfAngle = (float)(Conversions.ToDouble(currvalue) / 2.0 * DEG2RAD);
                     }
 
                     if (Operators.CompareString(currname, "GroundFactor", false) == 0 && Versioned.IsNumeric(currvalue))
@@ -325,7 +325,7 @@ public class IRSTTable
 
         var tempSaveFilePath = Path.Combine(Path.GetDirectoryName(fName), Path.GetFileNameWithoutExtension(fName) + "_Temp.xml");
         float RAD2DEG = 57.29578F;
-        var FT2KM = 0.0001646F;
+        var FT2NM = 0.0001646F;
         if (File.Exists(tempSaveFilePath))
         {
             File.Delete(tempSaveFilePath);
@@ -360,7 +360,7 @@ public class IRSTTable
                 var NFI = new CultureInfo("en-US", false).NumberFormat;
                 NFI.NumberDecimalDigits = 1;
                 var mulFact = (float)Math.Pow(10.0, NFI.NumberDecimalDigits);
-                x.WriteElementString("DetectionRange", (Math.Round(IRSTDataTable[i].NominalRange * FT2KM * mulFact) / mulFact).ToString("F", NFI));
+                x.WriteElementString("DetectionRange", (Math.Round(IRSTDataTable[i].NominalRange * FT2NM * mulFact) / mulFact).ToString("F", NFI));
                 NFI.NumberDecimalDigits = 1;
                 mulFact = (float)Math.Pow(10.0, NFI.NumberDecimalDigits);
                 x.WriteElementString("FOV", (Math.Round(IRSTDataTable[i].FOVHalfAngle * RAD2DEG * 2f * mulFact) / mulFact).ToString("F", NFI));

@@ -85,18 +85,18 @@ public class Icp
         Press("5");
 
         // read again to see if the cmbt is even ready
-        var ogLine4 = new DedPage();
+        var dedPage = new DedPage();
 
         // Segment 3 of the fourth DED line is compared to "CMBT"; when it differs, a trailing "0"
         // is pressed after the code to commit it.
-        var isCmbtPage = ogLine4.DedLines[3][1] != "CMBT";
+        var isNotCmbtPage = dedPage.DedLines[3][1] != "CMBT";
         if (isTgp)
             Press("UP");
 
         PressNumber(laserCodeFopInput);
         if (isTgp)
             Press("DN");
-        if (isCmbtPage)
+        if (isNotCmbtPage)
             Press("0"); // press the final 0 to enter the laser code
 
         var output = laserCodeFopInput + " was set";
@@ -110,12 +110,12 @@ public class Icp
         SelectSubPage("0", "");
         Press("5");
         // read again to see if the cmbt is even ready
-        var err = new DedPage();
+        var dedPage = new DedPage();
 
         // This uses the same CMBT check as SetLaserCode. When it is false, nothing is pressed
         // after the page select, and the DED stays on the sub page.
-        var isCmbtPage = err.DedLines[3][1] != "CMBT";
-        if (isCmbtPage)
+        var isNotCmbtPage = dedPage.DedLines[3][1] != "CMBT";
+        if (isNotCmbtPage)
         {
             Press("DN");
             Press("0");

@@ -710,12 +710,12 @@ namespace BridaVex.setup.Forms
             // allows one to three decimals, so "19.999" passes and "20" fails.
             string pattern1 =@"^([0-1])?([0-9])$"; //0-19
             string pattern2 =@"^([0-1])?([0-9])(\.)([0-9])([0-9])?([0-9])?$"; //0-19.999
-            bool isNoLarger = true;
+            bool meetsMinimum = true;
             if(txtBoxSender.Text != "")
             {
                 // The format alone would allow 0 and "0.01", so a minimum of 0.02 is also
                 // required. Text that does not parse counts as failing.
-                isNoLarger = double.TryParse(txtBoxSender.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double interval) && interval >= 0.02;
+                meetsMinimum = double.TryParse(txtBoxSender.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double interval) && interval >= 0.02;
             }
 
             if ( txtBoxSender != null )
@@ -731,7 +731,7 @@ namespace BridaVex.setup.Forms
                 // Check Format
                 else if (!(System.Text.RegularExpressions.Regex.IsMatch(txtBoxSender.Text, pattern1, System.Text.RegularExpressions.RegexOptions.CultureInvariant)
                 || System.Text.RegularExpressions.Regex.IsMatch(txtBoxSender.Text, pattern2, System.Text.RegularExpressions.RegexOptions.CultureInvariant))
-                || !isNoLarger)
+                || !meetsMinimum)
                 {
                     txtBoxSender.BackColor = WpColorErr;
                     _isCmdsDataLegit = false;
@@ -751,12 +751,12 @@ namespace BridaVex.setup.Forms
             // decimals. "159.99" passes and "160" fails.
             string pattern1 =@"^(0?[0-9]|1[0-5])?([0-9])$";
             string pattern2 =@"^(0?[0-9]|1[0-5])?([0-9])(\.)([0-9])([0-9])?$";
-            bool isNoLarger = true;
+            bool meetsMinimum = true;
             if(txtBoxSender.Text != "")
             {
                 // The minimum salvo interval is 0.5, so "0.4" fails even though its format
                 // matches.
-                isNoLarger = double.TryParse(txtBoxSender.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double interval) && interval >= 0.5;
+                meetsMinimum = double.TryParse(txtBoxSender.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double interval) && interval >= 0.5;
             }
             
             if ( txtBoxSender != null )
@@ -771,7 +771,7 @@ namespace BridaVex.setup.Forms
                 // Check Format
                 else if (!(System.Text.RegularExpressions.Regex.IsMatch(txtBoxSender.Text, pattern1, System.Text.RegularExpressions.RegexOptions.CultureInvariant)
                 || System.Text.RegularExpressions.Regex.IsMatch(txtBoxSender.Text, pattern2, System.Text.RegularExpressions.RegexOptions.CultureInvariant))
-                || !isNoLarger)
+                || !meetsMinimum)
                 {
                     txtBoxSender.BackColor = WpColorErr;
                     _isCmdsDataLegit = false;
