@@ -355,9 +355,9 @@ namespace BMSManualFinder
                     browserExecutable = browserExecutable.Substring(0, browserExecutable.LastIndexOf(".exe") + 4);
                 }
 
-                var lbracknd = browserExecutable.Substring(browserExecutable.LastIndexOf("\\"));
-                var fullbrowsername = lbracknd.Substring(1, lbracknd.LastIndexOf(".exe") - 1).ToLower();
-                browserName = char.ToUpper(fullbrowsername[0]) + fullbrowsername.Substring(1);
+                var exeFileName = browserExecutable.Substring(browserExecutable.LastIndexOf("\\"));
+                var exeBaseName = exeFileName.Substring(1, exeFileName.LastIndexOf(".exe") - 1).ToLower();
+                browserName = char.ToUpper(exeBaseName[0]) + exeBaseName.Substring(1);
 
 
 
@@ -1309,14 +1309,14 @@ namespace BMSManualFinder
                             DocumentBookmarkNode? bNode = null;
                             if (thereIsABookmarkList)
                             {
-                                var exac = findBookmarkIdx(w, p.Number, bookmarkNodes);
-                                if (exac == -1)
+                                var bookmarkIndex = findBookmarkIdx(w, p.Number, bookmarkNodes);
+                                if (bookmarkIndex == -1)
                                 {
                                     //Default to none-bookmark node (If there's a chapter 0 ...)
                                 }
                                 else
                                 {
-                                    bNode = bookmarkNodes[exac];
+                                    bNode = bookmarkNodes[bookmarkIndex];
                                 }
                             }
 
@@ -1631,7 +1631,7 @@ namespace BMSManualFinder
                 //Proximity search implies that matched words do not need to be sequential
                 //Count the search words found among the surrounding words.
                 //Without flexSearch all search words must be found, with flexSearch more than half of them.
-                var loopzero = (int)Math.Floor((double)(searchWords.Length / 2)) + 1;
+                var quorum = (int)Math.Floor((double)(searchWords.Length / 2)) + 1;
 
 
                 //Find indices of each match and start mapping and counting words in proximity
@@ -1701,7 +1701,7 @@ namespace BMSManualFinder
                         }
                         else
                         {
-                            if (isFound >= loopzero)
+                            if (isFound >= quorum)
                             {
                                 if (storeResult(row)) RecordsFoundCount++;
                             }
@@ -1963,8 +1963,8 @@ namespace BMSManualFinder
         /// </summary>
         public static int indexingProgress
         {
-            get { return myVar;  }
-            set {  myVar = value;
+            get { return _indexingProgress;  }
+            set {  _indexingProgress = value;
                 OnPropertyChanged("indexingProgress");
             }
         }
@@ -1978,7 +1978,7 @@ namespace BMSManualFinder
         
         }
 
-        private static int myVar = 20; //backing for indexingProgress
+        private static int _indexingProgress = 20; //backing for indexingProgress
 
         /// <summary>
         /// Normalises a word for indexing and searching. It trims surrounding quotes, brackets and

@@ -42,8 +42,8 @@ namespace BMSManualFinder
         public static Dictionary<string, string> fullPathLookup = null;
         public static int indexingProgress
         {
-            get { return myVar; }
-            set { myVar = value; OnPropertyChanged("indexingProgress"); }
+            get { return _indexingProgress; }
+            set { _indexingProgress = value; OnPropertyChanged("indexingProgress"); }
         }
         public static bool indexPopulatedFromCSV = false;
         public static bool IsBMSInstalled = false;
@@ -53,7 +53,7 @@ namespace BMSManualFinder
         /// <summary>
         /// Backing field for indexingProgress. It starts at 20.
         /// </summary>
-        static int myVar = 20;
+        static int _indexingProgress = 20;
         public static Dictionary<string, (string, bool)>  browsers = null;
         private static List<string> files =null;//to keep PDF full paths
         public static string docRoot = null;
@@ -404,9 +404,9 @@ namespace BMSManualFinder
                 {
                     pdfReader = pdfReader.Substring(0, pdfReader.LastIndexOf(".exe", StringComparison.Ordinal) + 4);
                 }
-                string tmpName = pdfReader.Substring(pdfReader.LastIndexOf(@"\", StringComparison.Ordinal));
-                string tmpName1 = tmpName.Substring(1, tmpName.LastIndexOf(".exe", StringComparison.Ordinal) - 1).ToLower();
-                defaultPdfReaderName = tmpName1[0].ToString().ToUpper() + tmpName1.Substring(1);
+                string exeFileName = pdfReader.Substring(pdfReader.LastIndexOf(@"\", StringComparison.Ordinal));
+                string exeBaseName = exeFileName.Substring(1, exeFileName.LastIndexOf(".exe", StringComparison.Ordinal) - 1).ToLower();
+                defaultPdfReaderName = exeBaseName[0].ToString().ToUpper() + exeBaseName.Substring(1);
 
                 
             }
