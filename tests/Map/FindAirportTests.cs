@@ -49,17 +49,17 @@ namespace BridaVex.Tests.Map
         {
             AirportsData.DefineTheater("Nowhere");
 
-            Assert.Equal("Not supported", FindAirport.NearestOrDistance(true, isQuite: true));
+            Assert.Equal("Not supported", FindAirport.NearestOrDistance(true, isQuiet: true));
         }
 
         [Fact]
         public void NearestSkipsRedAirportsWhenOnlyBlue()
         {
             SetPosition(39.2, 125.7);
-            Assert.Equal("pyongyang", FindAirport.NearestOrDistance(true, isQuite: true));
+            Assert.Equal("pyongyang", FindAirport.NearestOrDistance(true, isQuiet: true));
 
             ConfigFile.AddEntry("nearestOnlyBlue", true);
-            Assert.Equal("suwon", FindAirport.NearestOrDistance(true, isQuite: true));
+            Assert.Equal("suwon", FindAirport.NearestOrDistance(true, isQuiet: true));
         }
 
         /// <summary>With no airfield left to choose, the search stops as for an unsupported theater and nothing is tuned.</summary>
@@ -69,7 +69,7 @@ namespace BridaVex.Tests.Map
             SetPosition(37.09, 127.03);
             Globals.DraroNoAirportsData.Clear();
 
-            Assert.Equal("Not supported", FindAirport.NearestOrDistance(true, isQuite: true));
+            Assert.Equal("Not supported", FindAirport.NearestOrDistance(true, isQuiet: true));
             BridaVex.commands.other.ComIlsTacan.TuneNearestRunway();
             Assert.Empty(PluginEnv.Spoken());
         }

@@ -16,7 +16,7 @@ namespace BridaVex.BmsUnits
         public BmsUnitDatabase Units { get; }
         public bool IsDebug { get; private set; }
 
-        public BmsDbGen(string sayText = "", bool isDebug = false, bool deleteSave = true, bool isGenBriefing = true, bool isQuite = false)
+        public BmsDbGen(string sayText = "", bool isDebug = false, bool deleteSave = true, bool isGenBriefing = true, bool isQuiet = false)
         {
             // The deleteSave argument is always overwritten here, so the quick-save and delete
             // only happen while the simulator is running, whatever the caller passed.
@@ -24,7 +24,7 @@ namespace BridaVex.BmsUnits
             IsDebug = isDebug;
             try
             {
-                if(!isQuite)
+                if(!isQuiet)
                     Config.SaySomethingN(sayText);
                 if (deleteSave)
                 {

@@ -26,7 +26,7 @@ namespace BridaVex.BmsUnits
         /// when the lock cannot be taken, when the BMS file cannot be read, or when the action
         /// itself returns false.
         /// </summary>
-        public static bool RunBmsOperation(string sayText, bool isDebug, bool deleteSave, bool isQuite, Func<BmsDbGen, bool> action)
+        public static bool RunBmsOperation(string sayText, bool isDebug, bool deleteSave, bool isQuiet, Func<BmsDbGen, bool> action)
         {
             if (!(Globals.LicenseType == Licensing.LicenseType.Special || Globals.LicenseType == Licensing.LicenseType.Pro))
                 return false;
@@ -47,7 +47,7 @@ namespace BridaVex.BmsUnits
                 // the lock. A caller that timed out therefore never clears a flag another query
                 // still owns.
                 Globals.DraroNoBmsThreatCheckIsRunning = true;
-                var bmsDbGen = new BmsDbGen(sayText, isDebug, deleteSave, true, isQuite);
+                var bmsDbGen = new BmsDbGen(sayText, isDebug, deleteSave, true, isQuiet);
                 if (bmsDbGen.BmsFile == null || !bmsDbGen.BmsFile.IsDataRead)
                 {
                     WellaVo.WriteToVaLog("BMS file data could not be read", "orange");
@@ -72,9 +72,9 @@ namespace BridaVex.BmsUnits
             }
         }
 
-        public static bool GenerateTheaterMap(bool isDebug = false, bool deleteSave = true, bool isQuite = false)
+        public static bool GenerateTheaterMap(bool isDebug = false, bool deleteSave = true, bool isQuiet = false)
         {
-            return RunBmsOperation("Generating map, hold on", isDebug, deleteSave, isQuite, bmsDbGen =>
+            return RunBmsOperation("Generating map, hold on", isDebug, deleteSave, isQuiet, bmsDbGen =>
             {
                 var mapgenerator = new MapGen(bmsDbGen.BmsFile);
                 mapgenerator.ShowAirportsOnSquareMap(true, true, false, false);
@@ -82,13 +82,13 @@ namespace BridaVex.BmsUnits
             });
         }
 
-        public static bool CreateDataCard(bool isDebug = false, bool deleteSave = true, bool isQuite = false)
+        public static bool CreateDataCard(bool isDebug = false, bool deleteSave = true, bool isQuiet = false)
         {
             // An exception from the action reaches this catch only after RunBmsOperation has
             // released the lock. The caller then sees false instead of an exception.
             try
             {
-                return RunBmsOperation("Collecting game data, hold on", isDebug, deleteSave, isQuite, bmsDbGen =>
+                return RunBmsOperation("Collecting game data, hold on", isDebug, deleteSave, isQuiet, bmsDbGen =>
                 {
                     bmsDbGen.BmsFile.MyCamp.isGenBriefing = true;
                     var mapgenerator = new MapGen(bmsDbGen.BmsFile);
@@ -147,9 +147,9 @@ namespace BridaVex.BmsUnits
             });
         }
 
-        public static bool AirWatch(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuite = true)
+        public static bool AirWatch(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuiet = true)
         {
-            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuite, bmsDbGen =>
+            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuiet, bmsDbGen =>
             {
                 int range = 100;
                 double maxDist = double.Parse(ConfigFile.GetEntry("threatsAirRange"));
@@ -211,9 +211,9 @@ namespace BridaVex.BmsUnits
         }
 
 
-        public static bool NearestAirThreat(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuite = false, string unitNameToSearch = "")
+        public static bool NearestAirThreat(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuiet = false, string unitNameToSearch = "")
         {
-            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuite, bmsDbGen =>
+            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuiet, bmsDbGen =>
             {
                 int range = 100;
                 if (unitNameToSearch == "")
@@ -287,23 +287,23 @@ namespace BridaVex.BmsUnits
             });
         }
 
-        public static bool NearestGroundThreat(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuite = false, string unitNameToSearch = "")
+        public static bool NearestGroundThreat(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuiet = false, string unitNameToSearch = "")
         {
-            return NearestGroundCommand(cmdName, isDebug, deleteSave, isQuite, unitNameToSearch, true);
+            return NearestGroundCommand(cmdName, isDebug, deleteSave, isQuiet, unitNameToSearch, true);
         }
 
-        public static bool NearestGroundUnit(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuite = false)
+        public static bool NearestGroundUnit(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuiet = false)
         {
-            return NearestGroundCommand(cmdName, isDebug, deleteSave, isQuite, null, false);
+            return NearestGroundCommand(cmdName, isDebug, deleteSave, isQuiet, null, false);
         }
 
         /// <summary>
         /// Shared by the threat and the unit variants. When useVoiceThreatName is false, any given
         /// name is ignored and the configured ground threat set is searched.
         /// </summary>
-        private static bool NearestGroundCommand(string cmdName, bool isDebug, bool deleteSave, bool isQuite, string unitNameToSearch, bool useVoiceThreatName)
+        private static bool NearestGroundCommand(string cmdName, bool isDebug, bool deleteSave, bool isQuiet, string unitNameToSearch, bool useVoiceThreatName)
         {
-            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuite, bmsDbGen =>
+            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuiet, bmsDbGen =>
             {
                 int range = 100;
                 string[] groundTypeFilter = null;
@@ -465,7 +465,7 @@ namespace BridaVex.BmsUnits
             });
         }
 
-        public static bool Declare(bool isDebug = false, bool deleteSave = true, bool isQuite = false)
+        public static bool Declare(bool isDebug = false, bool deleteSave = true, bool isQuiet = false)
         {
             // Lock ICP + MARK page usage for the full DMS sequence so we never overwrite/clear the tactician's
             // own typed DEST coordinates mid-entry (which would read back odd coords and silently break Declare).
@@ -497,7 +497,7 @@ namespace BridaVex.BmsUnits
 
                 // The ICP lock stays held for the whole database query and is released only when
                 // Declare exits.
-                return RunBmsOperation("Hold on", isDebug, deleteSave, isQuite, bmsDbGen =>
+                return RunBmsOperation("Hold on", isDebug, deleteSave, isQuiet, bmsDbGen =>
                 {
 
                     double ownX = SharedMem.GetOwnCoordinates().Item1;
@@ -629,9 +629,9 @@ namespace BridaVex.BmsUnits
             }
         }
 
-        public static bool NearestNavalThreat(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuite = false, string unitNameToSearch = "")
+        public static bool NearestNavalThreat(string cmdName, bool isDebug = false, bool deleteSave = true, bool isQuiet = false, string unitNameToSearch = "")
         {
-            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuite, bmsDbGen =>
+            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuiet, bmsDbGen =>
             {
                 int range = 100;
                 if (unitNameToSearch == "")
@@ -705,9 +705,9 @@ namespace BridaVex.BmsUnits
         }
 
 
-        public static bool ShowCurrentMap(bool isDebug = false, bool deleteSave = true, bool isQuite = false)
+        public static bool ShowCurrentMap(bool isDebug = false, bool deleteSave = true, bool isQuiet = false)
         {
-            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuite, bmsDbGen =>
+            return RunBmsOperation("Hold on", isDebug, deleteSave, isQuiet, bmsDbGen =>
             {
                 var mg = new MapGen(bmsDbGen.BmsFile);
                 mg.GenThreatMap(isDebug, false);

@@ -391,7 +391,7 @@ namespace BridaVex.commands
         }
 
         //Mod for StringsList
-        public static void SimCreator(ComData comData, string cmd, string vaPrePhrase, string stringListName, string vaPostPhrsae, string sayWhat,
+        public static void SimCreator(ComData comData, string cmd, string vaPrePhrase, string stringListName, string vaPostPhrase, string sayWhat,
                                       bool isCallBack, string remark, bool isHidden, string category, string toolTip="")
         {
 
@@ -412,7 +412,7 @@ namespace BridaVex.commands
                     else {
                         phrase = string.Join(";", myList.Take(15000));
                     }
-                    var sPhrase = vaPrePhrase + " [" + phrase + "] " + vaPostPhrsae;
+                    var sPhrase = vaPrePhrase + " [" + phrase + "] " + vaPostPhrase;
                     SearchCreator(comData, cmd, sPhrase, sayWhat, isCallBack, remark, isHidden, category,toolTip);
 
                 }
@@ -423,12 +423,12 @@ namespace BridaVex.commands
                     // share cmd, and the word is passed as midPhrase.
                     foreach (var word in myList)
                     {
-                        var phrase = vaPrePhrase + " [" + word + "] " + vaPostPhrsae;
+                        var phrase = vaPrePhrase + " [" + word + "] " + vaPostPhrase;
                         if (stringListName == "searchWordList")
                         {
                             isHidden = true;
                         }
-                        SimCreator(comData, cmd, vaPrePhrase, vaPostPhrsae, sayWhat, isCallBack,
+                        SimCreator(comData, cmd, vaPrePhrase, vaPostPhrase, sayWhat, isCallBack,
                                    remark, isHidden, category, stringListName, word,toolTip,
                                    stringListName, word, doAddToPhrasesData);
                         // Only the first word adds to PhrasesData. The rest pass false.

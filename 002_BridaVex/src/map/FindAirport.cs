@@ -10,16 +10,16 @@ namespace BridaVex.map
 {
     /// <summary>
     /// Works out where the pilot is, then either reports a named airfield or the nearest one to
-    /// three, speaking unless isQuite is set.
+    /// three, speaking unless isQuiet is set.
     /// </summary>
     public class FindAirport
     {
 
         /// <summary>
         /// isNearest false reads the airfield name from segment 3 of the spoken command; is2nd and
-        /// is3rd add the second and third nearest, and isQuite mutes speech but keeps logging.
+        /// is3rd add the second and third nearest, and isQuiet mutes speech but keeps logging.
         /// </summary>
-        public static string NearestOrDistance(bool isNearest, bool is2nd = false, bool is3rd = false, bool isQuite = false)
+        public static string NearestOrDistance(bool isNearest, bool is2nd = false, bool is3rd = false, bool isQuiet = false)
         {
 
             // Stops before any position read or lookup when the theater has no airport data.
@@ -56,7 +56,7 @@ namespace BridaVex.map
                     // for that field.
                     string talkText = airport.Lat == 0 || airport.Long == 0 ? $"Cannot get distance to {airport.Name}"
                     : $"{airport.Name},  Bearing {bearingString} at {(int) airportBearing.Item1} miles";
-                    if (!isQuite) VA.CommandAttr.SaySomething(talkText, true);
+                    if (!isQuiet) VA.CommandAttr.SaySomething(talkText, true);
                     Debug.Print(talkText, 0, "purple");
                 }
                 else
@@ -98,20 +98,20 @@ namespace BridaVex.map
             var nearestAirportItem = closestAirports[0];
             // The bearing and distance are cut to whole numbers, so 12.9 miles is spoken as 12.
             var talk = $"Nearest Airfield is {nearestAirportItem.Name},  Bearing {nearestAirportItem.SayBearing()} at {(int)nearestAirportItem.Distance} miles";
-            if (!isQuite) VA.CommandAttr.SaySomething(talk, true);
+            if (!isQuiet) VA.CommandAttr.SaySomething(talk, true);
             // Count checks keep a short list, such as only two airfields left after filtering,
             // from failing on the missing index.
             if (is2nd && closestAirports.Count > 1)
             {
                 var second = closestAirports[1];
                 talk = $"Second is {second.Name},  Bearing {second.SayBearing()} at {(int)second.Distance} miles";
-                if (!isQuite) VA.CommandAttr.SaySomething(talk, true);
+                if (!isQuiet) VA.CommandAttr.SaySomething(talk, true);
             }
             if (is3rd && closestAirports.Count > 2)
             {
                 var third = closestAirports[2];
                 talk = $"Third is {third.Name},  Bearing {third.SayBearing()} at {(int)third.Distance} miles";
-                if (!isQuite) VA.CommandAttr.SaySomething(talk, true);
+                if (!isQuiet) VA.CommandAttr.SaySomething(talk, true);
             }
 
             // Only the last spoken line is logged, so with is3rd set the log shows the third

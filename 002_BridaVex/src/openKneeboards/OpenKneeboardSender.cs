@@ -43,7 +43,7 @@ namespace BridaVex.openKneeboards
         /// </summary>
         public static void ShowChart()
         {
-            string tower = map.FindAirport.NearestOrDistance(true, isQuite: true);
+            string tower = map.FindAirport.NearestOrDistance(true, isQuiet: true);
             GameResources.CopyCharts(tower);
             SendCommandToOk("selectTabByName", ConfigFile.IsTrue("OK_UseSingleTab") ? "DraroNo" : "DraroNo Charts");
             SendCommandToOk("show");

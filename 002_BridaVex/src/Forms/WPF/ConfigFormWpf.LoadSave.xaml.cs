@@ -26,7 +26,7 @@ namespace BridaVex.Forms.WPF
         private string _version;
         private string _phraseDuration;
         private string _callSign;
-        private string _poilotName;
+        private string _pilotName;
         private string _selectedKeyFile;
         private bool _isVlcInstalled;
         private bool _isBmsManualReady;

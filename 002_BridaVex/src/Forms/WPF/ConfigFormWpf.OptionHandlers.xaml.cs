@@ -255,13 +255,13 @@ namespace BridaVex.Forms.WPF
                         // A missing value falls back to the default names, as does a missing key
                         // or any exception below, so the label always gets a callsign.
                         _callSign = registryCallsignValue != null ? ReadPilotCallsign(registryCallsignValue) : "Viper";
-                        _poilotName = registryPoilotNameValue != null ? ReadPilotCallsign(registryPoilotNameValue) : "Joe Pilot";
+                        _pilotName = registryPoilotNameValue != null ? ReadPilotCallsign(registryPoilotNameValue) : "Joe Pilot";
                     }
                     else
                     {
                         WellaVo.WriteToVaLog("Registry key not found. Has BMS been run once?", "orange");
                         _callSign = "Viper";
-                        _poilotName = "Joe Pilot";
+                        _pilotName = "Joe Pilot";
                     }
                 }
             }
@@ -269,7 +269,7 @@ namespace BridaVex.Forms.WPF
             {
                 WellaVo.LogError(ex);
                 _callSign = "Viper";
-                _poilotName = "Joe Pilot";
+                _pilotName = "Joe Pilot";
                 WellaVo.WriteToVaLog("Could not read call sign. Ensure BMS has run at least once.", "orange");
             }
 

@@ -156,7 +156,7 @@ namespace BridaVex.commands.MFD
             PressOsbByLabel(leftRight, jj);
         }
 
-        public void SaveState(bool isQuite = true, bool isGlobal = false)
+        public void SaveState(bool isQuiet = true, bool isGlobal = false)
         {
             var mfd = new Dictionary<string, List<OsbButton>>();
 
@@ -176,18 +176,18 @@ namespace BridaVex.commands.MFD
 
             Globals.MfdStates = mfd;
 
-            if (!isQuite)
+            if (!isQuiet)
             {
                 Config.SaySomething("Saved");
             }
         }
 
-        public void RestoreState(bool isQuite = true, string isLeftRight = "both")
+        public void RestoreState(bool isQuiet = true, string isLeftRight = "both")
         {
             var lrs = Globals.MfdStates;
             if (lrs.Count == 0)
             {
-                if (!isQuite)
+                if (!isQuiet)
                 {
                     Config.SaySomething("Unable");
                 }
@@ -222,7 +222,7 @@ namespace BridaVex.commands.MFD
                 UnReset(lr);
             }
 
-            if (!isQuite)
+            if (!isQuiet)
             {
                 Config.SaySomething("Restored");
             }
@@ -234,12 +234,12 @@ namespace BridaVex.commands.MFD
             SelectPage("Right", 14, "TEST", "CLR");
             RestoreState(isLeftRight: "Right");
         }
-        public void DteLoad(bool isRestore = false, bool isQuite = true)
+        public void DteLoad(bool isRestore = false, bool isQuiet = true)
         {
             if (isRestore)
                 SaveState();
 
-            if (!isQuite)
+            if (!isQuiet)
                 Config.SaySomething("Loading");
 
             SelectPage("Right", 14, "DTE", "LOAD");
@@ -381,9 +381,9 @@ namespace BridaVex.commands.MFD
             PressOsb(leftRight, theIndex);
         }
 
-        public void LoadDefaults(string lr = "lr", bool isQuite = false)
+        public void LoadDefaults(string lr = "lr", bool isQuiet = false)
         {
-            if (!isQuite)
+            if (!isQuiet)
             {
                 Config.SaySomething("Loading defaults for both mfds");
             }
@@ -461,7 +461,7 @@ namespace BridaVex.commands.MFD
 
             }
 
-            if (!isQuite)
+            if (!isQuiet)
             {
                 Config.SaySomething("MFDs Loaded");
             }

@@ -730,7 +730,7 @@ public class Icp
         VA.CommandAttr.SaySomething(spokenPhrase, false);
     }
 
-    public static void SetTacanBand(string band = "", bool isQuite = false)
+    public static void SetTacanBand(string band = "", bool isQuiet = false)
     {
         string band2Set;
         if (band == "")
@@ -773,11 +773,11 @@ public class Icp
             Press("ENTER");
         }
 
-        if (!isQuite)
+        if (!isQuiet)
             VA.CommandAttr.SaySomething(spokenPhrase, true);
     }
 
-    public static void SetTacanMode(string mode = "", bool isQuite = false)
+    public static void SetTacanMode(string mode = "", bool isQuiet = false)
     {
         string newTacMode;
         if (mode == "")
@@ -815,10 +815,10 @@ public class Icp
         }
 
         var spokenPhrase = ModeName[newTacMode];
-        if (!isQuite) VA.CommandAttr.SaySomething(spokenPhrase, true);
+        if (!isQuiet) VA.CommandAttr.SaySomething(spokenPhrase, true);
     }
 
-    public static void SetTacanChannel(string channel = "", string band = "", bool isQuite = false)
+    public static void SetTacanChannel(string channel = "", string band = "", bool isQuiet = false)
     {
         //type in the channel number, if band is already X or Y keep that.
         string chan;
@@ -844,7 +844,7 @@ public class Icp
         SelectAndResetTilsPage();
         PressNumber(chan);
 
-        if (!isQuite)
+        if (!isQuiet)
             VA.CommandAttr.SaySomething(chan + " " + tacBand, true);
 
         // if a band was given, set it as well

@@ -25,7 +25,7 @@ namespace BridaVex.commands.other
             SetComKnownFreq(airport.Name, position);
         }
 
-        public static void SetComKnownFreq(string tower = "", string position = "approach", bool isQuite = false)
+        public static void SetComKnownFreq(string tower = "", string position = "approach", bool isQuiet = false)
         {
             string airport;
 
@@ -81,7 +81,7 @@ namespace BridaVex.commands.other
                     CmdSelect.RunIcpCommand(() => Icp.SetComFreq("1", frequency));
                 }
 
-                if (!isQuite) VA.CommandAttr.SaySomething(sayWhat, true);
+                if (!isQuiet) VA.CommandAttr.SaySomething(sayWhat, true);
 
                 // Only a known airport becomes Globals.DraroNoRunway, so a later SwitchComTower
                 // reuses it. A failed lookup leaves the previous selection unchanged.
@@ -94,7 +94,7 @@ namespace BridaVex.commands.other
             }
         }
 
-        public static void TuneAirportTacan(string tower = "", bool isQuite = false, bool acquireLock = true)
+        public static void TuneAirportTacan(string tower = "", bool isQuiet = false, bool acquireLock = true)
         {
             Airport currentAirport;
             var sim = new Sim();
@@ -124,7 +124,7 @@ namespace BridaVex.commands.other
                     Icp.SetTacanChannel(currentAirport.TacanChannel, currentAirport.TacanBand);
                     Icp.SetTacanMode("ground");
                     sim.SetNavMode("ils tacan");
-                    if (!isQuite) VA.CommandAttr.SaySomething(sayWhat, true);
+                    if (!isQuiet) VA.CommandAttr.SaySomething(sayWhat, true);
                 };
 
                 // Pass acquireLock false only when the caller already holds the ICP lock.
@@ -150,7 +150,7 @@ namespace BridaVex.commands.other
         {
             string airport = Globals.vaProxy.Command.Segment(1);
             SetComKnownFreq(airport, "approach");
-            // isQuite is true here so only the airport name is spoken at the end of the sequence.
+            // isQuiet is true here so only the airport name is spoken at the end of the sequence.
             TuneAirportTacan(airport, true);
             sim.AllLightsFlash(true);
             Config.SaySomething(airport); // Just the airport name confirms PrepForLanding engaged

@@ -82,7 +82,7 @@ namespace BridaVex.commands.sim
         public static void SetBackupUhfTower(
             string tower = "",
             string position = "approach",
-            bool isQuite = false)
+            bool isQuiet = false)
             {
             Dictionary<string, Airport> airports = Globals.DraroNoAirportsData;
             string tName;
@@ -119,7 +119,7 @@ namespace BridaVex.commands.sim
                 SetComBackupMode(true);
                 // The call-out comes from spoken below, so SetFrequency is given nothing to say.
                 SetFrequency(frequency, "");
-                if (!isQuite) VA.CommandAttr.SaySomething(spoken);
+                if (!isQuiet) VA.CommandAttr.SaySomething(spoken);
                 return;
                 }
 
@@ -206,11 +206,11 @@ namespace BridaVex.commands.sim
             Config.SaySomething(sayWhat);
             }
 
-        public static void SetComBackupMode(bool isQuite)
+        public static void SetComBackupMode(bool isQuiet)
             {
-            string spoken = isQuite ? "" : "CNI Backup";
+            string spoken = isQuiet ? "" : "CNI Backup";
             Globals.Callbacks.Press("SimAuxComBackup", spoken);
-            spoken = isQuite ? "" : "Backup UHF";
+            spoken = isQuiet ? "" : "Backup UHF";
             Globals.Callbacks.Press("SimBupUhfManual", spoken);
             }
         }

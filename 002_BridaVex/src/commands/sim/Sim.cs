@@ -211,7 +211,7 @@ namespace BridaVex.commands.sim
         /// <summary>
         /// Sets the HSI nav mode
         /// </summary>
-        public void SetNavMode(string mode = "", bool isQuite = true)
+        public void SetNavMode(string mode = "", bool isQuiet = true)
         {
             if (mode == "")
                 mode = BridaVex.setup.Globals.vaProxy.Command.Segment(3);
@@ -250,7 +250,7 @@ namespace BridaVex.commands.sim
 
             var quit = "";
             // The spoken text is passed with the key press only when not quiet.
-            if (!isQuite)
+            if (!isQuiet)
                 quit = mode + " mode";
             Globals.Callbacks.Press("SimStepHSIMode", quit, 100, count, "Falcon BMS");
             return;
@@ -274,9 +274,9 @@ namespace BridaVex.commands.sim
         /// <summary>
         /// Turns the jammer rack on
         /// </summary>
-        public void SetEcm(bool isQuite = true)
+        public void SetEcm(bool isQuiet = true)
         {
-            if (!isQuite)
+            if (!isQuiet)
             {
                 Config.SaySomething("Roger", false);
             }
@@ -474,10 +474,10 @@ namespace BridaVex.commands.sim
         /// <summary>
         /// Enables lights flash
         /// </summary>
-        internal void AllLightsFlash(bool isQuite = false)
+        internal void AllLightsFlash(bool isQuiet = false)
         {
-            // The announcement is played only when isQuite is false.
-            string playAnnounce = isQuite ? "" : "Lights Flash";
+            // The announcement is played only when isQuiet is false.
+            string playAnnounce = isQuiet ? "" : "Lights Flash";
             Globals.Callbacks.Press("SimExtlMasterNorm", "", 100, 1, "Falcon BMS"); // switch to BRIT (up)
             Globals.Callbacks.Press("SimWingLightBrt", "", 100, 1, "Falcon BMS"); // switch to BRIT
             Globals.Callbacks.Press("SimAntiCollOn", "", 100, 1, "Falcon BMS"); // to enable collision lights

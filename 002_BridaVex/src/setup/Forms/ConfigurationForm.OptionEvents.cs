@@ -209,13 +209,13 @@ namespace BridaVex.setup.Forms
                 // throws. A missing key gives null, and ReadPilotCallsign then throws. Both cases
                 // land in the catch below.
                 _callSign = ReadPilotCallsign((byte[])Registry.GetValue(keyName, "PilotCallsign", "Viper"));
-                _poilotName = ReadPilotCallsign((byte[])Registry.GetValue(keyName, "PilotName", "Joe Pilot"));
+                _pilotName = ReadPilotCallsign((byte[])Registry.GetValue(keyName, "PilotName", "Joe Pilot"));
             }
             catch (Exception ex)
             {
                 ErrorLogger.LogError(ex);
                 _callSign = "Viper";
-                _poilotName = "Joe Pilot";
+                _pilotName = "Joe Pilot";
                 Globals.vaProxy.WriteToLog("Could not read your Callsign. Make sure BMS has already been run once.", Globals.LogWarning);
                 // The error is rethrown after the fallback names are set, so the call sign label
                 // below is not updated on failure.

@@ -11,7 +11,7 @@ namespace BridaVex.setup.Forms {
         private string _selectedKeyFile;
         private string _phraseDuration;
         private string _callSign;
-        private string _poilotName;
+        private string _pilotName;
         /// <summary>
         /// All three preset indexes start at 0 until something assigns them.
         /// </summary>
