@@ -133,8 +133,7 @@ namespace BridaVex.commands
             cd.SearchExpHash.Remove(cd.SearchExpHash.Length - 1, 1);
 
             // This is the number of non-remark rows read from the command table.
-            var totalCommandsRead = cmdCounter;
-            Globals.vaProxy.SessionState["totalCommandsRead"] = totalCommandsRead;
+            Globals.vaProxy.SessionState["totalCommandsRead"] = cmdCounter;
 
             Globals.vaProxy.SetText("RadioComm", cd.RadioExpHash.ToString());
             Globals.vaProxy.SetText("SimComm", cd.SimExpHash.ToString());

@@ -527,8 +527,8 @@ namespace BridaVex.BmsFile.BMSUtils
             else
             {
                 // Exact range bounds land here and take the step of the range they start.
-                int retval = DisplayInM >= 11000 ? DisplayInM / 1000 - 5 : (DisplayInM / 1000 + 1) / 2;
-                return Temp - retval;
+                int spread = DisplayInM >= 11000 ? DisplayInM / 1000 - 5 : (DisplayInM / 1000 + 1) / 2;
+                return Temp - spread;
             }
         }
 

@@ -387,8 +387,8 @@ namespace BridaVex.BmsFile.BMSUtils
 				for (int i = 0; i <= loopTo; i++)
 				{
 					// Xmlの数値フォーマット用
-					var NFCulVB = new CultureInfo("en-US", false).NumberFormat;
-					NFCulVB.NumberDecimalDigits = 9;
+					var numberFormat = new CultureInfo("en-US", false).NumberFormat;
+					numberFormat.NumberDecimalDigits = 9;
 
 					// PDレコードの番号毎に記録
 					xmlWriter.WriteStartElement("PD");
@@ -1093,7 +1093,7 @@ namespace BridaVex.BmsFile.BMSUtils
 			string tempFName = Path.GetDirectoryName(fName) + "\\" + Path.GetFileNameWithoutExtension(fName) + "_Temp.xml";
 
 			// 数値フォーマットを丸め無しでXmlに書き込む
-			var NFCulVB = new CultureInfo("en-US", false).NumberFormat;
+			var numberFormat = new CultureInfo("en-US", false).NumberFormat;
 			if (File.Exists(tempFName))
 			{
 				File.Delete(tempFName);
@@ -1116,65 +1116,65 @@ namespace BridaVex.BmsFile.BMSUtils
 				// order.
 				for (int i = 0; i <= loopTo; i++) // 1順目:PdCnt–1、配列のindexに合わせるために0スタートにして–1している
 				{
-					NFCulVB.NumberDecimalDigits = 9;
+					numberFormat.NumberDecimalDigits = 9;
 
 					// PDレコードの番号毎に記録
 					xmlWriter.WriteStartElement("PD");
 					xmlWriter.WriteAttributeString("Num", Conversions.ToString(i));
 
 					// 数値の丸め回避 Array.ConvertAll(nums, Function(n) Math.Round(n, 3)) の代替処理　num.ToString("F2")で丸めなしで保存できるが、範囲指定・桁数が固定
-					NFCulVB.NumberDecimalDigits = 3;
-					double tmpScale = Math.Pow(10, NFCulVB.NumberDecimalDigits); // スケール
+					numberFormat.NumberDecimalDigits = 3;
+					double tmpScale = Math.Pow(10, numberFormat.NumberDecimalDigits); // スケール
 					double tmp1 = PtDataEntriesNew[i].xOffset;
 					tmp1 *= tmpScale;
 					tmp1 = Math.Round(tmp1, MidpointRounding.AwayFromZero); // AwayFromZero:4捨5入
-					xmlWriter.WriteElementString("OffsetX", (tmp1 / tmpScale).ToString("F", NFCulVB)); // NumberDecimalDigits以下の値が".0"として保存されて丸め誤差が解消されない
+					xmlWriter.WriteElementString("OffsetX", (tmp1 / tmpScale).ToString("F", numberFormat)); // NumberDecimalDigits以下の値が".0"として保存されて丸め誤差が解消されない
 
-					NFCulVB.NumberDecimalDigits = 3;
-					tmpScale = Math.Pow(10, NFCulVB.NumberDecimalDigits);
+					numberFormat.NumberDecimalDigits = 3;
+					tmpScale = Math.Pow(10, numberFormat.NumberDecimalDigits);
 					double tmp2 = PtDataEntriesNew[i].yOffset;
 					tmp2 *= tmpScale;
 					tmp2 = Math.Round(tmp2, MidpointRounding.AwayFromZero); // AwayFromZero:4捨5入
-					xmlWriter.WriteElementString("OffsetY", (tmp2 / tmpScale).ToString("F", NFCulVB));
+					xmlWriter.WriteElementString("OffsetY", (tmp2 / tmpScale).ToString("F", numberFormat));
 
-					NFCulVB.NumberDecimalDigits = 3;
-					tmpScale = Math.Pow(10, NFCulVB.NumberDecimalDigits);
+					numberFormat.NumberDecimalDigits = 3;
+					tmpScale = Math.Pow(10, numberFormat.NumberDecimalDigits);
 					double tmp3 = PtDataEntriesNew[i].zOffset;
 					tmp3 *= tmpScale;
 					tmp3 = Math.Round(tmp3, MidpointRounding.AwayFromZero); // AwayFromZero:4捨5入
-					xmlWriter.WriteElementString("OffsetZ", (tmp3 / tmpScale).ToString("F", NFCulVB));
+					xmlWriter.WriteElementString("OffsetZ", (tmp3 / tmpScale).ToString("F", numberFormat));
 
 					// Sizes at or above PT_DEFAULT_SIZE are left out. Readers that default to
 					// PT_DEFAULT_SIZE restore them; the streaming reader ReadXmlPDX would read
 					// them back as 0.
 					if (PtDataEntriesNew[i].maxheight < PT_DEFAULT_SIZE)
 					{
-						NFCulVB.NumberDecimalDigits = 3;
-						tmpScale = Math.Pow(10, NFCulVB.NumberDecimalDigits);
+						numberFormat.NumberDecimalDigits = 3;
+						tmpScale = Math.Pow(10, numberFormat.NumberDecimalDigits);
 						double tmp4 = PtDataEntriesNew[i].maxheight;
 						tmp4 *= tmpScale;
 						tmp4 = Math.Round(tmp4, MidpointRounding.AwayFromZero);
-						xmlWriter.WriteElementString("MaxHeight", (tmp4 / tmpScale).ToString("F", NFCulVB));
+						xmlWriter.WriteElementString("MaxHeight", (tmp4 / tmpScale).ToString("F", numberFormat));
 					}
 
 					if (PtDataEntriesNew[i].maxwidth < PT_DEFAULT_SIZE)
 					{
-						NFCulVB.NumberDecimalDigits = 3;
-						tmpScale = Math.Pow(10, NFCulVB.NumberDecimalDigits);
+						numberFormat.NumberDecimalDigits = 3;
+						tmpScale = Math.Pow(10, numberFormat.NumberDecimalDigits);
 						double tmp5 = PtDataEntriesNew[i].maxwidth;
 						tmp5 *= tmpScale;
 						tmp5 = Math.Round(tmp5, MidpointRounding.AwayFromZero);
-						xmlWriter.WriteElementString("MaxWidth", (tmp5 / tmpScale).ToString("F", NFCulVB));
+						xmlWriter.WriteElementString("MaxWidth", (tmp5 / tmpScale).ToString("F", numberFormat));
 					}
 
 					if (PtDataEntriesNew[i].maxlength < PT_DEFAULT_SIZE)
 					{
-						NFCulVB.NumberDecimalDigits = 3;
-						tmpScale = Math.Pow(10, NFCulVB.NumberDecimalDigits);
+						numberFormat.NumberDecimalDigits = 3;
+						tmpScale = Math.Pow(10, numberFormat.NumberDecimalDigits);
 						double tmp6 = PtDataEntriesNew[i].maxlength;
 						tmp6 *= tmpScale;
 						tmp6 = Math.Round(tmp6, MidpointRounding.AwayFromZero);
-						xmlWriter.WriteElementString("MaxLength", (tmp6 / tmpScale).ToString("F", NFCulVB));
+						xmlWriter.WriteElementString("MaxLength", (tmp6 / tmpScale).ToString("F", numberFormat));
 					}
 
 					if (0 != PtDataEntriesNew[i].type)
@@ -1197,12 +1197,12 @@ namespace BridaVex.BmsFile.BMSUtils
 					// value of exactly 360 therefore round-trips, but a larger one does not.
 					if (PtDataEntriesNew[i].heading < 360)
 					{
-						NFCulVB.NumberDecimalDigits = 3;
-						tmpScale = Math.Pow(10, NFCulVB.NumberDecimalDigits);
+						numberFormat.NumberDecimalDigits = 3;
+						tmpScale = Math.Pow(10, numberFormat.NumberDecimalDigits);
 						double tmp7 = PtDataEntriesNew[i].heading;
 						tmp7 *= tmpScale;
 						tmp7 = Math.Round(tmp7, MidpointRounding.AwayFromZero);
-						xmlWriter.WriteElementString("Heading", (tmp7 / tmpScale).ToString("F", NFCulVB));
+						xmlWriter.WriteElementString("Heading", (tmp7 / tmpScale).ToString("F", numberFormat));
 					}
 
 					// Complex object
