@@ -976,8 +976,6 @@ namespace BMSManualFinder
                     line = sw.ReadLine();
                     while (line != null && line != string.Empty)
                     {
-                        var sline = line.Split(';');
-                                                
                         // The first line is the header that dataTableToCSV writes.
                         if (count > 0)
                         {
@@ -986,7 +984,7 @@ namespace BMSManualFinder
                                 // Rows that do not parse, or that break the primary key, are
                                 // skipped without a message. A value containing ';' is written
                                 // quoted, and the quotes are removed again here.
-                                sline = SplitDataTableLine(line);
+                                var sline = SplitDataTableLine(line);
                                 dataTable.Rows.Add(int.Parse(sline[0]), sline[1], int.Parse(sline[2]), int.Parse(sline[3]), sline[4]);
                             }
                             catch (Exception)

@@ -981,9 +981,6 @@ namespace BMSManualFinder
                     string line = reader.ReadLine();
                     while (line != null && line != string.Empty)
                     {
-                        string[] values = line.Split(';');
-
-
                         // Row 0 is the header line written by dataTableToCSV.
                         if (rowcount > 0)
                         {
@@ -991,7 +988,7 @@ namespace BMSManualFinder
                             {
                                 // A field holding ';' was written in quotes, which SplitDataTableLine
                                 // removes. Rows that fail to parse or collide on the key are skipped.
-                                values = BmsManualSearchWpf.SplitDataTableLine(line);
+                                string[] values = BmsManualSearchWpf.SplitDataTableLine(line);
                                 dataTable.Rows.Add(int.Parse(values[0]), values[1], int.Parse(values[2]), int.Parse(values[3]), values[4]);
                             }
                             catch(Exception)
