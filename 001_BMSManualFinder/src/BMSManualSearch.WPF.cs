@@ -75,7 +75,9 @@ namespace BMSManualFinder
 
             // This will now also check for custom browser in Browser.cfg
             // And also add chrome as secondary browser if not already set
-            BrowserNew(radioButtonSimpleBrowsers, logger);
+            // BrowserNew runs on a pool thread, so its awaits don't need this thread, and it is
+            // waited for before the reader is added.
+            Task.Run(() => BrowserNew(radioButtonSimpleBrowsers, logger)).Wait();
 
             radioBrowser? defaultPDFReader = GetSystemDefaultPDFReader();
             if (defaultPDFReader != null)
@@ -85,9 +87,6 @@ namespace BMSManualFinder
                 radioButtonSimpleBrowsers.Add(defaultPDFReader);
             }
 
-            // BrowserNew is async void and returns at its first await. This sleep does not wait
-            // for it, so browser entries can be added to radioButtonSimpleBrowsers after InitVars
-            // returns.
             Thread.Sleep(100);    // ensure default has been found before continuing
 
 
@@ -664,7 +663,7 @@ namespace BMSManualFinder
         }
 
 
-        public static async void BrowserNew(List<radioBrowser> ListOfBrowsers, LogWriter logger)
+        public static async Task BrowserNew(List<radioBrowser> ListOfBrowsers, LogWriter logger)
         {
             // Get executable path for system default browser
             string defaultBrowserExecutable = GetSystemDefaultBrowser();
@@ -1737,7 +1736,7 @@ namespace BMSManualFinder
             {
                 loopindex = i;
                 var bookmark = bookmarks[i];
-                var topCoordinate = (bookmark.Destination.Coordinates.Top != null) ? (double)bookmark.Destination.Coordinates.Top : 0;
+                var topCoordinate = (bookmark.Destination.Coordinates.Top != null) ? (double)bookmark.Destination.Coordinates.Top : double.MaxValue;
 
                 if (pageNo < bookmark.PageNumber)
                 {
@@ -1750,8 +1749,9 @@ namespace BMSManualFinder
                 if (pageNo == bookmark.PageNumber)
                 {
                     // On the bookmark's own page, PDF Y grows upward, so a word whose top is below
-                    // the destination's Y comes after the bookmark. A destination with no Top
-                    // counts as 0, and then no word on that page counts as coming after it.
+                    // the destination's Y comes after the bookmark. A destination with no Top (a
+                    // fit-page one) counts as the page's top, so every word on that page comes
+                    // after it.
                     pageIsOver = wordTopCoordinate < topCoordinate;
                     //The wordTopCoordinate refers to Y value, where at which max Y turns up on page top
                     //The Y value of the page bookmark destinations refer to the bottom of the page at their Y-value position

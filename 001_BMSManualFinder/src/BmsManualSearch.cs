@@ -109,10 +109,9 @@ namespace BMSManualFinder
 
             radioButtonSimpleBrowsers = new List<radioBrowser> {           };
 
-            // BrowserNew is async void. It returns at its first await and adds to
-            // radioButtonSimpleBrowsers later, so the reader added below may end up before the
-            // browsers in the list.
-            BrowserNew(radioButtonSimpleBrowsers, logger);
+            // BrowserNew runs on a pool thread, so its awaits don't need this thread, and it is
+            // waited for, so the browsers come before the reader added below.
+            Task.Run(() => BrowserNew(radioButtonSimpleBrowsers, logger)).Wait();
 
 
             radioBrowser pdfReader = GetSystemDefaultPDFReader();
@@ -122,8 +121,6 @@ namespace BMSManualFinder
               radioButtonSimpleBrowsers.Add(pdfReader);
             }
 
-            // The sleep does not guarantee that BrowserNew has finished. Both methods also replace
-            // the shared browsers dictionary.
             Thread.Sleep(100);//to give BrowserNew thread a chance to execute before kicking off StoredDataRead()
 
             files = new List<string>();
@@ -701,7 +698,7 @@ namespace BMSManualFinder
         /// browser from Browser.cfg whose path is not already listed. The button label is the last
         /// word of the browser name.
         /// </summary>
-        public static async void BrowserNew(List<radioBrowser> ListOfBrowsers, LogWriter logger)
+        public static async Task BrowserNew(List<radioBrowser> ListOfBrowsers, LogWriter logger)
         {
             //first just get hold of default browser
             string defaultBrowserExecutable = GetSystemDefaultBrowser();
@@ -1274,10 +1271,10 @@ namespace BMSManualFinder
                     {
                         foreach (BookmarkNode node in bm.GetNodes())
                         {
-                            // The cast assumes every bookmark node is a DocumentBookmarkNode. Any
-                            // other kind of node throws here.
-                            DocumentBookmarkNode bn = (DocumentBookmarkNode)node;
-                            bookmarks.Add(bn);//make fit for linq searches
+                            // Only bookmarks into the document are kept; link and external
+                            // bookmarks have no page here.
+                            if (node is DocumentBookmarkNode bn)
+                                bookmarks.Add(bn);//make fit for linq searches
                         }
                     }
 
@@ -1737,11 +1734,11 @@ namespace BMSManualFinder
                 last = i;
                 DocumentBookmarkNode thisBookmark = bookmarks[i];
                 double bookmarkTop;
-                // A destination with no Top coordinate is treated as the bottom of its page, so
-                // every word on that page counts as lying after it.
+                // A destination with no Top coordinate (a fit-page one) is treated as the top of
+                // its page, so every word on that page counts as lying after it.
                 if (thisBookmark.Destination.Coordinates.Top.HasValue == false)
                 {
-                    bookmarkTop = 0;
+                    bookmarkTop = double.MaxValue;
                 }
                 else
                 {

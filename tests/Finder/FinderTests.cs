@@ -70,8 +70,9 @@ namespace BridaVex.Tests.Finder
         }
 
         /// <summary>
-        /// Writes a PDF with one page per (section, text), each page bookmarked with its section;
-        /// the text goes in lines of 12 words.
+        /// Writes a PDF with one page per (section, text), each page bookmarked with its section
+        /// (the second one fits its page, with no top), then a link bookmark; the text goes in lines
+        /// of 12 words.
         /// </summary>
         static void WritePdf(string path, params (string Section, string Text)[] pages)
         {
@@ -86,9 +87,12 @@ namespace BridaVex.Tests.Finder
                 {
                     page.AddText(string.Join(" ", words.Skip(line * 12).Take(12)), 10, new PdfPoint(40, 700 - 14 * line), font);
                 }
-                var destination = new ExplicitDestination(i + 1, ExplicitDestinationType.XyzCoordinates, new ExplicitDestinationCoordinates(0, 800));
+                var destination = i == 1
+                    ? new ExplicitDestination(i + 1, ExplicitDestinationType.FitPage, ExplicitDestinationCoordinates.Empty)
+                    : new ExplicitDestination(i + 1, ExplicitDestinationType.XyzCoordinates, new ExplicitDestinationCoordinates(0, 800));
                 nodes.Add(new DocumentBookmarkNode(pages[i].Section, 0, destination, new BookmarkNode[0]));
             }
+            nodes.Add(new UriBookmarkNode("Forum", 0, "https://www.example.com/", new BookmarkNode[0]));
             builder.Bookmarks = new Bookmarks(nodes);
             File.WriteAllBytes(path, builder.Build());
         }

@@ -31,6 +31,8 @@ namespace BridaVex.Tests.Keys
                 Assert.Equal(@"C:\Falcon BMS 4.38\User\Pictures\", SharedMem.GetReadings("BmsPictureDirectory"));
                 Assert.True(Config.IsInThePit());
                 Assert.True(SharedMem.GetStatus("isOnGround"));
+                // the voice helper's "viper1|1P,...": slot 1
+                Assert.Equal(1, SharedMem.GetReadings("callSignInfo").PlayerSlot);
 
                 sim.EditFlightData(data => data["IntellivibeData"]["IsPaused"] = true);
                 Assert.False(Config.IsInThePit());

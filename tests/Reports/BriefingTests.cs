@@ -129,6 +129,9 @@ namespace BridaVex.Tests.Reports
             string pdf = Path.Combine(_misc, "Briefing_1.pdf");
             var (values, colors) = Briefing_1.Build();
             Assert.Equal("", colors["Lead_IDM"]);
+            // without an own callsign, the empty package slots match no flight
+            Globals.DataCard.OwnCallSign = null;
+            Assert.Equal("", Briefing_1.Build().Item1["RAD_INTRA_FLIGHT_CALLSIGN"]);
 
             using (var template = TemplateInspector.GetResourceStream(typeof(ReportExporter).Assembly, "BridaVex.Resources.", "Briefing_1"))
             {

@@ -131,6 +131,16 @@ namespace BridaVex.Tests.Settings
         }
 
         [Fact]
+        public void Adding_the_knob_acceleration_entry_asks_for_a_restart_then_the_briefing_setting_follows()
+        {
+            ConfigFile.AddEntry("briefingHtml", true);
+
+            Assert.True(FalconCfgFile.AddCftEntries());
+            Assert.False(FalconCfgFile.AddCftEntries());
+            Assert.Contains("set g_bBriefHTML 1 // ", File.ReadAllLines(UserCfg));
+        }
+
+        [Fact]
         public void Turning_free_speech_on_resets_the_profile_on_apply()
         {
             Show(form =>

@@ -203,6 +203,24 @@ namespace BridaVex.Tests.Units
             }
         }
 
+        /// <summary>A flight that the radio map doesn't list gets no radios; its IDM and TACAN are still set.</summary>
+        [Fact]
+        public void CreateDataCardWithAFlightMissingFromTheRadioMap()
+        {
+            File.WriteAllText(Path.Combine(_sim.FalconDir, "Data", "Campaign", "Save", "radiomap.dat"), "Texaco1, 255500, 133650, 305000\n");
+            try
+            {
+                Say(1, "create data card");
+
+                Assert.Equal("XMT 10", Globals.DataCard.Packages[0].IDM);
+            }
+            finally
+            {
+                Globals.DataCard = null;
+                Globals.Briefing = null;
+            }
+        }
+
         /// <summary>The MARK page of the cockpit display at the given latitude, longitude E 127 23.304.</summary>
         private void Mark(string latitude)
         {

@@ -27,7 +27,7 @@ namespace BridaVex.keyStrokes
 
 		/// <summary>
 		/// Splitting on double quotes leaves the command text first and any trailing description
-		/// second; an empty line counts as a comment.
+		/// second; an empty or blank line counts as a comment.
 		/// </summary>
 		public KeyFileLine(string line)
 		{
@@ -35,7 +35,7 @@ namespace BridaVex.keyStrokes
 			string EmptyKey2 = "0xFFFFFFFF";
 
 			//if a comment or empty
-			if (line.StartsWith("#") || line == "")
+			if (line.StartsWith("#") || line.Trim() == "")
 			{
 				IsComment = true;
 				Description = line;

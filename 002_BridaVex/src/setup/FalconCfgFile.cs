@@ -6,15 +6,15 @@ namespace BridaVex.setup
     public class FalconCfgFile
     {
         /// <summary>
-        /// Returns true only when g_nKnobAccelerationDelta was already in the file. The briefing
-        /// entry is written only when that returns false.
+        /// Returns true when g_nKnobAccelerationDelta was newly added, so the simulator must be
+        /// restarted. The briefing entry is written only when the entry was already there.
         /// </summary>
         public static bool AddCftEntries()
         {
             bool RequireBmsRestart;
 
             // Create new or write over existing entry
-            RequireBmsRestart = SetEntry("g_nKnobAccelerationDelta", "0", "DraroNo override. When set to 0 it will make the By1 and default By5 callbacks");
+            RequireBmsRestart = !SetEntry("g_nKnobAccelerationDelta", "0", "DraroNo override. When set to 0 it will make the By1 and default By5 callbacks");
 
             if (!RequireBmsRestart)
             {

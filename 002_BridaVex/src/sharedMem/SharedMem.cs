@@ -649,10 +649,10 @@ namespace BridaVex.sharedMem
             if (commandStr.Length < 4)
                 return null;
 
-            // The slot is the position just after the first 'P' in the command string, not a
-            // number parsed from it. With no 'P', the result is 1. For "3P,..." the result is 2.
-            int j = commandStr.IndexOf('P') + 1;
-            if (j == 0 || j < 1) // no 'P' character means the slot marker is not included
+            // The slot is the digit before the 'P' of the first value: "3P,..." gives 3. Without a
+            // slot number there, the result is 1.
+            int.TryParse(commandStr.Split(',')[0].Trim().TrimEnd('P'), out int j);
+            if (j == 0 || j < 1) // no slot number means the slot marker is not included
             {
                 j = 1; // default to slot 1
             }

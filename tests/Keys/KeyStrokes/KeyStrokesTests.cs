@@ -47,12 +47,14 @@ namespace BridaVex.Tests.Keys
             Assert.False(Globals.Callbacks.HasCallback("SimTriggerSecondDetent"));
             // the device line of SimTMSUp doesn't replace its keyboard binding
             Assert.Equal("0xC8", Globals.CallBacks["SimTMSUp"].KeyFileKey);
+            // a scan code written with one hex digit
+            Assert.Equal("0", Modifiers.GetKeyFromScanCode("0xB"));
         }
 
         [Fact]
         public void ALineWithTooFewFieldsIsPassedOver()
         {
-            File.AppendAllText(_sim.KeyFile, "SimBroken -1 0 0X10\n");
+            File.AppendAllText(_sim.KeyFile, "SimBroken -1 0 0X10\n \t \n");
 
             ImportKeys.ReadBmsKeyFile();
 

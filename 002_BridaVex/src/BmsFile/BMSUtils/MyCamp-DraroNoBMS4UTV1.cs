@@ -358,8 +358,9 @@ namespace BridaVex.BmsFile.BMSUtils
         }
 
         /// <summary>
-        /// Sets per-slot radio, IDM and TACAN values for occupied package slots. Any exception is
-        /// logged and skipped, which leaves the later slots unset.
+        /// Sets per-slot radio, IDM and TACAN values for occupied package slots. A slot whose
+        /// callsign is not in the radio map gets no radios. Any exception is logged and skipped,
+        /// which leaves the later slots unset.
         /// </summary>
         public void FillAutoPackages()
         {
@@ -369,17 +370,15 @@ namespace BridaVex.BmsFile.BMSUtils
                 // gets placeholder channel labels.
                 if (FltRadio.Length >= 1)
                 {
-                    if (Packages[0].AC_Nr != 0)
+                    if (Packages[0].AC_Nr != 0 && GetFltComm(Packages[0].Callsign) >= 0)
                     {
-                        // This index is used unchecked, so a callsign missing from the radio map
-                        // throws here and ends the fill.
                         int anr = GetFltComm(Packages[0].Callsign);
                         Packages[0].VHF = Strings.Format(Conversions.ToDouble(FltRadio[anr].Vhf) / 1000.0, "#.000");
                         Packages[0].UHF = Strings.Format(Conversions.ToDouble(FltRadio[anr].Uhf) / 1000.0, "#.000");
                         Packages[0].UhfBackup = Strings.Format(Conversions.ToDouble(FltRadio[anr].UhfBackup) / 1000.0, "#.000");
                     }
 
-                    if (Packages[1].AC_Nr != 0)
+                    if (Packages[1].AC_Nr != 0 && GetFltComm(Packages[1].Callsign) >= 0)
                     {
                         int anr = GetFltComm(Packages[1].Callsign);
                         Packages[1].VHF = Strings.Format(Conversions.ToDouble(FltRadio[anr].Vhf) / 1000.0, "#.000");
@@ -387,7 +386,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         Packages[1].UhfBackup = Strings.Format(Conversions.ToDouble(FltRadio[anr].UhfBackup) / 1000.0, "#.000");
                     }
 
-                    if (Packages[2].AC_Nr != 0)
+                    if (Packages[2].AC_Nr != 0 && GetFltComm(Packages[2].Callsign) >= 0)
                     {
                         int anr = GetFltComm(Packages[2].Callsign);
                         Packages[2].VHF = Strings.Format(Conversions.ToDouble(FltRadio[anr].Vhf) / 1000.0, "#.000");
@@ -395,7 +394,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         Packages[2].UhfBackup = Strings.Format(Conversions.ToDouble(FltRadio[anr].UhfBackup) / 1000.0, "#.000");
                     }
 
-                    if (Packages[3].AC_Nr != 0)
+                    if (Packages[3].AC_Nr != 0 && GetFltComm(Packages[3].Callsign) >= 0)
                     {
                         int anr = GetFltComm(Packages[3].Callsign);
                         Packages[3].VHF = Strings.Format(Conversions.ToDouble(FltRadio[anr].Vhf) / 1000.0, "#.000");
@@ -403,7 +402,7 @@ namespace BridaVex.BmsFile.BMSUtils
                         Packages[3].UhfBackup = Strings.Format(Conversions.ToDouble(FltRadio[anr].UhfBackup) / 1000.0, "#.000");
                     }
 
-                    if (Packages[4].AC_Nr != 0)
+                    if (Packages[4].AC_Nr != 0 && GetFltComm(Packages[4].Callsign) >= 0)
                     {
                         int anr = GetFltComm(Packages[4].Callsign);
                         Packages[4].VHF = Strings.Format(Conversions.ToDouble(FltRadio[anr].Vhf) / 1000.0, "#.000");

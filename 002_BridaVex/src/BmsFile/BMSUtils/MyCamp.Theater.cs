@@ -862,8 +862,10 @@ namespace BridaVex.BmsFile.BMSUtils
             if (System.IO.Directory.Exists(this.campaigndir))
             {
                 // Only the first .thr file found is used. Directory.GetFiles returns no fixed
-                // order, and an empty result makes files[0] throw.
+                // order. Without a .thr file there are no object strings to read.
                 string[] files = System.IO.Directory.GetFiles(this.campaigndir, "*.thr", System.IO.SearchOption.AllDirectories);
+                if (files.Length == 0)
+                    return;
                 if (files.Length > 1)
                     System.Console.Write("Oops");
                 string strFile = System.IO.Path.GetFileNameWithoutExtension(files[0]);

@@ -596,8 +596,8 @@ namespace BridaVex.Reports.Templates
             for (int i = 0; i < acTypes.Length; ++i)
             {
                 // The comparison uses ordinal string equality and is case-sensitive. An absent
-                // package slot yields a null callsign, which compares equal to a null OwnCallSign.
-                if (acTypes[i]?.CallSign == dataCard.OwnCallSign)
+                // package slot is passed over, also when OwnCallSign is null.
+                if (acTypes[i] != null && acTypes[i].CallSign == dataCard.OwnCallSign)
                 {
                     // The first package entry whose callsign equals the own callsign selects the
                     // radio table row at index i + 14. For example, the third package (i = 2)
